@@ -1,9 +1,6 @@
 using Telritix.ASICBridge;
-using Telritix.DeviceTest;
 using Telritix.Generic;
-using Telritix.Generic.DeviceConfiguration;
 using Telritix.Register;
-using Telritix.Util;
 using Telritix.Views;
 using System;
 using System.Collections.Generic;
@@ -14,7 +11,6 @@ using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
-using Views;
 
 
 namespace ADUX1020_Tool
@@ -514,7 +510,7 @@ namespace ADUX1020_Tool
         {
             if (m_connected)
             {
-                if (m_graphview.DriverClass_22.is_playclicked)
+                if (m_adux1022drv.is_playclicked)
                 {
                     loadCfgToolStripMenuItem.Enabled = false;
                     applyConfigToolStripMenuItem.Enabled = false;
@@ -778,7 +774,7 @@ namespace ADUX1020_Tool
             base.WndProc(ref m);
             if (connectToolStripMenuItem.Enabled == false)
             {
-                 if (m.WParam.ToInt32() == DBT_DEVNODES_CHANGED)
+                 if ((long)m.WParam == DBT_DEVNODES_CHANGED)
                 {
                     try
                     {

@@ -9,8 +9,8 @@ using Telritix.Register;
 using Telritix.CfgSupport;
 using Telritix.ADUX1020Driver;
 using Telritix.NetworkDataTransfer;
-using DataClass;
 using Telritix.NetworkTransferClass;
+using Telritix.ViewsImporter;
 using System.Threading;
 using System.Net.NetworkInformation;
 using System.Globalization;
@@ -162,7 +162,7 @@ namespace ADUX1020_Tool
             //Register device removal watcher on Windows 6.2 and above
             int majorVersion = Environment.OSVersion.Version.Major;
             int minorVersion = Environment.OSVersion.Version.Minor;
-            if ((majorVersion >= 6) && (minorVersion >= 2))
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT && (majorVersion >= 6) && (minorVersion >= 2))
             {
                 WqlEventQuery removeQuery = new WqlEventQuery("SELECT * FROM Win32_DeviceChangeEvent WHERE EventType = 3");
                 scope = new ManagementScope("root\\CIMV2");

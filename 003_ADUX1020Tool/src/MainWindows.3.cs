@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.Reflection;
 using System.Globalization;
 using System.IO;
-using ADPD_Tool.Views;
 using Telritix.NetworkTransferClass;
 using Telritix.Generic;
 using ADPD_Tool.Properties;

@@ -3,14 +3,8 @@ using System.IO.Ports;
 using System.Windows.Forms;
 using System.Management;
 
-using Telritix.TransferClasses;
-using Telritix.DataClasses;
-using Telritix.GUI.ExtendedControls;
 using Telritix.Views;
-using Telritix.Helpers;
-using Telritix.Registers;
 using Telritix.ASICBridge;
-using Telritix.GLOBALSETTINGS;
 
 namespace ADUX1020_Tool
 {
@@ -189,7 +183,7 @@ namespace ADUX1020_Tool
                                 {
                                     new_sample_rate = 32000 / (eig_Field * 4);
                                     num_sampfrequency.Text = new_sample_rate.ToString();
-                                    Samp_Frequency = (double)new_sample_rate;
+                                    Samp_Frequency = new_sample_rate;
                                 }
                             }
                             catch(Exception)
@@ -221,7 +215,7 @@ namespace ADUX1020_Tool
                                 {
                                     new_sample_rate = 32000 / (Prox_freq * 4);
                                     num_sampfrequency.Text = new_sample_rate.ToString();
-                                    Samp_Frequency = (double)new_sample_rate;
+                                    Samp_Frequency = new_sample_rate;
                                 }
                             }
                             catch (Exception)

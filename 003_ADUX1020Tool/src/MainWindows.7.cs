@@ -13,15 +13,6 @@
 using System;
 using System.Management;
 using System.Windows.Forms;
-using CfgFileClass;
-using ADPDDrvDLL;
-using DataClass;
-using GraphView;
-using TemplateViewClass;
-using ViewsImporter;
-using BridgesImporter;
-using RegisterClass;
-using NetworkTransferClass;
 
 namespace ADUX1020_Tool
 {

@@ -35,7 +35,7 @@ namespace ADUX1020_Tool
         private System.Windows.Forms.ToolStripMenuItem viewToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem helpToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem aboutToolStripMenuItem;
-        private System.Windows.Forms.PictureBox pbRALDAREN1;
+        private System.Windows.Forms.PictureBox pbADI1;
         private System.Windows.Forms.Label lblRegisterView;
         private System.Windows.Forms.Label lblRegisterFieldEditView;
         private System.Windows.Forms.StatusStrip statusStrip1;

@@ -15,14 +15,6 @@ using System.Threading;
 using System.ComponentModel.Design.Serialization;
 using System.Management;
 
-using Utilities;
-using DataClass;
-using CfgFileClass;
-using ADPDDriver;
-using ViewsImporter;
-using BridgesImporter;
-using GraphView;
-using TemplateViewClass;
 
 
 
