@@ -260,7 +260,7 @@ namespace ADUX1020_Tool
                         lblConfigFile.Text = "None";
                         IsConfigFileAvailable = false;
                     }
-                    if (m_cfgsupport.LoadDevCfg(filepath))
+                    else if (m_cfgsupport.LoadDevCfg(filepath))
                     {
                         m_cfgsupport.ApplyDevCfg();
                         applyConfigToolStripMenuItem.Enabled = true;

@@ -813,7 +813,7 @@ namespace ADUX1020_Tool
             value = 0;
             opmode_cfg_flag = true;
 
-            string new_tb_RegAddress = address.ToString("X");
+            string new_tb_RegAddress = address.ToString("X2");
             string UserRegValue = "(" + new_tb_RegAddress + ")";
 
             for (int k = 0; k < m_rc.m_regBindingListAll.Count; k++)

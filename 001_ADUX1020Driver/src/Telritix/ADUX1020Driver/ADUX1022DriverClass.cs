@@ -85,7 +85,10 @@ namespace Telritix.ADUX1020Driver
             MODE_GESTURE_GIDIDT, // gesture mode using curr, gest curr, emph1 curr and emph1-pre curr
             MODE_SAMPLE_XYI,// outputs proxcurr,x,y (to FIFO only - no streaming)
             MODE_SAMPLE_X1X2Y1Y2,// outputs device x1,x2,y1,y2
-            MODE_SAMPLE_X1X2Y1Y2_REGISTER_READ// outputs device x1,x2,y1,y2 & Dark Dag,Ambient ,Prox,LED Registers using Read back
+            MODE_SAMPLE_X1X2Y1Y2_REGISTER_READ,// outputs device x1,x2,y1,y2 & Dark Dag,Ambient ,Prox,LED Registers using Read back
+            Proximity,
+            GraphHRM,
+            GraphHRM_MultiSlotView
         };
 
         private enum DataOutMode

@@ -1,0 +1,303 @@
+using System;
+using System.Collections.Concurrent;
+using System.Configuration;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using Telritix.NetworkDataTransfer;
+using Telritix.Register;
+using Telritix.Views;
+using Xunit;
+
+namespace ADUX1020Tool.Tests
+{
+    /// <summary>
+    /// Remote control over UDP (jobs 60-68): commands sent to UDPTransferClass run the main
+    /// window's and the Graph View's own handlers against the board stand-in.
+    /// </summary>
+    public class UdpTests : IClassFixture<UdpTests.App>
+    {
+        /// <summary>The main window on an STA thread with a message loop; modal message boxes are closed and recorded.</summary>
+        public sealed class App : IDisposable
+        {
+            public ADUX1020_Tool.MainWindows_AllOS Main;
+            public readonly ConcurrentQueue<string> Boxes = new ConcurrentQueue<string>();
+
+            public App()
+            {
+                BoardFixture.Start();
+                var ready = new ManualResetEventSlim();
+                var ui = new Thread(() =>
+                {
+                    Main = new ADUX1020_Tool.MainWindows_AllOS();
+                    var closer = new System.Windows.Forms.Timer { Interval = 200 };
+                    closer.Tick += (s, e) => CloseBoxes();
+                    closer.Start();
+                    Main.Shown += (s, e) => ready.Set();
+                    Application.Run(Main);
+                });
+                ui.SetApartmentState(ApartmentState.STA);
+                ui.IsBackground = true;
+                ui.Start();
+                Assert.True(ready.Wait(60000), "main window not shown");
+            }
+
+            void CloseBoxes()
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (!f.GetType().Name.Contains("MessageBox"))
+                        continue;
+                    Boxes.Enqueue((Field(f, "msgbox_text") ?? f.Text).ToString());
+                    f.DialogResult = DialogResult.OK;
+                    f.Close();
+                }
+            }
+
+            public void Dispose()
+            {
+                try { Main.Invoke(new Action(() => { Main.CleanUp(); Application.ExitThread(); })); } catch { }
+                BoardFixture.Stop();
+            }
+        }
+
+        readonly App app;
+        static readonly int Port = int.TryParse(ConfigurationManager.AppSettings["UDP-PORT"], out int p) ? p : 47020;
+
+        public UdpTests(App a)
+        {
+            app = a;
+            while (app.Boxes.TryDequeue(out _)) { }
+        }
+
+        static object Field(object o, string name)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                if (f != null)
+                    return f.GetValue(o);
+            }
+            return null;
+        }
+
+        T OnUi<T>(Func<T> f) => (T)app.Main.Invoke(f);
+
+        static string Send(UdpClient c, string cmd)
+        {
+            byte[] b = Encoding.ASCII.GetBytes(cmd);
+            c.Send(b, b.Length, new IPEndPoint(IPAddress.Loopback, Port));
+            IPEndPoint from = null;
+            return Encoding.ASCII.GetString(c.Receive(ref from));
+        }
+
+        static UdpClient Client(int timeoutMs = 60000)
+        {
+            var c = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0));
+            c.Client.ReceiveTimeout = timeoutMs;
+            return c;
+        }
+
+        static string Send(string cmd)
+        {
+            using (UdpClient c = Client())
+                return Send(c, cmd);
+        }
+
+        static string Status(string key) =>
+            Send("STATUS").Split('\n').First(l => l.StartsWith(key + "=")).Substring(key.Length + 1);
+
+        static double Stat(string key) =>
+            double.Parse(Send("STATS").Split('\n').First(l => l.StartsWith(key + "=")).Substring(key.Length + 1),
+                System.Globalization.CultureInfo.InvariantCulture);
+
+        static void Connected(params string[] boardArgs)
+        {
+            BoardFixture.Start(boardArgs);
+            if (Status("isconnected") != "True")
+                Assert.Equal("OK", Send("CONNECT"));
+            Assert.Equal("True", Status("isconnected"));
+        }
+
+        static void GraphView(params string[] boardArgs)
+        {
+            Connected(boardArgs);
+            if (Status("CurrentViewName") != "Graph View")
+                Assert.Equal("OK True", Send("OPENVIEW Graph View"));
+            Send("STOP");
+        }
+
+        bool Seen(string text) => app.Boxes.Any(b => b.Contains(text));
+
+        [Fact]
+        public void RemoteConnectAndDisconnect()
+        {
+            Connected();
+            Assert.Equal("True", Status("is_TargetConnected"));
+            Assert.Equal("False", Status("is_connecting"));
+            Assert.Equal("OK", Send("DISCONNECT"));
+            Assert.Equal("False", Status("isconnected"));
+            Assert.Equal("No View", Status("CurrentViewName"));
+            Assert.Equal("No Connection", OnUi(() => ((ToolStripStatusLabel)Field(app.Main, "toolStripStatusLabelConnection")).Text));
+
+            // the stand-in stopped: the connect fails with the tool's message
+            BoardFixture.Stop();
+            Assert.Equal("OK", Send("CONNECT"));
+            Assert.Equal("False", Status("is_TargetConnected"));
+            Assert.Equal("False", Status("is_connecting"));
+            Assert.True(Seen("Target not found"));
+            Connected();
+        }
+
+        [Fact]
+        public void OpenViewByName()
+        {
+            Connected();
+            Assert.Equal("OK False", Send("OPENVIEW Nope"));
+            Assert.Equal("OK True", Send("OPENVIEW Graph View"));
+            Assert.Equal("Graph View", Status("CurrentViewName"));
+            Assert.Equal("Time View", Status("CurrentTabNameXYI"));
+            Assert.Empty(app.Boxes);
+        }
+
+        [Fact]
+        public void LoadConfigInsideSampleCfgsOnly()
+        {
+            Connected();
+            Func<string> label = () => OnUi(() => ((Label)Field(app.Main, "lblConfigFile")).Text);
+            Assert.Equal("OK True", Send("LOADCFG FarReachR1.dcfg"));
+            Assert.Equal("FarReachR1.dcfg", label());
+            Assert.Equal("OK False", Send("LOADCFG ../x.dcfg"));
+            Assert.Equal("None", label());
+            Assert.Empty(app.Boxes);
+        }
+
+        [Fact]
+        public void RegisterWriteRefreshesTheRow()
+        {
+            Connected();
+            RegisterClass rc = RegisterClass.Instance;
+            Func<string, string> row = n => OnUi(() =>
+            {
+                for (int k = 0; k < rc.m_regBindingListAll.Count; k++)
+                    if (rc.m_regBindingListAll[k].Name.StartsWith(n + " "))
+                        return rc.m_regBindingListAll[k].Value;
+                return null;
+            });
+            Assert.Equal("OK True", Send("WRITEREG 0x1A 0x2003"));
+            Assert.Equal("0x2003", row("LED1_DRV"));
+            // the tool's rule: 0 in SAMPLING_FREQ becomes 8000
+            Assert.Equal("OK True", Send("WRITEREG 0x12 0"));
+            Assert.Equal("0x1F40", row("SAMPLING_FREQ"));
+            Assert.Equal(8000, rc.I2CGetRegisterValue("SAMPLING_FREQ"));
+            Assert.StartsWith("ERR", Send("WRITEREG 0x99 1"));
+        }
+
+        [Fact]
+        public void PlayAndStop()
+        {
+            GraphView();
+            UDPTransferClass udp = UDPTransferClass.Instance;
+            EventHandler keep = udp.PlayDelValue;
+            udp.PlayDelValue = null;
+            Assert.StartsWith("ERR", Send("PLAY"));
+            udp.PlayDelValue = keep;
+
+            Assert.Equal("OK", Send("PLAY"));
+            Assert.Equal("PLAY", Status("state"));
+            Assert.Equal("OK", Send("STOP"));
+            Assert.Equal("STOP", Status("state"));
+            Assert.Equal("False", Status("UDPClientEnabled"));
+        }
+
+        [Fact]
+        public void CalibrationStatus()
+        {
+            GraphView("--fail-cal");
+            Assert.Equal("OK", Send("CALOFFSET"));
+            Assert.Equal("FAIL", Status("offsetcalibStatus"));
+            Assert.Equal("PWM_LEFT", Status("resultStatus"));
+            Assert.Equal("OK", Send("CALLED"));
+            Assert.Equal("FAIL", Status("ledcalibStatus"));
+            Assert.Equal("LED_NOT_ADJ", Status("resultStatus"));
+            Assert.Equal("OK", Send("CALCLOCK"));
+            Assert.True(Seen("Clock Calibration Failed"));
+
+            GraphView();
+            Assert.Equal("OK", Send("CALOFFSET"));
+            Assert.Equal("PASS", Status("offsetcalibStatus"));
+            Assert.Equal("NONE", Status("resultStatus"));
+            Assert.Equal("OK", Send("CALLED"));
+            Assert.Equal("PASS", Status("ledcalibStatus"));
+            Assert.Equal("OK", Send("CALCLOCK"));
+            Assert.True(Seen("Clock Calibration Success"));
+
+            // while streaming the tool ignores LED calibration; the status keeps its value
+            Assert.Equal("OK", Send("PLAY"));
+            Assert.Equal("OK", Send("CALLED"));
+            Assert.Equal("PASS", Status("ledcalibStatus"));
+            Send("STOP");
+        }
+
+        [Fact]
+        public void StreamSamplesToTheClient()
+        {
+            GraphView();
+            Func<CheckState> box = () => OnUi(() => ((CheckBox)Field(GestureXYIViewClass.Instance, "UDPTransferEnabled")).CheckState);
+            Assert.Equal("OK", Send("PLAY"));
+            using (UdpClient c = Client(5000))
+            {
+                Assert.Equal("OK", Send(c, "STREAM 1"));
+                Assert.Equal(CheckState.Checked, box());
+                Assert.Equal("True", Status("UDPClientEnabled"));
+                IPEndPoint from = null;
+                byte[] packet = c.Receive(ref from);
+                Assert.True(packet.Length > 0 && packet.Length % 4 == 0);
+                Assert.NotEqual(0u, BitConverter.ToUInt32(packet, 0));
+
+                Assert.Equal("OK", Send("STREAM 2"));
+                Assert.Equal(CheckState.Checked, box());
+                // the reply to STREAM 0 may come after samples already on their way
+                byte[] b = Encoding.ASCII.GetBytes("STREAM 0");
+                c.Send(b, b.Length, new IPEndPoint(IPAddress.Loopback, Port));
+                while (Encoding.ASCII.GetString(c.Receive(ref from)) != "OK") { }
+                Assert.Equal(CheckState.Unchecked, box());
+                Assert.Equal("False", Status("UDPClientEnabled"));
+                c.Client.ReceiveTimeout = 1000;
+                Assert.Throws<SocketException>(() => c.Receive(ref from));
+            }
+            Send("STOP");
+        }
+
+        [Fact]
+        public void TabSelect()
+        {
+            GraphView();
+            Assert.Equal("OK", Send("TAB 1"));
+            Assert.Equal("Frequency View", Status("CurrentTabNameXYI"));
+            Assert.Equal("OK", Send("TAB 0"));
+            Assert.Equal("Time View", Status("CurrentTabNameXYI"));
+        }
+
+        [Fact]
+        public void PublishedStateAndStatistics()
+        {
+            GraphView();
+            Assert.Equal("OK True", Send("LOADCFG FarReachR1.dcfg"));
+            Assert.Equal("OK", Send("PLAY"));
+            DateTime end = DateTime.Now.AddSeconds(30);
+            while (Stat("p_sc.Avg_X1") == 0 && DateTime.Now < end)
+                Thread.Sleep(500);
+            Assert.NotEqual(0, Stat("p_sc.Avg_X1"));
+            Assert.Equal(0, Stat("p_sc_AB.Avg_X1"));
+            Assert.Equal("PLAY", Status("state"));
+            Assert.Equal("True", Status("isconnected"));
+            Assert.Equal("Graph View", Status("CurrentViewName"));
+            Send("STOP");
+        }
+    }
+}
