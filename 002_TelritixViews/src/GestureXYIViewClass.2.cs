@@ -7,20 +7,13 @@ using System.Linq;
 using System.Windows.Forms;
 using Telritix.ADUX1020Driver;
 using Telritix.ASICBridge;
-using Telritix.ConfigFile;
-using Telritix.Data;
 using Telritix.Generic;
 using Telritix.NetworkDataTransfer;
-using Telritix.RegDefines;
 using Telritix.Register;
-using Telritix.UART;
 using ZedGraph;
-using Telritix.Controller;
-using Telritix.Configuration;
 
 namespace Telritix.Views
 {
-    [Export(typeof(IViewsInterface))]
     public partial class GestureXYIViewClass : TemplateViewClass, IViewsInterface
     {
         
@@ -292,7 +285,7 @@ namespace Telritix.Views
             FFT_LineB_Ch4 = FFT_Pane.AddCurve("", pFFTListB_Ch4, Color.Maroon, SymbolType.None);
             FFT_Line_SumB = FFT_Pane.AddCurve("", pFFTList_SumB, Color.Brown, SymbolType.None);
 
-            FFT_LineA_Ch1.Symbol.Fill = new Fill(Color.White, true);
+            FFT_LineA_Ch1.Symbol.Fill = new Fill(Color.White);
             FFT_LineA_Ch1.Symbol.Size = 9;
             FFT_Pane.YAxisList[0].MajorTic.IsOpposite = false;
             FFT_Pane.YAxisList[0].MinorTic.IsOpposite = false;
@@ -423,7 +416,7 @@ namespace Telritix.Views
             DataXYPaneA.XAxis.MajorGrid.IsVisible = true;
             DataXYPaneA.YAxis.MajorGrid.IsVisible = true;
             DataXYPaneA.XAxis.MinorGrid.IsVisible = true;
-            x1Line.Symbol.Fill = new Fill(Color.Bisque, false);
+            x1Line.Symbol.Fill = new Fill(Color.Bisque);
 
             DataXYPaneA.Chart.Fill = new Fill(Color.FromName(ChartSamples), Color.FromName(ChartSamples), 50);
             DataXYPaneA.Fill = new Fill(Color.White, Color.White, 45);

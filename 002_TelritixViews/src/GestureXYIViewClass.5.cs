@@ -5,11 +5,7 @@ using ZedGraph;
 using Telritix.Generic;
 using System.Linq;
 using System.Drawing.Imaging;
-using NtTransfer;
-using Telritix.ADPDDriver;
 using Telritix.Register;
-using Telritix.Cfg;
-using Telritix.Algorithm;
  
 namespace Telritix.Views
 {

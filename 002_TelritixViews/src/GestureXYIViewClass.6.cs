@@ -5,15 +5,11 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Telritix.Generic;
-using Telritix.Log;
-using Telritix.Tools;
 using ZedGraph;
 using Telritix.NetworkDataTransfer;
 using Telritix.Register;
-using Telritix.Filter;
 using System.Text.RegularExpressions;
 using Telritix.ADUX1020Driver;
-using Telritix.ViewsInterface;
 using System.Reflection;
 using Telritix.CfgSupport;
 using Accord.Math;
@@ -41,14 +37,12 @@ namespace Telritix.Views
         {
             if (tabXYIGraphControl.TabPages[tabXYIGraphControl.SelectedIndex].Text.Equals("Time View"))
             {
-                ZedGraph.ZedGraphControl.PaneName = "TimeGraph";
                 m_CurrentTabName = "Time View";
                 toolStripProgressBar1.Visible = false;
                 toolStripStatusLabel1.Visible = false;
             }
             else if (tabXYIGraphControl.TabPages[tabXYIGraphControl.SelectedIndex].Text.Equals("Frequency View"))
             {
-                ZedGraph.ZedGraphControl.PaneName = "FrequencyView";
                 m_CurrentTabName = "Frequency View";
 
                 if ((toolStripProgressBar1.Value > 0) && (toolStripProgressBar1.Value < m_FrameUpdateRate))

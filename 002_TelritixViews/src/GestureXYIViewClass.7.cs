@@ -1,6 +1,4 @@
 using Telritix.Generic;
-using Telritix.Generic.Internal;
-using Telritix.Interface;
 using System;
 using System.ComponentModel.Composition;
 using System.Windows.Forms;
@@ -10,7 +8,6 @@ using Accord.Math;
 
 namespace Telritix.Views
 {
-    [Export(typeof(IViewsInterface))]
     public partial class GestureXYIViewClass : Telritix.Views.TemplateViewClass, IViewsInterface
     {
         #region class_variables
@@ -20,13 +17,6 @@ namespace Telritix.Views
 
         public static double ProxOnTh1 = 0;
         private static readonly GestureXYIViewClass m_instance = new GestureXYIViewClass();
-
-        public enum APPLY_BUTTON
-        {
-            NONE,
-            GESTURE_XYI,
-            SETTINGS
-        }
         #endregion class_variables
         #region TimeGraphExportToClipboard()
 
@@ -266,15 +256,11 @@ namespace Telritix.Views
 
         private delegate void Manage_GroupboxCallback();
 
-        private delegate void SetStatDataCallback(StatsClass sc_A, StatsClass sc_B);
-
         private delegate void UpdateBGNullOffset_Callback(double dataX1, double dataX2, double dataY1, double dataY2, double dataX3, double dataX4, double dataY3, double dataY4);
 
         private delegate void UpdateGraphViewX1X2Y1Y2_Callback(double dataX1, double dataX2, double dataY1, double dataY2);
 
         private delegate void UpdateGraphViewX1X2Y1Y2_X2X3Y3Y4_Callback(double dataX1, double dataX2, double dataY1, double dataY2, double dataX3, double dataX4, double dataY3, double dataY4);
-
-        private delegate void UpdateGraphViewX1X2Y1Y2_X2X3Y3Y4_X5X6Y5Y6_Callback(int dataX1, int dataX2, int dataY1, int dataY2, int dataX3, int dataX4, int dataY3, int dataY4, int dataX5, int dataX6, int dataY5, int dataY6);
 
         private delegate void channel_checkBox_Callback();
     }

@@ -1401,7 +1401,7 @@ namespace Telritix.Views
             this.zedgraphDataXY_timeGraph_slotA.Size = new System.Drawing.Size(1098, 414);
             this.zedgraphDataXY_timeGraph_slotA.TabIndex = 213;
             this.zedgraphDataXY_timeGraph_slotA.TabStop = false;
-            this.zedgraphDataXY_timeGraph_slotA.ContextMenuExportToClipboard += new ZedGraph.ZedGraphControl.ContextMenuClipBoardEventHandler(this.zedgraphDataXY_timeGraph_slotA_ContextMenuExportToClipboard);
+            this.zedgraphDataXY_timeGraph_slotA.ContextMenuBuilder += new ZedGraph.ZedGraphControl.ContextMenuBuilderEventHandler(this.zedgraph_ContextMenuBuilder);
             // 
             // gb_Nulling
             // 
@@ -2014,7 +2014,7 @@ namespace Telritix.Views
             this.zedgraphDataXY_freqGraph.Size = new System.Drawing.Size(1270, 566);
             this.zedgraphDataXY_freqGraph.TabIndex = 213;
             this.zedgraphDataXY_freqGraph.TabStop = false;
-            this.zedgraphDataXY_freqGraph.ContextMenuExportToClipboard += new ZedGraph.ZedGraphControl.ContextMenuClipBoardEventHandler(this.zedgraphDataXY_freqGraph_ContextMenuExportToClipboard);
+            this.zedgraphDataXY_freqGraph.ContextMenuBuilder += new ZedGraph.ZedGraphControl.ContextMenuBuilderEventHandler(this.zedgraph_ContextMenuBuilder);
             // 
             // tableLayoutPanel19
             // 

@@ -4,15 +4,12 @@ using System.Collections.Generic;
 
 using ZedGraph;
 using Telritix.ADUX1020Driver;
-using Telritix.RegisterClass;
-using Telritix.CfgFileClass;
 using Telritix.CfgSupport;
 using Telritix.Generic;
 using Telritix.NetworkDataTransfer;
 using Telritix.NetworkTransferClass;
 using Telritix.ViewsImporter;
 using System.Windows.Forms;
-using Telritix.Generic.DataStructure;
 using System.ComponentModel.Composition;
 using System.IO;
 
@@ -104,7 +101,6 @@ namespace Telritix.Views
         private GraphPane DataXYPaneA;
         private GraphPane DataXYPaneB;
         private GraphPane FFT_Pane;
-        private System.ComponentModel.IContainer components;
         private ToolTip toolTip1;
         private int bufferCapacity;
         public int ledcurrValIndex_1;

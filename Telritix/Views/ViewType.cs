@@ -1,2 +1,10 @@
-// TEMPORARY SKELETON written by the lead so that the build's declaration phase passes while developers work in parallel. The owning developer overwrites or deletes this file.
-namespace Telritix.Views { public enum ViewType { SCROLLABLE_VIEW } }
+namespace Telritix.Views
+{
+    /// <summary>
+    /// Kind of a view. A scrollable view keeps adding samples to the same graph.
+    /// </summary>
+    public enum ViewType
+    {
+        SCROLLABLE_VIEW
+    }
+}

@@ -1,2 +1,7 @@
-// TEMPORARY SKELETON written by the lead so that the build's declaration phase passes while developers work in parallel. The owning developer overwrites or deletes this file.
-namespace Telritix.ViewsImporter { public delegate void ClosingView(object data); }
+namespace Telritix.ViewsImporter
+{
+    /// <summary>
+    /// Called by a view when its window is closed by the user; data is the view's name.
+    /// </summary>
+    public delegate void ClosingView(object data);
+}

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Concurrent;
 using System.Configuration;
 using System.Linq;
 using System.Net;
@@ -19,73 +18,17 @@ namespace ADUX1020Tool.Tests
     /// Remote control over UDP (jobs 60-68): commands sent to UDPTransferClass run the main
     /// window's and the Graph View's own handlers against the board stand-in.
     /// </summary>
-    public class UdpTests : IClassFixture<UdpTests.App>
+    public class UdpTests
     {
-        /// <summary>The main window on an STA thread with a message loop; modal message boxes are closed and recorded.</summary>
-        public sealed class App : IDisposable
-        {
-            public ADUX1020_Tool.MainWindows_AllOS Main;
-            public readonly ConcurrentQueue<string> Boxes = new ConcurrentQueue<string>();
-
-            public App()
-            {
-                BoardFixture.Start();
-                var ready = new ManualResetEventSlim();
-                var ui = new Thread(() =>
-                {
-                    Main = new ADUX1020_Tool.MainWindows_AllOS();
-                    var closer = new System.Windows.Forms.Timer { Interval = 200 };
-                    closer.Tick += (s, e) => CloseBoxes();
-                    closer.Start();
-                    Main.Shown += (s, e) => ready.Set();
-                    Application.Run(Main);
-                });
-                ui.SetApartmentState(ApartmentState.STA);
-                ui.IsBackground = true;
-                ui.Start();
-                Assert.True(ready.Wait(60000), "main window not shown");
-            }
-
-            void CloseBoxes()
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                {
-                    if (!f.GetType().Name.Contains("MessageBox"))
-                        continue;
-                    Boxes.Enqueue((Field(f, "msgbox_text") ?? f.Text).ToString());
-                    f.DialogResult = DialogResult.OK;
-                    f.Close();
-                }
-            }
-
-            public void Dispose()
-            {
-                try { Main.Invoke(new Action(() => { Main.CleanUp(); Application.ExitThread(); })); } catch { }
-                BoardFixture.Stop();
-            }
-        }
-
-        readonly App app;
         static readonly int Port = int.TryParse(ConfigurationManager.AppSettings["UDP-PORT"], out int p) ? p : 47020;
 
-        public UdpTests(App a)
+        public UdpTests()
         {
-            app = a;
-            while (app.Boxes.TryDequeue(out _)) { }
+            var main = AppHarness.Main;
+            AppHarness.TakeMessages();
         }
 
-        static object Field(object o, string name)
-        {
-            for (Type t = o.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                if (f != null)
-                    return f.GetValue(o);
-            }
-            return null;
-        }
-
-        T OnUi<T>(Func<T> f) => (T)app.Main.Invoke(f);
+        static T OnUi<T>(Func<T> f) => AppHarness.Run(f);
 
         static string Send(UdpClient c, string cmd)
         {
@@ -115,23 +58,23 @@ namespace ADUX1020Tool.Tests
             double.Parse(Send("STATS").Split('\n').First(l => l.StartsWith(key + "=")).Substring(key.Length + 1),
                 System.Globalization.CultureInfo.InvariantCulture);
 
+        // a fresh board and a fresh remote connect: other tests move the board and the bridge behind the window's back
         static void Connected(params string[] boardArgs)
         {
             BoardFixture.Start(boardArgs);
-            if (Status("isconnected") != "True")
-                Assert.Equal("OK", Send("CONNECT"));
+            if (Status("isconnected") == "True")
+                Assert.Equal("OK", Send("DISCONNECT"));
+            Assert.Equal("OK", Send("CONNECT"));
             Assert.Equal("True", Status("isconnected"));
         }
 
         static void GraphView(params string[] boardArgs)
         {
             Connected(boardArgs);
-            if (Status("CurrentViewName") != "Graph View")
-                Assert.Equal("OK True", Send("OPENVIEW Graph View"));
-            Send("STOP");
+            Assert.Equal("OK True", Send("OPENVIEW Graph View"));
         }
 
-        bool Seen(string text) => app.Boxes.Any(b => b.Contains(text));
+        static bool Seen(string text) => AppHarness.TakeMessages().Any(b => b.Contains(text));
 
         [Fact]
         public void RemoteConnectAndDisconnect()
@@ -142,7 +85,7 @@ namespace ADUX1020Tool.Tests
             Assert.Equal("OK", Send("DISCONNECT"));
             Assert.Equal("False", Status("isconnected"));
             Assert.Equal("No View", Status("CurrentViewName"));
-            Assert.Equal("No Connection", OnUi(() => ((ToolStripStatusLabel)Field(app.Main, "toolStripStatusLabelConnection")).Text));
+            Assert.Equal("No Connection", OnUi(() => ((ToolStripStatusLabel)AppHarness.Field<ToolStripStatusLabel>("toolStripStatusLabelConnection")).Text));
 
             // the stand-in stopped: the connect fails with the tool's message
             BoardFixture.Stop();
@@ -161,19 +104,19 @@ namespace ADUX1020Tool.Tests
             Assert.Equal("OK True", Send("OPENVIEW Graph View"));
             Assert.Equal("Graph View", Status("CurrentViewName"));
             Assert.Equal("Time View", Status("CurrentTabNameXYI"));
-            Assert.Empty(app.Boxes);
+            Assert.Empty(AppHarness.TakeMessages());
         }
 
         [Fact]
         public void LoadConfigInsideSampleCfgsOnly()
         {
             Connected();
-            Func<string> label = () => OnUi(() => ((Label)Field(app.Main, "lblConfigFile")).Text);
+            Func<string> label = () => OnUi(() => AppHarness.Field<Label>("lblConfigFile").Text);
             Assert.Equal("OK True", Send("LOADCFG FarReachR1.dcfg"));
             Assert.Equal("FarReachR1.dcfg", label());
             Assert.Equal("OK False", Send("LOADCFG ../x.dcfg"));
             Assert.Equal("None", label());
-            Assert.Empty(app.Boxes);
+            Assert.Empty(AppHarness.TakeMessages());
         }
 
         [Fact]
@@ -247,7 +190,7 @@ namespace ADUX1020Tool.Tests
         public void StreamSamplesToTheClient()
         {
             GraphView();
-            Func<CheckState> box = () => OnUi(() => ((CheckBox)Field(GestureXYIViewClass.Instance, "UDPTransferEnabled")).CheckState);
+            Func<CheckState> box = () => OnUi(() => ((CheckBox)typeof(GestureXYIViewClass).GetField("UDPTransferEnabled", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(GestureXYIViewClass.Instance)).CheckState);
             Assert.Equal("OK", Send("PLAY"));
             using (UdpClient c = Client(5000))
             {
