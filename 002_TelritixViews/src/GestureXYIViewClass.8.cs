@@ -165,19 +165,11 @@ namespace Telritix.Views
                 return;
 
             for (int i = 0; i < slotA.Length; i++)
-            {
-                if (freqA[i].Checked)
-                    linesA[i].Points = Spectrum(listsA[i]);
-            }
+                linesA[i].Points = freqA[i].Checked ? Spectrum(listsA[i]) : new PointPairList();
             for (int i = 0; i < slotB.Length; i++)
-            {
-                if (freqB[i].Checked)
-                    linesB[i].Points = Spectrum(listsB[i]);
-            }
-            if (slotA.Length == 4 && cb_sumslotA.Checked)
-                FFT_Line_SumA.Points = Spectrum(FFT_ListA_Sum);
-            if (slotB.Length == 4 && cb_sumslotB.Checked)
-                FFT_Line_SumB.Points = Spectrum(FFT_ListB_Sum);
+                linesB[i].Points = freqB[i].Checked ? Spectrum(listsB[i]) : new PointPairList();
+            FFT_Line_SumA.Points = cb_sumslotA.Checked ? Spectrum(FFT_ListA_Sum) : new PointPairList();
+            FFT_Line_SumB.Points = cb_sumslotB.Checked ? Spectrum(FFT_ListB_Sum) : new PointPairList();
 
             pFFTListA_Ch1 = FFT_LineA_Ch1.Points as IPointListEdit;
             pFFTListA_Ch2 = FFT_LineA_Ch2.Points as IPointListEdit;

@@ -1,11 +1,11 @@
 /*
  * Starts the external flashing tool (app setting FLASH-TOOL) for the board's firmware:
- * Firmware/ADPD_M360.hex for platform "M360", Firmware/ADPD_M4.dfu for "M4" (beside the exe).
+ * Firmware\ADPD_M360.hex for platform "M360", Firmware\ADPD_M4.dfu for "M4" (beside the exe, named as
+ * the callers name them).
  */
 using System;
 using System.Configuration;
 using System.Diagnostics;
-using System.IO;
 using Telritix.Generic;
 
 namespace ADUX1020_Tool
@@ -27,9 +27,9 @@ namespace ADUX1020_Tool
         {
             string firmware;
             if (platform == "M360")
-                firmware = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Firmware", "ADPD_M360.hex");
+                firmware = AppDomain.CurrentDomain.BaseDirectory + @"Firmware\ADPD_M360.hex";
             else if (platform == "M4")
-                firmware = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Firmware", "ADPD_M4.dfu");
+                firmware = AppDomain.CurrentDomain.BaseDirectory + @"Firmware\ADPD_M4.dfu";
             else
             {
                 ExceptionPrint.PrintError("FirmwareUpdateInfo", "LaunchFlashingTool", "Unknown platform " + platform, true);

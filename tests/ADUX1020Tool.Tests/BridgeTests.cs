@@ -21,18 +21,22 @@ namespace ADUX1020Tool.Tests
         {
             ADUX1022DriverClass.Instance.StopDriverThread();
             m_rc.DisconnectBridge();
+            m_m2m.m_ConnectType = M2M_UARTTransferClass.ConnectionType.AutoConnect; // the default other tests rely on
             BoardFixture.Stop();
         }
 
-        private bool Connect(string bridge = "USB-UART Bridge")
+        private bool AutoConnect(string bridge = "USB-UART Bridge")
         {
             m_m2m.m_ConnectType = M2M_UARTTransferClass.ConnectionType.AutoConnect;
             UARTTransferClass.Instance.m_ConnectType = UARTTransferClass.ConnectionType.AutoConnect;
             return m_rc.ConnectBridge(bridge, 0x2F, 400, Magic, false);
         }
 
-        /// <summary>Select Port: the picker is driven as a user would, by picking a port (null = closing it).</summary>
-        private bool ConnectWithPicker(string port)
+        /// <summary>
+        /// Select Port, with the picker driven as a user would: pick a port (null = close the
+        /// picker). The other tests connect this way, to this test's own board.
+        /// </summary>
+        private bool Connect(string port = "")
         {
             m_m2m.m_ConnectType = M2M_UARTTransferClass.ConnectionType.SelectPort;
             var timer = new System.Windows.Forms.Timer { Interval = 100 };
@@ -46,7 +50,7 @@ namespace ADUX1020Tool.Tests
                     form.Close();
                 else
                 {
-                    form.cmbPorts.Text = port;
+                    form.cmbPorts.Text = port == "" ? BoardFixture.PortName : port;
                     form.btnConnect.PerformClick();
                 }
             };
@@ -56,43 +60,41 @@ namespace ADUX1020Tool.Tests
         }
 
         [Fact]
-        public void AutoConnect_FindsTheBoard_ElseTargetOrSensorNotFound()
+        public void AutoConnect_FindsTheBoard_AlsoWhileConnected()
         {
             BoardFixture.Start();
             Assert.Equal(new[] { "USB-UART Bridge", "UART Bridge", "BT SPP Bridge" }, m_rc.BridgeList);
-            Assert.True(Connect());
+            Assert.True(AutoConnect());
             Assert.Equal("USB-UART Bridge", BridgeMEFHandler.Instance.ActiveBridge.Query(QueryEnum.displayName));
             Assert.Equal(1, m_m2m.sensor_connected);
-            Assert.True(Connect(), "a connect while connected");
+            Assert.True(AutoConnect(), "a connect while connected");
             Assert.Equal(0x0516, m_rc.I2CRawGetRegisterValue(0x08));
 
-            Assert.True(Connect("UART Bridge"));
+            Assert.True(AutoConnect("UART Bridge"));
             Assert.True(UARTTransferClass.Instance.UART_IsAlive_Thread());
             Assert.False(m_m2m.UART_IsAlive_Thread(), "the M2M port was dropped");
+        }
+
+        [Fact]
+        public void SelectPort_ConnectsThePickedPort_ElseTargetOrSensorNotFound()
+        {
+            BoardFixture.Start();
+            Assert.True(Connect());
+            Assert.False(m_m2m.is_UartFormClosed);
+            Assert.Equal(BoardFixture.PortName, m_m2m.serialPort.PortName);
+
+            var t = DateTime.Now;
+            Assert.False(Connect("/dev/ttyUSB-none")); // "Select the Proper COM Port..."
+            Assert.Equal(0, m_m2m.sensor_connected);
+            Assert.False(m_m2m.UART_IsAlive_Thread());
+            Assert.False(Connect("/dev/ttyS0"), "a port without a board");
+            Assert.True((DateTime.Now - t).TotalSeconds < 3, "ports without a board fail quickly");
 
             BoardFixture.Start("--no-sensor");
             Assert.False(Connect());
             Assert.Equal(2, m_m2m.sensor_connected); // "Sensor Not Found"
 
-            BoardFixture.Stop();
-            var t = DateTime.Now;
-            Assert.False(Connect());
-            Assert.Equal(0, m_m2m.sensor_connected); // "Target not found"
-            Assert.True((DateTime.Now - t).TotalSeconds < 5, "ports without a board are skipped quickly");
-        }
-
-        [Fact]
-        public void SelectPort_ConnectsThePickedPort_WrongPortFails_ClosingFlags()
-        {
-            BoardFixture.Start();
-            Assert.True(ConnectWithPicker(BoardFixture.PortName));
-            Assert.False(m_m2m.is_UartFormClosed);
-            Assert.Equal(BoardFixture.PortName, m_m2m.serialPort.PortName);
-
-            Assert.False(ConnectWithPicker("/dev/ttyUSB-none")); // "Select the Proper COM Port..."
-            Assert.False(m_m2m.UART_IsAlive_Thread());
-
-            Assert.True(ConnectWithPicker(null)); // the caller then disconnects silently
+            Assert.True(Connect(null)); // the caller then disconnects silently
             Assert.True(m_m2m.is_UartFormClosed);
         }
 

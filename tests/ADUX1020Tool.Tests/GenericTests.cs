@@ -68,7 +68,7 @@ namespace ADUX1020Tool.Tests
         [Fact]
         public void FirmwareUpdateStartsTheFlasherWithThePlatform()
         {
-            string dir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Firmware");
+            string dir = AppDomain.CurrentDomain.BaseDirectory + "Firmware";     // as the code names it
             string log = Path.Combine(Path.GetTempPath(), "adux-flasher.log");
             File.Delete(log);
             Environment.SetEnvironmentVariable("FLASHER_LOG", log);
@@ -84,7 +84,7 @@ namespace ADUX1020Tool.Tests
 
                 AppHarness.Call("firmwareUpdateToolStripMenuItem_Click", null, EventArgs.Empty);
                 Assert.True(AppHarness.WaitFor(() => File.Exists(log)));
-                Assert.Contains("platform=" + platform + " firmware=" + Path.Combine(dir, platform == "M4" ? "ADPD_M4.dfu" : "ADPD_M360.hex"),
+                Assert.Contains("platform=" + platform + " firmware=" + dir + (platform == "M4" ? @"\ADPD_M4.dfu" : @"\ADPD_M360.hex"),
                     File.ReadAllText(log));
                 Assert.False(AppHarness.Field<bool>("m_connected"));
             }

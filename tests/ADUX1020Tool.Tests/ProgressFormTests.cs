@@ -14,6 +14,7 @@ namespace ADUX1020Tool.Tests
             {
                 int canceled = 0;
                 form.Canceled += (s, e) => canceled++;
+                form.Show();
                 Button cancel = (Button)form.Controls["btnCancel"];
                 cancel.PerformClick();
                 Assert.Equal(1, canceled);

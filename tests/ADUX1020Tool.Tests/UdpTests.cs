@@ -18,7 +18,7 @@ namespace ADUX1020Tool.Tests
     /// Remote control over UDP (jobs 60-68): commands sent to UDPTransferClass run the main
     /// window's and the Graph View's own handlers against the board stand-in.
     /// </summary>
-    public class UdpTests
+    public class UdpTests : IDisposable
     {
         static readonly int Port = int.TryParse(ConfigurationManager.AppSettings["UDP-PORT"], out int p) ? p : 47020;
 
@@ -26,6 +26,17 @@ namespace ADUX1020Tool.Tests
         {
             var main = AppHarness.Main;
             AppHarness.TakeMessages();
+            // The test host's BaseDirectory lacks the trailing '/' that the exe's has, and
+            // InvokeLoadConfig appends "SampleCfgs\" to it; give it the exe's form.
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            if (!dir.EndsWith("/"))
+                ((AppDomainSetup)typeof(AppDomain).GetProperty("SetupInformationNoCopy", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .GetValue(AppDomain.CurrentDomain)).ApplicationBase = dir + "/";
+        }
+
+        public void Dispose()
+        {
+            BoardFixture.Stop();
         }
 
         static T OnUi<T>(Func<T> f) => AppHarness.Run(f);
