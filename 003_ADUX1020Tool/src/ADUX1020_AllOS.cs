@@ -229,14 +229,14 @@ namespace ADUX1020_Tool
                         if (sampfrequency_keypress)
                             sampfrequency_keypress = false;
                         else
-                            num_sampfrequency.Text = retval.ToString();
+                            num_sampfrequency.Value = retval;
                     }
                     else if (samplemode_change)
                     {                        
                         if (sampfrequency_keypress)
                             sampfrequency_keypress = false;
                         else
-                            num_sampfrequency.Text = retval.ToString();                        
+                            num_sampfrequency.Value = retval;                        
                         samplemode_change = false;
                     }
                     else {
@@ -246,12 +246,12 @@ namespace ADUX1020_Tool
                 }
                 else
                 {
-                    num_sampfrequency.Text = retval.ToString();
+                    num_sampfrequency.Value = retval;
                 }   
 		    }
             catch (Exception)
             {
-                num_sampfrequency.Text = "1";
+                num_sampfrequency.Value = 1;
                 Samp_Frequency = 1;
             }
             UpdateDeviceRegisters();
@@ -567,11 +567,11 @@ namespace ADUX1020_Tool
                 try
                 {
                     int retval = (int)(32000 / (4 * freq));
-                    num_sampfrequency.Text = retval.ToString(); 
+                    num_sampfrequency.Value = retval; 
                 }
                 catch (Exception)
                 {
-                    num_sampfrequency.Text = "1";
+                    num_sampfrequency.Value = 1;
                      Samp_Frequency= 1;
                 }
             }

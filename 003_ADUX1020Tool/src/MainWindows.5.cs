@@ -320,17 +320,17 @@ namespace ADUX1020_Tool
                 if (current_modeA == "ADPDDrv_PROXIMITY")
                 {
                     Samp_Frequency = (int)(32000 / (SAMPFREQ * 4));
-                    num_sampfrequency.Text = Samp_Frequency.ToString();
+                    num_sampfrequency.Value = Samp_Frequency;
                 }else
                 {
                     Samp_Frequency = (int)(32000 / (SAMPLING_FREQ * 4));
-                    num_sampfrequency.Text = Samp_Frequency.ToString();
+                    num_sampfrequency.Value = Samp_Frequency;
                 }
                 
             }
             catch (Exception)
             {
-                num_sampfrequency.Text = "1";
+                num_sampfrequency.Value = 1;
                 Samp_Frequency = 1;
             }
 
@@ -381,23 +381,23 @@ namespace ADUX1020_Tool
             PULSE_OFFSET_A = (UInt16)m_rc.I2CGetRegisterValue("PULSE_OFFSET_A");
             Pulse_OffsetA = m_bvc.getBitValues(PULSE_OFFSET_A, 0, 7);
             Pulse_WidthA = m_bvc.getBitValues(PULSE_OFFSET_A, 8, 12);
-            num_pulseOffsetA.Text = Pulse_OffsetA.ToString();
-            numpulsewidth_A.Text = Pulse_WidthA.ToString();
+            num_pulseOffsetA.Value = Pulse_OffsetA;
+            numpulsewidth_A.Value = Pulse_WidthA;
 
             PULSE_OFFSET_A = (UInt16)m_rc.I2CGetRegisterValue("PULSE_OFFSET_B");
             Pulse_OffsetB = m_bvc.getBitValues(PULSE_OFFSET_A, 0, 7);
             Pulse_WidthB = m_bvc.getBitValues(PULSE_OFFSET_A, 8, 12);
-            num_pulseOffsetB.Text = Pulse_OffsetB.ToString();
-            num_PulsewidthB.Text = Pulse_WidthB.ToString();
+            num_pulseOffsetB.Value = Pulse_OffsetB;
+            num_PulsewidthB.Value = Pulse_WidthB;
 
             AFE_CTRL_A = (UInt16)m_rc.I2CGetRegisterValue("AFE_CTRL_A");
             AFE_FINEOFFSET_A = m_bvc.getBitValues(AFE_CTRL_A, 0, 4);
             AFE_OffsetA = m_bvc.getBitValues(AFE_CTRL_A, 5, 10);
             AFE_WidthA = m_bvc.getBitValues(AFE_CTRL_A, 11, 15);
 
-            num_AFEfineOffsetA.Text = (AFE_FINEOFFSET_A * 31.25).ToString();
-            num_AFEoffsetA.Text = AFE_OffsetA.ToString();
-            numAFEwidth_A.Text = AFE_WidthA.ToString();
+            num_AFEfineOffsetA.Value = (decimal)(AFE_FINEOFFSET_A * 31.25);
+            num_AFEoffsetA.Value = AFE_OffsetA;
+            numAFEwidth_A.Value = AFE_WidthA;
             AFE_FineOffsetA = (int)(AFE_FINEOFFSET_A * 31.25);
 
 
@@ -405,9 +405,9 @@ namespace ADUX1020_Tool
             AFE_FINEOFFSET_B = m_bvc.getBitValues(AFE_CTRL_B, 0, 4);
             AFE_OffsetB = m_bvc.getBitValues(AFE_CTRL_B, 5, 10);
             AFE_WidthB = m_bvc.getBitValues(AFE_CTRL_B, 11, 15);
-            num_AFEfineOffsetB.Text = (AFE_FINEOFFSET_B * 31.25).ToString();
-            num_AFEoffsetB.Text = AFE_OffsetB.ToString();
-            num_AFEwidthB.Text = AFE_WidthB.ToString();
+            num_AFEfineOffsetB.Value = (decimal)(AFE_FINEOFFSET_B * 31.25);
+            num_AFEoffsetB.Value = AFE_OffsetB;
+            num_AFEwidthB.Value = AFE_WidthB;
             AFE_FineOffsetB = (decimal)(AFE_FINEOFFSET_B * 31.25);
 
 
@@ -460,11 +460,11 @@ namespace ADUX1020_Tool
 
             PULSE_PERIOD_A = (UInt16)m_rc.I2CGetRegisterValue("PULSE_PERIOD_A");
             Pulse_PeriodA = m_bvc.getBitValues(PULSE_PERIOD_A, 8, 15);
-            num_pulseA.Text = Pulse_PeriodA.ToString();
+            num_pulseA.Value = Pulse_PeriodA;
 
             PULSE_PERIOD_B = (UInt16)m_rc.I2CGetRegisterValue("PULSE_PERIOD_B");
             Pulse_PeriodB = m_bvc.getBitValues(PULSE_PERIOD_B, 8, 15);
-            num_pulseB.Text = Pulse_PeriodB.ToString();
+            num_pulseB.Value = Pulse_PeriodB;
 
             AFE_TRIM_A = (UInt16)m_rc.I2CGetRegisterValue("AFE_TRIM_A");
             TIA_selectedGain_A = m_bvc.getBitValues(AFE_TRIM_A, 0, 1);

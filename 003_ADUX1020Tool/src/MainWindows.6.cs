@@ -182,13 +182,13 @@ namespace ADUX1020_Tool
                                 if (m2m_uarttransferclass.current_modeA != "ADPDDrv_PROXIMITY")
                                 {
                                     new_sample_rate = 32000 / (eig_Field * 4);
-                                    num_sampfrequency.Text = new_sample_rate.ToString();
+                                    num_sampfrequency.Value = new_sample_rate;
                                     Samp_Frequency = new_sample_rate;
                                 }
                             }
                             catch(Exception)
                             {
-                                num_sampfrequency.Text = "1" ;
+                                num_sampfrequency.Value = 1;
                                 Samp_Frequency = 1;
                             }
                             return;
@@ -214,13 +214,13 @@ namespace ADUX1020_Tool
                                 if (m2m_uarttransferclass.current_modeA == "ADPDDrv_PROXIMITY")
                                 {
                                     new_sample_rate = 32000 / (Prox_freq * 4);
-                                    num_sampfrequency.Text = new_sample_rate.ToString();
+                                    num_sampfrequency.Value = new_sample_rate;
                                     Samp_Frequency = new_sample_rate;
                                 }
                             }
                             catch (Exception)
                             {
-                                num_sampfrequency.Text = "1";
+                                num_sampfrequency.Value = 1;
                                 Samp_Frequency = 1;
                             }
                             return;
