@@ -96,7 +96,7 @@ namespace ADUX1020Tool.Tests
             Assert.Equal("OK", Send("DISCONNECT"));
             Assert.Equal("False", Status("isconnected"));
             Assert.Equal("No View", Status("CurrentViewName"));
-            Assert.Equal("No Connection", OnUi(() => ((ToolStripStatusLabel)AppHarness.Field<ToolStripStatusLabel>("toolStripStatusLabelConnection")).Text));
+            Assert.Equal("No Connection", OnUi(() => AppHarness.Field<ToolStripStatusLabel>("toolStripStatusLabelConnection").Text));
 
             // the stand-in stopped: the connect fails with the tool's message
             BoardFixture.Stop();
@@ -104,7 +104,6 @@ namespace ADUX1020Tool.Tests
             Assert.Equal("False", Status("is_TargetConnected"));
             Assert.Equal("False", Status("is_connecting"));
             Assert.True(Seen("Target not found"));
-            Connected();
         }
 
         [Fact]
@@ -221,8 +220,10 @@ namespace ADUX1020Tool.Tests
                 while (Encoding.ASCII.GetString(c.Receive(ref from)) != "OK") { }
                 Assert.Equal(CheckState.Unchecked, box());
                 Assert.Equal("False", Status("UDPClientEnabled"));
-                c.Client.ReceiveTimeout = 1000;
-                Assert.Throws<SocketException>(() => c.Receive(ref from));
+                Thread.Sleep(300); // a sample already on its way
+                while (c.Available > 0)
+                    c.Receive(ref from);
+                Assert.False(c.Client.Poll(1000000, SelectMode.SelectRead));
             }
             Send("STOP");
         }
