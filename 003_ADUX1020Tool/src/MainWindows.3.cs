@@ -573,6 +573,8 @@ namespace ADUX1020_Tool
 
         private void MainWindows_FormClosing(object sender, FormClosingEventArgs e)
         {
+            if (is_MainFormClosed)
+                return; // Application.Exit in ExitApplication raises FormClosing again
             is_MainFormClosed = true;
             ExitApplication();
         }

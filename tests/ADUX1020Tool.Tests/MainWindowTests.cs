@@ -101,7 +101,9 @@ namespace ADUX1020Tool.Tests
         {
             Connect();
             BoardFixture.Stop();
-            Assert.True(AppHarness.WaitFor(() => Status == "No Connection", 15000));
+            // Read the label without Invoke: the UI thread is busy with the disconnect.
+            var status = F<ToolStripStatusLabel>("toolStripStatusLabelConnection");
+            Assert.True(AppHarness.WaitFor(() => status.Text == "No Connection", 15000));
         }
 
         [Fact]

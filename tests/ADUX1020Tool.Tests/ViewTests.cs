@@ -116,7 +116,7 @@ namespace ADUX1020Tool.Tests
             if (View.m_state != TemplateViewClass.STATE.STOP)
                 Stop();
             M2M.SetSelected_SlotMode("ADPDDrv_4CH_16", "ADPDDrv_SLOT_OFF");
-            Ui(() => { View.Defaultsettings(); View.channel_checkBox(); });
+            Ui(() => { View.Defaultsettings(); View.channel_checkBox(); F<TabControl>("tabXYIGraphControl").SelectedIndex = 0; });
             AppHarness.TakeMessages();
         }
 
@@ -253,7 +253,6 @@ namespace ADUX1020Tool.Tests
             Ui(() => F<CheckBox>("cb_BPF").Checked = true);
             IPointList filtered = next(next(Ui(() => F<LineItem>("FFT_LineA_Ch1").Points)));
             Assert.True(high(filtered) < unfiltered / 20, high(filtered) + " vs " + unfiltered);
-            Ui(() => F<TabControl>("tabXYIGraphControl").SelectedIndex = 0);
         }
 
         [Fact]
