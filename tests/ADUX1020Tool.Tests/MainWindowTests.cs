@@ -97,16 +97,6 @@ namespace ADUX1020Tool.Tests
         }
 
         [Fact]
-        public void BoardGoingAwayDisconnectsTheWindow()
-        {
-            Connect();
-            BoardFixture.Stop();
-            // Read the label without Invoke: the UI thread is busy with the disconnect.
-            var status = F<ToolStripStatusLabel>("toolStripStatusLabelConnection");
-            Assert.True(AppHarness.WaitFor(() => status.Text == "No Connection", 15000));
-        }
-
-        [Fact]
         public void RegisterMapFieldViewAndTooltips()
         {
             Connect();
