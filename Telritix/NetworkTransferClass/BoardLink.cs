@@ -166,6 +166,22 @@ namespace Telritix.NetworkTransferClass
             return r != null && r.Length >= 1 && r[0] == 0;
         }
 
+        /// <summary>A ping; false at once when the port is closed.</summary>
+        public bool Ping()
+        {
+            return IsOpen && Transact(PING, new byte[0], 300) != null;
+        }
+
+        /// <summary>Device, platform and firmware version as the board reports them; "" = unknown.</summary>
+        public void FirmwareStatus(ref string device, ref string platform, ref string version)
+        {
+            var r = Transact(FWSTATUS, new byte[0]);
+            var parts = r == null ? new string[0] : System.Text.Encoding.ASCII.GetString(r).Split('|');
+            device = parts.Length == 3 ? parts[0] : "";
+            platform = parts.Length == 3 ? parts[1] : "";
+            version = parts.Length == 3 ? parts[2] : "";
+        }
+
         public bool ReadRegister(int address, out ushort value)
         {
             value = 0;

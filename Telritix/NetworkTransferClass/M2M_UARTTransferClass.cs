@@ -176,17 +176,13 @@ namespace Telritix.NetworkTransferClass
 
         public void FirmwareStatus(ref string device, ref string platform, ref string version)
         {
-            var r = m_link.Transact(BoardLink.FWSTATUS, new byte[0]);
-            var parts = r == null ? new string[0] : System.Text.Encoding.ASCII.GetString(r).Split('|');
-            device = parts.Length == 3 ? parts[0] : "";
-            platform = parts.Length == 3 ? parts[1] : "";
-            version = parts.Length == 3 ? parts[2] : "";
+            m_link.FirmwareStatus(ref device, ref platform, ref version);
         }
 
         /// <summary>A ping; false at once when the port is closed.</summary>
         public bool UART_IsAlive_Thread()
         {
-            return m_link.IsOpen && m_link.Transact(BoardLink.PING, new byte[0], 300) != null;
+            return m_link.Ping();
         }
 
         public void DestroyClients()
