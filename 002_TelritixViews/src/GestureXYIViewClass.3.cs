@@ -599,7 +599,7 @@ namespace Telritix.Views
             switch (m2muarttransferclass.current_modeB)
             {
                 case "ADPDDrv_SLOT_OFF":
-                    rawdata = "";
+                    rawdata = rawdata + " Sample\t\tTimestamp";
                     break;
 
                 case "ADPDDrv_4CH_16":

@@ -160,7 +160,7 @@ namespace Telritix.Views
             else if (WindType == "Blackmann")
             {
                 for (int i = 0; i < N; i++)
-                    PaddedData[i] = PaddedData[i] * (0.42 - 0.5 * Math.Cos(2 * Math.PI * i / (N - 1)) + 0.08 * Math.Cos(2 * Math.PI * i / (N - 1)));
+                    PaddedData[i] = PaddedData[i] * (0.42 - 0.5 * Math.Cos(2 * Math.PI * i / (N - 1)) + 0.08 * Math.Cos(4 * Math.PI * i / (N - 1)));
             }
             else if (WindType == "Triangular")
             {

@@ -587,7 +587,7 @@ namespace ADUX1020_Tool
             oFD1.FilterIndex = 1;
             oFD1.RestoreDirectory = true;
             oFD1.DefaultExt = "dcfg";
-            oFD1.InitialDirectory = Path.GetDirectoryName(Application.ExecutablePath) + ".\\SampleCfgs"; // to set the location of opening and saving file which having dcfg extension
+            oFD1.InitialDirectory = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "SampleCfgs"); // to set the location of opening and saving file which having dcfg extension
 
             if (oFD1.ShowDialog() == DialogResult.OK)
             {
@@ -640,7 +640,7 @@ namespace ADUX1020_Tool
             saveFileDialog1.RestoreDirectory = true;
             saveFileDialog1.OverwritePrompt = true;
             saveFileDialog1.DefaultExt = "dcfg";
-            saveFileDialog1.InitialDirectory = Path.GetDirectoryName(Application.ExecutablePath) + ".\\SampleCfgs"; // to set the location of opening and saving file which having dcfg extension
+            saveFileDialog1.InitialDirectory = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "SampleCfgs"); // to set the location of opening and saving file which having dcfg extension
 
             if (saveFileDialog1.ShowDialog() == DialogResult.OK)
             {

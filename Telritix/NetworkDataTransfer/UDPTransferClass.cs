@@ -27,8 +27,9 @@
 //                                UDPClientEnabled, CurrentViewName, CurrentTabNameXYI,
 //                                offsetcalibStatus, ledcalibStatus, resultStatus
 //       STATS                    OK + lines p_sc.<member>=<v> and p_sc_AB.<member>=<v>
-//   - Sample packets go to the subscribed client only: the bytes given to SendPacketThroughUDP,
-//     a little-endian uint32 per channel, slot A channels first, then slot B.
+//   - Sample packets go to the subscribed client only, while UDPClientEnabled is set: the bytes
+//     given to SendPacketThroughUDP, a little-endian uint32 per channel, slot A channels first,
+//     then slot B.
 using System;
 using System.Configuration;
 using System.Globalization;
@@ -165,13 +166,14 @@ namespace Telritix.NetworkDataTransfer
         }
 
         /// <summary>
-        /// Sends one sample packet to the subscribed client; dropped when there is none
+        /// Sends one sample packet to the subscribed client while UDPClientEnabled is set (the view's
+        /// Stop clears it); dropped otherwise
         /// </summary>
         public void SendPacketThroughUDP(byte[] p)
         {
             EndPoint client = m_client;
             Socket s = m_socket;
-            if (client == null || s == null || p == null)
+            if (!UDPClientEnabled || client == null || s == null || p == null)
                 return;
             try
             {

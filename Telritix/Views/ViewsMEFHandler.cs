@@ -139,12 +139,19 @@ namespace Telritix.Views
                 view.Update(obj);
         }
 
-        /// <summary>Closes every view for good, so that the program can exit. Safe to call again.</summary>
+        /// <summary>
+        /// Closes every view for good, so that the program can exit. Safe to call again. A view destroyed
+        /// for good no longer runs its finaliser, which would stop and close it again while the runtime
+        /// shuts down, after the console and the controls are gone.
+        /// </summary>
         public void CleanUp()
         {
             m_openViews.Clear();
             foreach (IViewsInterface view in Views)
+            {
                 view.DestroyView(true);
+                GC.SuppressFinalize(view);
+            }
         }
     }
 }

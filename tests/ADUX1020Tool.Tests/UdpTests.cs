@@ -212,6 +212,13 @@ namespace ADUX1020Tool.Tests
                 Assert.True(packet.Length > 0 && packet.Length % 4 == 0);
                 Assert.NotEqual(0u, BitConverter.ToUInt32(packet, 0));
 
+                // Stop ends the subscription: a new Play sends nothing until STREAM 1 again
+                Assert.Equal("OK", Send("STOP"));
+                Assert.Equal("OK", Send("PLAY"));
+                Assert.True(Quiet(c));
+                Assert.Equal("OK", Send(c, "STREAM 1"));
+                Assert.NotEmpty(c.Receive(ref from));
+
                 Assert.Equal("OK", Send("STREAM 2"));
                 Assert.Equal(CheckState.Checked, box());
                 // the reply to STREAM 0 may come after samples already on their way
@@ -220,12 +227,19 @@ namespace ADUX1020Tool.Tests
                 while (Encoding.ASCII.GetString(c.Receive(ref from)) != "OK") { }
                 Assert.Equal(CheckState.Unchecked, box());
                 Assert.Equal("False", Status("UDPClientEnabled"));
-                Thread.Sleep(300); // a sample already on its way
-                while (c.Available > 0)
-                    c.Receive(ref from);
-                Assert.False(c.Client.Poll(1000000, SelectMode.SelectRead));
+                Assert.True(Quiet(c));
             }
             Send("STOP");
+        }
+
+        // no sample for a second, once those already on their way are read
+        static bool Quiet(UdpClient c)
+        {
+            IPEndPoint from = null;
+            Thread.Sleep(300);
+            while (c.Available > 0)
+                c.Receive(ref from);
+            return !c.Client.Poll(1000000, SelectMode.SelectRead);
         }
 
         [Fact]

@@ -253,6 +253,11 @@ namespace ADUX1020Tool.Tests
             Ui(() => F<CheckBox>("cb_BPF").Checked = true);
             IPointList filtered = next(next(Ui(() => F<LineItem>("FFT_LineA_Ch1").Points)));
             Assert.True(high(filtered) < unfiltered / 20, high(filtered) + " vs " + unfiltered);
+
+            // "Blackmann" is 0.42 - 0.5 cos(2 pi i/(N-1)) + 0.08 cos(4 pi i/(N-1)), not 0.84 x Hanning
+            double[] blackman = (double[])Call("SmoothingWind", Enumerable.Repeat(1.0, 65).ToArray(), 65, "Blackmann");
+            Assert.Equal(0.34, blackman[16], 9);
+            Assert.Equal(1.0, blackman[32], 9);
         }
 
         [Fact]
@@ -334,7 +339,7 @@ namespace ADUX1020Tool.Tests
         {
             string file = Path.Combine(Path.GetTempPath(), "adux-view-raw.txt");
             File.Delete(file);
-            M2M.SetSelected_SlotMode("ADPDDrv_4CH_16", "ADPDDrv_4CH_16");
+            M2M.SetSelected_SlotMode("ADPDDrv_4CH_16", "ADPDDrv_SLOT_OFF");    // the board's default
             AppHarness.NextFile = file;
             Ui(() => F<CheckBox>("cbSaveRawData").Checked = true);
             Assert.True(File.Exists(file));
@@ -353,10 +358,9 @@ namespace ADUX1020Tool.Tests
             string[] all = File.ReadAllLines(file);    // closed by Stop
             int raw = Array.IndexOf(all, "[RAW DATA]");
             Assert.True(raw > 0);
-            string columns = all.Skip(raw + 1).First(l => l != "");
-            Assert.StartsWith(" CH1_A\t CH2_A\t CH3_A\t CH4_A\t CH1_B", columns);
+            Assert.Equal(" CH1_A\t CH2_A\t CH3_A\t CH4_A\t Sample\t\tTimestamp", all[raw + 1]);
             string[] sample = all.Last(l => l.Contains(":")).Split('\t');
-            Assert.True(sample.Take(8).All(v => int.Parse(v.Trim()) > 0));
+            Assert.True(sample.Take(4).All(v => int.Parse(v.Trim()) > 0));
             File.Delete(file);
         }
 
