@@ -1,8 +1,4 @@
-using System;
-using System.Configuration;
-using System.Net;
 using System.Net.Sockets;
-using System.Text;
 using System.Windows.Forms;
 using ADPD_Tool.Properties;
 using Telritix.NetworkTransferClass;
@@ -21,8 +17,7 @@ namespace ADUX1020Tool.Tests
         public void ExitWhileStreamingSavesTheSettingsAndClosesEverything()
         {
             Form main = AppHarness.Main;
-            BoardFixture.Start();
-            AppHarness.Do(() => AppHarness.Field<ToolStripMenuItem>("connectToolStripMenuItem").DropDownItems["Auto Connect"].PerformClick());
+            MainWindowTests.Connect();
             AppHarness.Do(() => AppHarness.Field<ToolStripMenuItem>("viewToolStripMenuItem").DropDownItems["Graph View"].PerformClick());
             GestureXYIViewClass view = GestureXYIViewClass.Instance;
             AppHarness.Do(() => view.toolStripPlay.PerformClick());
@@ -40,15 +35,8 @@ namespace ADUX1020Tool.Tests
             Assert.Equal(TemplateViewClass.STATE.STOP, view.m_state);
             Assert.False(view.Visible);
             Assert.False(M2M_UARTTransferClass.Instance.serialPort.IsOpen);
-            using (var c = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
-            {
-                c.Client.ReceiveTimeout = 1000;
-                byte[] status = Encoding.ASCII.GetBytes("STATUS");
-                int port = int.TryParse(ConfigurationManager.AppSettings["UDP-PORT"], out int p) ? p : 47020;
-                c.Send(status, status.Length, new IPEndPoint(IPAddress.Loopback, port));
-                IPEndPoint from = null;
-                Assert.Throws<SocketException>(() => c.Receive(ref from));    // the remote control is down
-            }
+            using (UdpClient c = UdpTests.Client(1000))
+                Assert.Throws<SocketException>(() => UdpTests.Send(c, "STATUS"));    // the remote control is down
             BoardFixture.Stop();
         }
     }

@@ -27,7 +27,7 @@ namespace ADUX1020Tool.Tests
         }
 
         /// <summary>Starts a fresh board and connects with File > Connect > Auto Connect.</summary>
-        static void Connect()
+        internal static void Connect()
         {
             Disconnect();
             BoardFixture.Start();

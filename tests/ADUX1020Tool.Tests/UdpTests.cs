@@ -41,7 +41,7 @@ namespace ADUX1020Tool.Tests
 
         static T OnUi<T>(Func<T> f) => AppHarness.Run(f);
 
-        static string Send(UdpClient c, string cmd)
+        internal static string Send(UdpClient c, string cmd)
         {
             byte[] b = Encoding.ASCII.GetBytes(cmd);
             c.Send(b, b.Length, new IPEndPoint(IPAddress.Loopback, Port));
@@ -49,7 +49,7 @@ namespace ADUX1020Tool.Tests
             return Encoding.ASCII.GetString(c.Receive(ref from));
         }
 
-        static UdpClient Client(int timeoutMs = 60000)
+        internal static UdpClient Client(int timeoutMs = 60000)
         {
             var c = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0));
             c.Client.ReceiveTimeout = timeoutMs;
