@@ -1836,7 +1836,7 @@ namespace Telritix.Views
                         {
                             if (cbCalcDIThreshold.Checked == true)//if calibration with calc DI Threshold alone
                             {
-                                ToolTip toolTip1 = new ToolTip();
+                                ToolTip toolTip1 = m_balloonTip;
                                 toolTip1.ToolTipTitle = "DI Threshold Update";
                                 toolTip1.UseFading = true;
                                 toolTip1.UseAnimation = true;
@@ -2009,7 +2009,7 @@ namespace Telritix.Views
                         {
                             if (cbCalcDIThreshold.Checked == true)// if calibration with calc DI Threshold alone
                             {
-                                ToolTip toolTip1 = new ToolTip();
+                                ToolTip toolTip1 = m_balloonTip;
                                 toolTip1.ToolTipTitle = "DI Threshold Update";
                                 toolTip1.UseFading = true;
                                 toolTip1.UseAnimation = true;
@@ -2440,6 +2440,7 @@ namespace Telritix.Views
                 sc_1.SD_SUM = Math.Sqrt(variance / cqSumA.Count);
 
                 var diArr = cqSumA.ToArray();
+                listDI.Clear();
 
                 // Each dI/dt term is the sum DiDtMVal samples later minus the current sum. With
                 // DiDtMVal 3 and sums 5, 7, 9, 12, 20, the loop runs for k = 0 and 1 and adds 12 -
@@ -2716,6 +2717,7 @@ namespace Telritix.Views
                 if (samplesize > 4)
                 {
                     var diArr = cqSumB.ToArray();
+                    listDI.Clear();
 
                     for (var k = 0; k < (diArr.Length - DiDtMVal); k++)
                     {
@@ -2894,9 +2896,13 @@ namespace Telritix.Views
         /// </summary>
         public double[] minRaw = new double[8];
         /// <summary>
-        /// dI/dt differences gathered by calculateSD before their deviation is taken.
+        /// dI/dt differences of the current window, gathered by calculateSD before their deviation is taken.
         /// </summary>
         List<double> listDI = new List<double>();
+        /// <summary>
+        /// The one balloon tool tip that the calibration tip and the DI threshold updates reuse.
+        /// </summary>
+        private ToolTip m_balloonTip = new ToolTip();
         /// <summary>
         /// Working statistics objects written by calculateSD. Depending on the slot modes, sc_A and
         /// sc_B are each set to refer to one of them.
@@ -3115,7 +3121,7 @@ namespace Telritix.Views
         {
             if (!m_tm.ToolMode)
             {
-                ToolTip toolTip1 = new ToolTip();
+                ToolTip toolTip1 = m_balloonTip;
                 toolTip1.ToolTipTitle = "Channel Calibration";
                 toolTip1.UseFading = true;
                 toolTip1.UseAnimation = true;

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
@@ -202,6 +204,8 @@ namespace ADUX1020Tool.Tests
             Assert.True(WaitFor(() => Ui(() => F<Label>("labelFastRate").Text) != "0"));
             Assert.InRange(int.Parse(Ui(() => F<Label>("labelFastRate").Text)), 60, 140);    // the stand-in sends 100 samples/s
             Assert.NotEqual(0, UDPTransferClass.Instance.p_sc.Avg_X1);
+            Thread.Sleep(1600);    // several statistics passes: the dI/dt terms cover the current window only
+            Assert.InRange(F<List<double>>("listDI").Count, 1, F<ConcurrentQueue<double>>("cqSumA").Count);
             Stop();
             Assert.Equal("Ch1 : --", text("cb_AvgA1"));
         }

@@ -353,6 +353,7 @@ namespace Telritix.ADUX1020Driver
                 // only if the flag had already been raised.
                 ExceptionPrint.PrintException(GetType().Name, MethodBase.GetCurrentMethod().Name, ex.Message, false);
                 StopDriverThread();
+                return false;
             }
             return true;
         }
