@@ -454,10 +454,10 @@ namespace ADUX1020_Tool
         public void write_AFEcontrols_A()
         {
             value = (ushort)m_rc.I2CGetRegisterValue("AFE_CTRL_A", false);
-            AFE_FineOffsetA = (int)(num_AFEfineOffsetA.Value / 31.25m);
+            AFE_FineOffsetA = (int)num_AFEfineOffsetA.Value;
             AFE_OffsetA = (int)num_AFEoffsetA.Value;
             AFE_WidthA = (int)numAFEwidth_A.Value;
-            value = (ushort)m_bvc.setBitValues(value, (int)AFE_FineOffsetA, 0, 4);
+            value = (ushort)m_bvc.setBitValues(value, (int)(num_AFEfineOffsetA.Value / 31.25m), 0, 4);
             value = (ushort)m_bvc.setBitValues(value, AFE_OffsetA, 5, 10);
             value = (ushort)m_bvc.setBitValues(value, AFE_WidthA, 11, 15);
             if (value < MAX_VAL)
@@ -469,10 +469,10 @@ namespace ADUX1020_Tool
         public void write_AFEcontrols_B()
         {
             value = (ushort)m_rc.I2CGetRegisterValue("AFE_CTRL_B", false);
-            AFE_FineOffsetB = num_AFEfineOffsetB.Value / 31.25m;
+            AFE_FineOffsetB = num_AFEfineOffsetB.Value;
             AFE_OffsetB = (int)num_AFEoffsetB.Value;
             AFE_WidthB = (int)num_AFEwidthB.Value;
-            value = (ushort)m_bvc.setBitValues(value, (int)AFE_FineOffsetB, 0, 4);
+            value = (ushort)m_bvc.setBitValues(value, (int)(num_AFEfineOffsetB.Value / 31.25m), 0, 4);
             value = (ushort)m_bvc.setBitValues(value, AFE_OffsetB, 5, 10);
             value = (ushort)m_bvc.setBitValues(value, AFE_WidthB, 11, 15);
             if (value < MAX_VAL)
@@ -492,7 +492,8 @@ namespace ADUX1020_Tool
             {
                 m_threadDelegate = () =>
                 {
-                    UpdateDeviceRegisters();
+                    // The controls it reads belong to the UI thread
+                    this.Invoke(new UpdateDeviceRegisters1Callback(UpdateDeviceRegisters));
                 };
                 m_workerThread = new Thread(m_threadDelegate);
                 m_workerThread.Start();
@@ -768,23 +769,24 @@ namespace ADUX1020_Tool
     {
         #region status_strip
 
+        const int WM_DEVICECHANGE = 0x0219;
         const int DBT_DEVNODES_CHANGED = 0x0007;      
         protected override void WndProc(ref Message m)
         {
             base.WndProc(ref m);
             if (connectToolStripMenuItem.Enabled == false)
             {
-                 if ((long)m.WParam == DBT_DEVNODES_CHANGED)
+                 if (m.Msg == WM_DEVICECHANGE && (long)m.WParam == DBT_DEVNODES_CHANGED)
                 {
+                    ManagementObjectCollection mbsList = null;
                     try
                     {
-                        ManagementObjectCollection mbsList = null;
                         if (m_connectedBridgeName != null)
                         {
                             if (m_connectedBridgeName == "SDP ASIC Bridge" || m_connectedBridgeName == "SDP ASIC Bridge (Debug)")
                             {
-                                ManagementObjectSearcher mbs_uart = new ManagementObjectSearcher("SELECT * FROM Win32_PnpEntity WHERE Description LIKE 'Telritix%'");
-                                mbsList = mbs_uart.Get();
+                                using (ManagementObjectSearcher mbs_uart = new ManagementObjectSearcher("SELECT * FROM Win32_PnpEntity WHERE Description LIKE 'Telritix%'"))
+                                    mbsList = mbs_uart.Get();
                                 if (mbsList.Count == 0)
                                 {
                                     if (Disconnect() == true)
@@ -795,8 +797,8 @@ namespace ADUX1020_Tool
                             }
                             else if (m_connectedBridgeName == "Aardvark ASIC Bridge")
                             {
-                                ManagementObjectSearcher mbs_m2m = new ManagementObjectSearcher("SELECT * FROM Win32_PnpEntity WHERE Description LIKE 'Total%'");
-                                mbsList = mbs_m2m.Get();
+                                using (ManagementObjectSearcher mbs_m2m = new ManagementObjectSearcher("SELECT * FROM Win32_PnpEntity WHERE Description LIKE 'Total%'"))
+                                    mbsList = mbs_m2m.Get();
                                 if (mbsList.Count == 0)
                                 {
                                     if (Disconnect() == true)
@@ -805,13 +807,16 @@ namespace ADUX1020_Tool
                                     }
                                 }
                             }
-                            if (mbsList != null)
-                                mbsList.Dispose();
                         }
                     }
                     catch
                     {
 
+                    }
+                    finally
+                    {
+                        if (mbsList != null)
+                            mbsList.Dispose();
                     }
                 }
             }

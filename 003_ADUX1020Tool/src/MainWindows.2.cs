@@ -87,7 +87,7 @@ namespace ADUX1020_Tool
             AFE_OffsetA   = (int)num_AFEoffsetA.Value;
             AFE_OffsetB   = (int)num_AFEoffsetB.Value;
             AFE_FineOffsetA = (decimal)(int)num_AFEfineOffsetA.Value;
-            AFE_FineOffsetB = (decimal)(int)num_AFEfineOffsetA.Value;
+            AFE_FineOffsetB = (decimal)(int)num_AFEfineOffsetB.Value;
             Pulse_WidthA = (int)numpulsewidth_A.Value;
             Pulse_WidthB = (int)num_PulsewidthB.Value;
             Pulse_OffsetA = (int)num_pulseOffsetA.Value;
@@ -295,6 +295,8 @@ namespace ADUX1020_Tool
             catch (Exception ex)
             {
                 Console.WriteLine("Exception : " + ex);
+                lblConfigFile.Text = "None";
+                Cursor.Current = Cursors.Default;
                 IsConfigFileAvailable = false;
             }
             return IsConfigFileAvailable;
@@ -705,7 +707,7 @@ namespace ADUX1020_Tool
                     }
                 }
 
-                if (mnuShowHex.Checked)
+                if (m_rc.isFormatHex(row.Index))
                     m_rc.setRegFormatDec(row.Index);
                 else
                     m_rc.setRegFormatHex(row.Index);

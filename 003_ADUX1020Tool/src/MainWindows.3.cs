@@ -49,7 +49,7 @@ namespace ADUX1020_Tool
                 ExceptionPrint.PrintError(
                     GetType().Name,
                     MethodBase.GetCurrentMethod().Name,
-                    String.Format("Err (2): {0} {1}",m_rc));
+                    String.Format("Err (2): {0} {1}",m_rc, regName));
             }
             m_currentRegName = regName;
             btnApply.Enabled = true;
@@ -336,6 +336,10 @@ namespace ADUX1020_Tool
             {
                 if (uarttransferclass.UART_IsAlive_Thread() == false)
                 {
+                    m_rc.DisconnectBridge();
+                    m_udp.is_connecting = false;
+                    UDP_Connect = false;
+                    Cursor.Current = Cursors.Default;
                     return;
                 }
             }
@@ -343,6 +347,10 @@ namespace ADUX1020_Tool
             {
                 if (m2m_uarttransferclass.UART_IsAlive_Thread() == false)
                 {
+                    m_rc.DisconnectBridge();
+                    m_udp.is_connecting = false;
+                    UDP_Connect = false;
+                    Cursor.Current = Cursors.Default;
                     return;
                 }
             }

@@ -288,16 +288,16 @@ namespace ADUX1020_Tool
         {
             if (connectToolStripMenuItem.Enabled == false)
             {
+                ManagementObjectCollection collections = null;
                 try
                 {
                     
-                    ManagementObjectCollection collections = null;
                     if (m_connectedBridgeName != null)
                     {
                         if ((m_connectedBridgeName == "SDP ASIC Bridge") || (m_connectedBridgeName == "SDP ASIC Bridge (Debug)"))
                         {
-                            ManagementObjectSearcher searcher =
-                                        new ManagementObjectSearcher("SELECT * FROM Win32_PnpEntity WHERE Description LIKE 'Telritix%'");
+                            using (ManagementObjectSearcher searcher =
+                                        new ManagementObjectSearcher("SELECT * FROM Win32_PnpEntity WHERE Description LIKE 'Telritix%'"))
                                 collections = searcher.Get();
 
                             if (collections.Count == 0)
@@ -310,8 +310,8 @@ namespace ADUX1020_Tool
                         }
                         else if (m_connectedBridgeName == "Aardvark ASIC Bridge")
                         {
-                            ManagementObjectSearcher searcher =new ManagementObjectSearcher("SELECT * FROM Win32_PnpEntity WHERE Description LIKE 'Total%'");
-                            collections = searcher.Get();
+                            using (ManagementObjectSearcher searcher =new ManagementObjectSearcher("SELECT * FROM Win32_PnpEntity WHERE Description LIKE 'Total%'"))
+                                collections = searcher.Get();
 
                             if (collections.Count == 0)
                             {
@@ -320,11 +320,6 @@ namespace ADUX1020_Tool
                                     MessageBox.Show("Device Communication failed.\nPlease Check the USB Connectivity and try again");
                                 }
                             }
-                        }
-
-                        if (collections != null)
-                        {
-                            collections.Dispose();
                         }
                         
                     }
@@ -336,6 +331,13 @@ namespace ADUX1020_Tool
                 }
                 catch
                 {
+                }
+                finally
+                {
+                    if (collections != null)
+                    {
+                        collections.Dispose();
+                    }
                 }
             }
         }
@@ -410,7 +412,7 @@ namespace ADUX1020_Tool
                                     firmware = AppDomain.CurrentDomain.BaseDirectory + @"Firmware\ADPD_M4.dfu";
                                 }
                                         
-                                if (File.Exists(firmware))
+                                if (File.Exists(firmware) && uarttransferclass.UART_IsAlive_Thread())
                                 {
                                     if (uarttransferclass.UART_IsAlive_Thread())
                                     {
@@ -473,7 +475,7 @@ namespace ADUX1020_Tool
                                 {
                                     string firmware = AppDomain.CurrentDomain.BaseDirectory + @"Firmware\ADPD_M360.hex";
 
-                                    if (File.Exists(firmware))
+                                    if (File.Exists(firmware) && m2m_uarttransferclass.UART_IsAlive_Thread())
                                     {
                                         if (m2m_uarttransferclass.UART_IsAlive_Thread())
                                         {
@@ -618,6 +620,7 @@ namespace ADUX1020_Tool
             if (tb_RegAddress.Text == "")
             {
                 MessageBox.Show("Register Address is empty");
+                opmode_cfg_flag = false;
                 Cursor.Current = Cursors.Default;
                 return;
             }
@@ -631,10 +634,25 @@ namespace ADUX1020_Tool
                 UserRegValue = "(" + tb_RegAddress.Text.ToUpper() + ")";
                 str = tb_RegAddress.Text.ToUpper();
             }
-            int number0 = System.Convert.ToInt16(str, 16);
+            int number0;
+            if (!Int32.TryParse(str, NumberStyles.AllowHexSpecifier, null, out number0))
+            {
+                MessageBox.Show("Invalid Register Address");
+                opmode_cfg_flag = false;
+                Cursor.Current = Cursors.Default;
+                return;
+            }
             if (tb_RegValue.Text == "")
             {
                 MessageBox.Show("Register Value is empty");
+                opmode_cfg_flag = false;
+                Cursor.Current = Cursors.Default;
+                return;
+            }
+            if (!Int32.TryParse(tb_RegValue.Text, NumberStyles.AllowHexSpecifier, null, out value))
+            {
+                MessageBox.Show("Invalid Register Value");
+                opmode_cfg_flag = false;
                 Cursor.Current = Cursors.Default;
                 return;
             }

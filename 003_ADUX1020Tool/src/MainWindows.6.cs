@@ -792,6 +792,7 @@ namespace ADUX1020_Tool
         }
         private void num_pulseA_Enter(object sender, EventArgs e)
         {
+            num_pulseA.MouseLeave -= new System.EventHandler(this.num_pulseA_MouseLeave);
             num_pulseA.MouseLeave += new System.EventHandler(this.num_pulseA_MouseLeave);
         }
 
@@ -829,6 +830,7 @@ namespace ADUX1020_Tool
 
         private void num_pulseB_Enter(object sender, EventArgs e)
         {
+            num_pulseB.MouseLeave -= new System.EventHandler(this.num_pulseB_MouseLeave);
             num_pulseB.MouseLeave += new System.EventHandler(this.num_pulseB_MouseLeave);
         }
 

@@ -59,11 +59,12 @@ namespace ADUX1020_Tool
         }
 
         /// <summary>
-        /// Each time the field gains focus, one more MouseLeave subscription is added. += keeps the
-        /// earlier ones, so after n entries the empty handler runs n times per mouse leave.
+        /// Each time the field gains focus, the MouseLeave subscription is removed and added again,
+        /// so the empty handler stays subscribed once however often the field is entered.
         /// </summary>
         private void numAFEwidth_A_Enter(object sender, EventArgs e) 
         {
+            numAFEwidth_A.MouseLeave -= new EventHandler(numAFEwidth_A_MouseLeave);
             numAFEwidth_A.MouseLeave += new EventHandler(numAFEwidth_A_MouseLeave);
         }
         private void numAFEwidth_A_MouseLeave(object sender, EventArgs e)
@@ -105,6 +106,7 @@ namespace ADUX1020_Tool
         }
         private void num_AFEwidthB_Enter(object sender, EventArgs e)
         {
+            num_AFEwidthB.MouseLeave -= new EventHandler(num_AFEwidthB_MouseLeave);
             num_AFEwidthB.MouseLeave += new EventHandler(num_AFEwidthB_MouseLeave);
         }
         private void num_AFEwidthB_MouseLeave(object sender, EventArgs e)
@@ -141,6 +143,7 @@ namespace ADUX1020_Tool
         }
         private void numpulsewidth_A_Enter(object sender, EventArgs e)
         {
+            numpulsewidth_A.MouseLeave -= new EventHandler(numpulsewidth_A_MouseLeave);
             numpulsewidth_A.MouseLeave += new EventHandler(numpulsewidth_A_MouseLeave);
         }
         private void numpulsewidth_A_MouseLeave(object sender, EventArgs e)
@@ -179,6 +182,7 @@ namespace ADUX1020_Tool
         }
         private void num_PulsewidthB_Enter(object sender, EventArgs e)
         {
+            num_PulsewidthB.MouseLeave -= new EventHandler(num_PulsewidthB_MouseLeave);
             num_PulsewidthB.MouseLeave += new EventHandler(num_PulsewidthB_MouseLeave);
         }
         private void num_PulsewidthB_MouseLeave(object sender, EventArgs e)
@@ -216,6 +220,7 @@ int Pulse_WidthBvalue = (int)num_PulsewidthB.Value;
 
         private void num_pulseOffsetA_Enter(object sender, EventArgs e)
         {
+            num_pulseOffsetA.MouseLeave -= new EventHandler(num_pulseOffsetA_MouseLeave);
             num_pulseOffsetA.MouseLeave += new EventHandler(num_pulseOffsetA_MouseLeave);
         }
         private void num_pulseOffsetA_MouseLeave(object sender, EventArgs e)
@@ -252,6 +257,7 @@ int Pulse_WidthBvalue = (int)num_PulsewidthB.Value;
         }
         private void num_pulseOffsetB_Enter(object sender, EventArgs e)
         {
+            num_pulseOffsetB.MouseLeave -= new EventHandler(num_pulseOffsetB_MouseLeave);
             num_pulseOffsetB.MouseLeave += new EventHandler(num_pulseOffsetB_MouseLeave);
         }
         private void num_pulseOffsetB_MouseLeave(object sender, EventArgs e)
@@ -290,6 +296,7 @@ int Pulse_OffsetBvalue = (int)num_pulseOffsetB.Value;
 
         private void num_AFEoffsetA_Enter(object sender, EventArgs e)
         {
+            num_AFEoffsetA.MouseLeave -= new EventHandler(num_AFEoffsetA_MouseLeave);
             num_AFEoffsetA.MouseLeave += new EventHandler(num_AFEoffsetA_MouseLeave);
         }
         private void num_AFEoffsetA_MouseLeave(object sender, EventArgs e)
@@ -328,6 +335,7 @@ int AFE_OffsetAvalue = (int)num_AFEoffsetA.Value;
 
         private void num_AFEoffsetB_Enter(object sender, EventArgs e)
         {
+            num_AFEoffsetB.MouseLeave -= new EventHandler(num_AFEoffsetB_MouseLeave);
             num_AFEoffsetB.MouseLeave += new EventHandler(num_AFEoffsetB_MouseLeave);
         }
         private void num_AFEoffsetB_MouseLeave(object sender, EventArgs e)
@@ -366,6 +374,7 @@ int AFE_OffsetAvalue = (int)num_AFEoffsetA.Value;
 
         private void num_AFEfineOffsetA_Enter(object sender, EventArgs e)
         {
+            num_AFEfineOffsetA.MouseLeave -= new EventHandler(num_AFEfineOffsetA_MouseLeave);
             num_AFEfineOffsetA.MouseLeave += new EventHandler(num_AFEfineOffsetA_MouseLeave);
         }
         private void num_AFEfineOffsetA_MouseLeave(object sender, EventArgs e)
@@ -384,9 +393,9 @@ int AFE_OffsetAvalue = (int)num_AFEoffsetA.Value;
             {
             int afe_fineoffsetA = (ushort)m_rc.I2CGetRegisterValue("AFE_CTRL_A");
             int AFE_FineoffsetAvalue = (int)(num_AFEfineOffsetA.Value / 31.25m);
-            // AFE_FineOffsetA holds the step count, not the control value: entering 100 leaves 3
-            // here.
-            AFE_FineOffsetA=(decimal)AFE_FineoffsetAvalue;
+            // AFE_FineOffsetA holds the control value the check above compares, not the step
+            // count: entering 100 leaves 100 here.
+            AFE_FineOffsetA=(decimal)(int)(num_AFEfineOffsetA.Value);
 
                         afe_fineoffsetA = (ushort)m_bvc.setBitValues(afe_fineoffsetA, AFE_FineoffsetAvalue, 0, 4);
 
@@ -408,6 +417,7 @@ int AFE_OffsetAvalue = (int)num_AFEoffsetA.Value;
 
         private void num_AFEfineOffsetB_Enter(object sender, EventArgs e)
         {
+            num_AFEfineOffsetB.MouseLeave -= new EventHandler(num_AFEfineOffsetB_MouseLeave);
             num_AFEfineOffsetB.MouseLeave += new EventHandler(num_AFEfineOffsetB_MouseLeave);
         }
         private void num_AFEfineOffsetB_MouseLeave(object sender, EventArgs e)
@@ -424,7 +434,7 @@ int AFE_OffsetAvalue = (int)num_AFEoffsetA.Value;
 int afe_fineoffsetB = (ushort)m_rc.I2CGetRegisterValue("AFE_CTRL_B");
 // Uses the same division by 31.25 and truncation as slot A; for example, 93.75 becomes 3.
 int AFE_FineoffsetBvalue = (int)(num_AFEfineOffsetB.Value / 31.25m);
-            AFE_FineOffsetB=(decimal)AFE_FineoffsetBvalue;
+            AFE_FineOffsetB=(decimal)num_AFEfineOffsetB.Value;
 
                         afe_fineoffsetB = (ushort)m_bvc.setBitValues(afe_fineoffsetB, AFE_FineoffsetBvalue, 0, 4);
 
@@ -446,6 +456,7 @@ int AFE_FineoffsetBvalue = (int)(num_AFEfineOffsetB.Value / 31.25m);
 
         private void num_sampfrequency_Enter(object sender, EventArgs e)
         {
+            num_sampfrequency.MouseLeave -= new EventHandler(num_sampfrequency_MouseLeave);
             num_sampfrequency.MouseLeave += new EventHandler(num_sampfrequency_MouseLeave);
         }
         private void num_sampfrequency_MouseLeave(object sender, EventArgs e)

@@ -183,6 +183,21 @@ namespace ADUX1020Tool.Tests
         }
 
         [Fact]
+        public void SingleRegisterWriteRejectsNonHexText()
+        {
+            Connect();
+            AppHarness.TakeMessages();
+            var address = F<TextBox>("tb_RegAddress");
+            var value = F<TextBox>("tb_RegValue");
+            // pasted text passes the key filter
+            AppHarness.Do(() => { address.Text = "1G"; value.Text = "12"; AppHarness.Call("btn_WriteRegister_Click", null, EventArgs.Empty); });
+            Assert.Contains("Invalid Register Address", AppHarness.TakeMessages());
+            AppHarness.Do(() => { address.Text = "17"; value.Text = "XY"; AppHarness.Call("btn_WriteRegister_Click", null, EventArgs.Empty); });
+            Assert.Contains("Invalid Register Value", AppHarness.TakeMessages());
+            Assert.False(F<bool>("opmode_cfg_flag"));
+        }
+
+        [Fact]
         public void HighLevelApplyWritesTheChangedFields()
         {
             Connect();
