@@ -649,7 +649,11 @@ namespace ADUX1020_Tool
                 Cursor.Current = Cursors.Default;
                 return;
             }
-            if (!Int32.TryParse(tb_RegValue.Text, NumberStyles.AllowHexSpecifier, null, out value))
+            try
+            {
+                value = System.Convert.ToInt32(tb_RegValue.Text, 16);
+            }
+            catch (Exception)
             {
                 MessageBox.Show("Invalid Register Value");
                 opmode_cfg_flag = false;
