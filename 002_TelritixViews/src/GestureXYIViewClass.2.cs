@@ -437,10 +437,10 @@ namespace Telritix.Views
                 MessageBox.Show("Cut off frequency2 field is empty");
                 tb_HigherCutOffFreq.Text = "4";
             }
+            CutOffFreq[0] = CutOffFreqOf(tb_LowerCutOffFreq, "0.6");
+            CutOffFreq[1] = CutOffFreqOf(tb_HigherCutOffFreq, "4");
             OldCutofffreq1 = tb_LowerCutOffFreq.Text;
             OldCutofffreq2 = tb_HigherCutOffFreq.Text;
-            CutOffFreq[0] = Convert.ToDouble(tb_LowerCutOffFreq.Text);
-            CutOffFreq[1] = Convert.ToDouble(tb_HigherCutOffFreq.Text);
             Update_CutOffFreq();
 
             //Send mode select command to the driver

@@ -50,8 +50,8 @@ namespace Telritix.Views
                     double ch2_slotB = 0;
                     double ch3_slotB = 0;
                     double ch4_slotB = 0;
-                    Convert.ToDouble(mtbCalibrationTarget.Text);
-                    Convert.ToDouble(mtbCalibrationTarget_B.Text);
+                    double.TryParse(mtbCalibrationTarget.Text, out _);
+                    double.TryParse(mtbCalibrationTarget_B.Text, out _);
                     if (string.Equals(m_CurrentTabName, "Time View"))
                     {
                         if (cbMedFil.Checked)
@@ -548,9 +548,9 @@ namespace Telritix.Views
                                     SaveRawDataBuffer.WriteLine(rawdata);
                                     SaveRawDataBuffer.Flush();
                                 }
-                                catch
+                                catch (Exception e)
                                 {
-
+                                    Console.WriteLine("Raw data file saving exception = " + e);
                                 }
                             }
 

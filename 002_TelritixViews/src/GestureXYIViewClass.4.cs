@@ -218,8 +218,8 @@ namespace Telritix.Views
             }
             catch (Exception ex)
             {
-                Console.WriteLine(this.GetType().Name
-                    , System.Reflection.MethodBase.GetCurrentMethod().Name, ex.Message);
+                Telritix.Generic.ExceptionPrint.PrintException(this.GetType().Name
+                    , System.Reflection.MethodBase.GetCurrentMethod().Name, ex.Message, false);
                 return;
             }
 

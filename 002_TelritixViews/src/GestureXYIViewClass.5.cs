@@ -37,25 +37,25 @@ namespace Telritix.Views
                 }
                 else if (current_modeB.Contains("ADPDDrv_PROXIMITY"))
                 {
-                    if (!SlotA_SD_Mean_Updated)
+                    if (!SlotB_SD_Mean_Updated)
                     {
-                        cb_AvgA2.Visible = false;
-                        cb_AvgA1.Visible = true;
-                        cb_SDA1.Visible = true;
+                        cb_AvgB2.Visible = false;
+                        cb_AvgB1.Visible = true;
+                        cb_SDB1.Visible = true;
                     }
 
                     //Update the SD value on textboxes 
-                    if (cb_SDA1.Checked)
-                        cb_SDA1.Text = "Int : " + sc_B.SD_X1.ToString("F1");
+                    if (cb_SDB1.Checked)
+                        cb_SDB1.Text = "Int : " + sc_B.SD_X1.ToString("F1");
                     else
-                        cb_SDA1.Text = "Int : --";
+                        cb_SDB1.Text = "Int : --";
 
 
                     //Update the mean value on textboxes 
-                    if (cb_AvgA1.Checked)
-                        cb_AvgA1.Text = "Int : " + sc_B.Avg_X1.ToString("F0");
+                    if (cb_AvgB1.Checked)
+                        cb_AvgB1.Text = "Int : " + sc_B.Avg_X1.ToString("F0");
                     else
-                        cb_AvgA1.Text = "Int : --";
+                        cb_AvgB1.Text = "Int : --";
                 }
                 else
                 {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.ComponentModel.Composition;
 using System.IO;
 using System.Linq;
@@ -134,6 +135,8 @@ namespace Telritix.Views
 
         private bool checkFileValidity()
         {
+            if (rawdataFile != null)
+                rawdataFile.Close();    // the file picked before
             rawdataFile = new StreamReader(playFileLocation);
             string line = null;
             int linesInFile;
@@ -173,6 +176,9 @@ namespace Telritix.Views
                 }
                 invalidlines++;
             }
+            rawdataFile.Close();
+            rawdataFile = null;
+            invalidlines = 0;
             return false;
 
         }
@@ -264,6 +270,7 @@ namespace Telritix.Views
                     if (filePlayCheck == false)
                     {
                         MessageBox.Show("Invalid Rawdata file. Please use the file that is saved using 'Save Raw Data to file' Option.");
+                        cbPlayFile.Checked = false;
                         return;
                     }
                 }
@@ -578,6 +585,18 @@ namespace Telritix.Views
             NormFreq[0] = 2 * CutOffFreq[0] / (SlotModeDriver.SAMP_FREQUENCY * 2);
             NormFreq[1] = 2 * CutOffFreq[1] / (SlotModeDriver.SAMP_FREQUENCY * 2);
         }
+
+        /// <summary>
+        /// The frequency in a cut-off box, read with '.' as the decimal point whatever the culture. A box
+        /// that holds no number (a lone ".", say) gets back the fallback text, a frequency taken before.
+        /// </summary>
+        private double CutOffFreqOf(TextBox box, string fallback)
+        {
+            double freq;
+            if (!double.TryParse(box.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out freq))
+                freq = double.Parse(box.Text = fallback, CultureInfo.InvariantCulture);
+            return freq;
+        }
         private void tb_CutOffFreq_KeyPress(object sender, KeyPressEventArgs e)
         {
             if (e.KeyChar == (char)Keys.Enter)
@@ -587,9 +606,9 @@ namespace Telritix.Views
                     MessageBox.Show("Cut off frequency1 field is empty");
                     tb_LowerCutOffFreq.Text = OldCutofffreq1;
                 }
+                CutOffFreq[0] = CutOffFreqOf(tb_LowerCutOffFreq, OldCutofffreq1);
                 OldCutofffreq1 = tb_LowerCutOffFreq.Text;
-                CutOffFreq[0] = Convert.ToDouble(tb_LowerCutOffFreq.Text);
-                CutOffFreq[1] = Convert.ToDouble(tb_HigherCutOffFreq.Text);
+                CutOffFreq[1] = CutOffFreqOf(tb_HigherCutOffFreq, OldCutofffreq2);
                 Update_CutOffFreq();
             }
             else
@@ -616,13 +635,14 @@ namespace Telritix.Views
                     MessageBox.Show("Cut off frequency2 field is empty");
                     tb_HigherCutOffFreq.Text = OldCutofffreq2;
                 }
+                CutOffFreq[1] = CutOffFreqOf(tb_HigherCutOffFreq, OldCutofffreq2);
                 OldCutofffreq2 = tb_HigherCutOffFreq.Text;
-                CutOffFreq[0] = Convert.ToDouble(tb_LowerCutOffFreq.Text);
-                if (Convert.ToDouble(tb_HigherCutOffFreq.Text) > SlotModeDriver.SAMP_FREQUENCY)
+                CutOffFreq[0] = CutOffFreqOf(tb_LowerCutOffFreq, OldCutofffreq1);
+                if (CutOffFreq[1] > SlotModeDriver.SAMP_FREQUENCY)
                 {
                     tb_HigherCutOffFreq.Text = SlotModeDriver.SAMP_FREQUENCY.ToString();
                 }
-                CutOffFreq[1] = Convert.ToDouble(tb_HigherCutOffFreq.Text);
+                CutOffFreq[1] = CutOffFreqOf(tb_HigherCutOffFreq, OldCutofffreq2);
                 Update_CutOffFreq();
             }
             else

@@ -1,10 +1,12 @@
 using System;
 using System.ComponentModel;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using Telritix.Generic;
 using Telritix.NetworkDataTransfer;
 using Telritix.NetworkTransferClass;
 using Telritix.Register;
@@ -258,6 +260,60 @@ namespace ADUX1020Tool.Tests
             double[] blackman = (double[])Call("SmoothingWind", Enumerable.Repeat(1.0, 65).ToArray(), 65, "Blackmann");
             Assert.Equal(0.34, blackman[16], 9);
             Assert.Equal(1.0, blackman[32], 9);
+        }
+
+        [Fact]
+        public void CutOffBoxesReadADotInAnyCulture_AndKeepTheLastFrequencyWhenTheyHoldNoNumber()
+        {
+            TextBox f1 = F<TextBox>("tb_LowerCutOffFreq"), f2 = F<TextBox>("tb_HigherCutOffFreq");
+            double[] cut = F<double[]>("CutOffFreq");
+            Action<string, TextBox> enter = (handler, box) => Call(handler, box, new KeyPressEventArgs('\r'));
+            CultureInfo culture = Ui(() => Thread.CurrentThread.CurrentCulture);
+            Ui(() =>
+            {
+                try
+                {
+                    Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");    // comma decimals
+                    f2.Text = ".";    // Freq2 holds no number
+                    F<ToolStripButton>("toolStripPlay").PerformClick();
+                }
+                finally { Thread.CurrentThread.CurrentCulture = culture; }
+            });
+            Assert.Equal(TemplateViewClass.STATE.PLAY, View.m_state);
+            Assert.Equal(new[] { 0.6, 4 }, cut);
+            Assert.Equal("4", Ui(() => f2.Text));
+            Stop();
+
+            Ui(() => { f1.Text = "1.5"; f2.Text = ""; });
+            enter("tb_CutOffFreq_KeyPress", f1);    // Freq2 left empty
+            Ui(() => f1.Text = ".");
+            enter("tb_CutOffFreq_KeyPress", f1);
+            Ui(() => f2.Text = ".");
+            enter("tb_HigherCutOffFreq_KeyPress", f2);
+            Assert.Equal(new[] { 1.5, 4 }, cut);
+            Assert.Equal("1.5 4", Ui(() => f1.Text + " " + f2.Text));
+        }
+
+        [Fact]
+        public void DataWithAnEmptyCalibrationTargetIsPlotted()
+        {
+            Play();
+            Assert.True(WaitFor(() => Points(0) > 5));
+            M2M.Stop_RawData();
+            Thread.Sleep(300);
+            Ui(() => { F<MaskedTextBox>("mtbCalibrationTarget").Text = ""; F<MaskedTextBox>("mtbCalibrationTarget_B").Text = ""; });
+            ((MethodInfo)Member("DataHandlerA")).Invoke(View, new object[] { new double[] { 777, 777, 777, 777 } });
+            Assert.Equal(777, LastY(0, 1)[0]);
+        }
+
+        [Fact]
+        public void SlotBProximityStatisticsGoToTheSlotBBoxes()
+        {
+            M2M.current_modeB = View.current_modeB = "ADPDDrv_PROXIMITY";
+            View.current_modeA = M2M.current_modeA;
+            Call("SetStatData", new StatsClass { Avg_X1 = 1000 }, new StatsClass { Avg_X1 = 123 });
+            Assert.Equal("Ch1 : 1000", Ui(() => F<CheckBox>("cb_AvgA1").Text));
+            Assert.Equal("Int : 123", Ui(() => F<CheckBox>("cb_AvgB1").Text));
         }
 
         [Fact]
