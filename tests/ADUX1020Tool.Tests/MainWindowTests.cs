@@ -172,6 +172,12 @@ namespace ADUX1020Tool.Tests
 
             AppHarness.Do(() => { address.Text = "17"; value.Text = ""; AppHarness.Call("btn_WriteRegister_Click", null, EventArgs.Empty); });
             Assert.Contains("Register Value is empty", AppHarness.TakeMessages());
+            // pasted text passes the key filter
+            AppHarness.Do(() => { address.Text = "1G"; value.Text = "12"; AppHarness.Call("btn_WriteRegister_Click", null, EventArgs.Empty); });
+            Assert.Contains("Invalid Register Address", AppHarness.TakeMessages());
+            AppHarness.Do(() => { address.Text = "17"; value.Text = "XY"; AppHarness.Call("btn_WriteRegister_Click", null, EventArgs.Empty); });
+            Assert.Contains("Invalid Register Value", AppHarness.TakeMessages());
+            Assert.False(F<bool>("opmode_cfg_flag"));
             AppHarness.Do(() => { value.Text = "ABCD"; AppHarness.Call("btn_WriteRegister_Click", null, EventArgs.Empty); });
             Assert.Equal(0xABCD, Board(0x17));
             Assert.Equal("0xABCD", RowValue("PROX_ON_TH1"));
@@ -180,21 +186,6 @@ namespace ADUX1020Tool.Tests
             // SAMPLING_FREQ 0 is written as 8000.
             AppHarness.Do(() => { address.Text = "12"; value.Text = "0"; AppHarness.Call("btn_WriteRegister_Click", null, EventArgs.Empty); });
             Assert.Equal(8000, Board(0x12));
-        }
-
-        [Fact]
-        public void SingleRegisterWriteRejectsNonHexText()
-        {
-            Connect();
-            AppHarness.TakeMessages();
-            var address = F<TextBox>("tb_RegAddress");
-            var value = F<TextBox>("tb_RegValue");
-            // pasted text passes the key filter
-            AppHarness.Do(() => { address.Text = "1G"; value.Text = "12"; AppHarness.Call("btn_WriteRegister_Click", null, EventArgs.Empty); });
-            Assert.Contains("Invalid Register Address", AppHarness.TakeMessages());
-            AppHarness.Do(() => { address.Text = "17"; value.Text = "XY"; AppHarness.Call("btn_WriteRegister_Click", null, EventArgs.Empty); });
-            Assert.Contains("Invalid Register Value", AppHarness.TakeMessages());
-            Assert.False(F<bool>("opmode_cfg_flag"));
         }
 
         [Fact]
