@@ -298,8 +298,8 @@ namespace Telritix.ADUX1020Driver
         /// DriverDataQueue_1 alone in ReadDriverDataQueueA, but the summed A+B bridge queue counts
         /// in ReadDriverDataQueue.
         /// </summary>
-        private int TotalNumberOfBytesInQueue_1 = 0;
-        private int TotalNumberOfBytesInQueue_2 = 0;
+        private int ItemsInQueue_1 = 0;
+        private int ItemsInQueue_2 = 0;
 
         public int chipid = 0;
         #endregion
@@ -425,16 +425,16 @@ namespace Telritix.ADUX1020Driver
                 return false;
             }
 
-            TotalNumberOfBytesInQueue_1 = DriverDataQueue_1.Count;
-            if (TotalNumberOfBytesInQueue_1 < size)
+            ItemsInQueue_1 = DriverDataQueue_1.Count;
+            if (ItemsInQueue_1 < size)
             {
                 return false;
             }
 
             if (m2m_uartTransClassInst.is_ABmode)
             {
-                TotalNumberOfBytesInQueue_2 = DriverDataQueue_2.Count;
-                if (TotalNumberOfBytesInQueue_2 < size)
+                ItemsInQueue_2 = DriverDataQueue_2.Count;
+                if (ItemsInQueue_2 < size)
                 {
                     return false;
                 }
@@ -471,13 +471,13 @@ namespace Telritix.ADUX1020Driver
                 return false;
             }
 
-            TotalNumberOfBytesInQueue_1 = m2m_uartTransClassInst.ADPD_Queue_A.Count + m2m_uartTransClassInst.ADPD_Queue_B.Count;
-            if (TotalNumberOfBytesInQueue_1 < sizeA + sizeB)
+            ItemsInQueue_1 = m2m_uartTransClassInst.ADPD_Queue_A.Count + m2m_uartTransClassInst.ADPD_Queue_B.Count;
+            if (ItemsInQueue_1 < sizeA + sizeB)
             {
                 return false;
             }
-            double[] data_1 = null;
-            double[] data_2 = null;
+            double[] dataA = null;
+            double[] dataB = null;
 
             bool is_available = false;
             // In AB mode, arrays are taken only when both queues are non-empty, which keeps A and
@@ -505,7 +505,7 @@ namespace Telritix.ADUX1020Driver
                     {
                         if (m2m_uartTransClassInst.ADPD_Queue_A.Count != 0)
                         {
-                            m2m_uartTransClassInst.ADPD_Queue_A.TryDequeue(out data_1);
+                            m2m_uartTransClassInst.ADPD_Queue_A.TryDequeue(out dataA);
                         }
                     }
                     catch (Exception ex)
@@ -523,7 +523,7 @@ namespace Telritix.ADUX1020Driver
                     {
                         if (m2m_uartTransClassInst.ADPD_Queue_B.Count != 0)
                         {
-                            m2m_uartTransClassInst.ADPD_Queue_B.TryDequeue(out data_2);
+                            m2m_uartTransClassInst.ADPD_Queue_B.TryDequeue(out dataB);
                         }
                     }
                     catch (Exception ex)
@@ -537,13 +537,13 @@ namespace Telritix.ADUX1020Driver
             {
                 // Array.Copy throws if an array is shorter than its size or the buffer is shorter
                 // than sizeA + sizeB; that exception is only written to the console.
-                if (data_1 != null)
-                    Array.Copy(data_1, outdatabuff, sizeA);
-                if (data_2 != null)
-                    Array.Copy(data_2, 0, outdatabuff, sizeA, sizeB);
+                if (dataA != null)
+                    Array.Copy(dataA, outdatabuff, sizeA);
+                if (dataB != null)
+                    Array.Copy(dataB, 0, outdatabuff, sizeA, sizeB);
                 // Nulling outdatabuff through ref is how the caller learns no array was taken,
                 // since the method still returns true.
-                if ((data_1 == null) && (data_2 == null))
+                if ((dataA == null) && (dataB == null))
                     outdatabuff = null;
             }
             catch (Exception ex)
