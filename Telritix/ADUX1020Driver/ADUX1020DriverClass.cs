@@ -128,12 +128,12 @@ namespace Telritix.ADUX1020Driver
         /// <summary>
         /// Estimated supply currents from the registers: LED = drive current x duty cycle of the
         /// pulses of each slot whose LED is on; ASIC = a fixed 0.1 mA plus 5 uA per sample/s.
-        /// t returns the sample rate (Hz) the estimate is for.
+        /// sampleRate returns the sample rate (Hz) the estimate is for.
         /// </summary>
-        public bool PowerMeasurement(ref double t, AppOpModes m, ref double ledmA, ref double asicmA)
+        public bool PowerMeasurement(ref double sampleRate, AppOpModes mode, ref double ledmA, ref double asicmA)
         {
             var rc = RegisterClass.Instance;
-            int freq = rc.I2CGetRegisterValue(m == AppOpModes.Proximity ? "PROX_FREQ" : "SAMPLING_FREQ");
+            int freq = rc.I2CGetRegisterValue(mode == AppOpModes.Proximity ? "PROX_FREQ" : "SAMPLING_FREQ");
             if (freq == 0)
                 return false;
             double rate = 32000.0 / (4 * freq);
@@ -152,7 +152,7 @@ namespace Telritix.ADUX1020Driver
                 int widthUs = (rc.I2CGetRegisterValue("PULSE_OFFSET_" + slot) >> 8) & 0x1F;
                 led += mA * pulses * widthUs * 1e-6 * rate;
             }
-            t = rate;
+            sampleRate = rate;
             ledmA = led;
             asicmA = 0.1 + 0.005 * rate;
             is_powerCalculation_Done = true;
