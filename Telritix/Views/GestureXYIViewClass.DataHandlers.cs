@@ -831,13 +831,13 @@ namespace Telritix.Views
         {
             Scalfac = sf_bwbp(4, NormFreq[0], NormFreq[1]);
             int[] ccof = ccof_bwbp(4);
-            ValueBuffer = dcof_bwbp(4, NormFreq[0], NormFreq[1]);
+            IIRCoeffA = dcof_bwbp(4, NormFreq[0], NormFreq[1]);
 
             for (int i = 0; i < 9; i++)
             {
-                SlotValueBuffer9[i] = ccof[i] * Scalfac;
+                IIRCoeffB[i] = ccof[i] * Scalfac;
             }
-            b_a_coeffgen(4, SlotValueBuffer9, ValueBuffer, ref ValueBuffer8);
+            b_a_coeffgen(4, IIRCoeffB, IIRCoeffA, ref IIRInitialState);
 
         }
 
@@ -878,13 +878,13 @@ namespace Telritix.Views
 
             for (i = 0; i < 9; i++)
             {
-                b_local[i] = SlotValueBuffer9[i];
-                a_local[i] = ValueBuffer[i];
+                b_local[i] = IIRCoeffB[i];
+                a_local[i] = IIRCoeffA[i];
             }
 
             for (i = 0; i < 8; i++)
             {
-                zi_data[i] = ValueBuffer8[i] * y_temp[0];    //multiplication 
+                zi_data[i] = IIRInitialState[i] * y_temp[0];    //multiplication 
             }
 
             Array.Copy(y_temp, x, x_in.Length + 48);
@@ -895,13 +895,13 @@ namespace Telritix.Views
 
             for (i = 0; i < 9; i++)
             {
-                b_local[i] = SlotValueBuffer9[i];
-                a_local[i] = ValueBuffer[i];
+                b_local[i] = IIRCoeffB[i];
+                a_local[i] = IIRCoeffA[i];
             }
 
             for (i = 0; i < 8; i++)
             {
-                zi_data[i] = ValueBuffer8[i] * y_temp[0];    //multiplication 
+                zi_data[i] = IIRInitialState[i] * y_temp[0];    //multiplication 
             }
 
             Array.Copy(y_temp, y, x_in.Length + 48);

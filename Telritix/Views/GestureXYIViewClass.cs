@@ -274,7 +274,7 @@ namespace Telritix.Views
         private double SUM;
         private double SUM_SlotA;
         private double SUM_SlotB;
-        private double[] ValueBuffer;
+        private double[] IIRCoeffA;
         private double Scalfac;
         private TextObj text;
         private double Effective_SF;
@@ -350,8 +350,8 @@ namespace Telritix.Views
         private System.Diagnostics.Stopwatch m_sw = new System.Diagnostics.Stopwatch();
         private double ScaleFactDinA = 1d;
         private double ScaleFactDinB = 1d;
-        private double[] SlotValueBuffer9 = new double[9];
-        private double[] ValueBuffer8 = new double[8];
+        private double[] IIRCoeffB = new double[9];
+        private double[] IIRInitialState = new double[8];
         private PointPairList LineMaxList = new PointPairList();
         private LineItem LineMax = new LineItem("LineMax");
         private double[] FFT_3hz = new double[1000];
