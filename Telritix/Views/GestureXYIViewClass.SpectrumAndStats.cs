@@ -54,15 +54,15 @@ namespace Telritix.Views
 
             for (k = 0; k < n; k++)
             {
-                double theta, cost, sint, d;
+                double theta, sinTheta, cosTheta, d;
                 theta = Math.PI * (2 * k + 1) / (2 * n);
-                cost = Math.Sin(theta);
-                sint = Math.Cos(theta);
-                d = 1 + u * cost;
+                sinTheta = Math.Sin(theta);
+                cosTheta = Math.Cos(theta);
+                d = 1 + u * sinTheta;
                 rcof[2 * k] = v / d;
-                rcof[2 * k + 1] = u * sint / d;
-                tcof[2 * k] = -2 * t * (ta + r * cost) / d;
-                tcof[2 * k + 1] = -2 * t * r * sint / d;
+                rcof[2 * k + 1] = u * cosTheta / d;
+                tcof[2 * k] = -2 * t * (ta + r * sinTheta) / d;
+                tcof[2 * k + 1] = -2 * t * r * cosTheta / d;
             }
             dcof = trinomial_mult(n, tcof, rcof);
             dcof[1] = dcof[0];
