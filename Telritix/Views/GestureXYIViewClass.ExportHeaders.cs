@@ -260,7 +260,7 @@ namespace Telritix.Views
 
         private delegate void UpdateGraphViewX1X2Y1Y2_Callback(double dataX1, double dataX2, double dataY1, double dataY2);
 
-        private delegate void UpdateGraphViewX1X2Y1Y2_X2X3Y3Y4_Callback(double dataX1, double dataX2, double dataY1, double dataY2, double dataX3, double dataX4, double dataY3, double dataY4);
+        private delegate void UpdateGraphViewX1X2Y1Y2_X3X4Y3Y4_Callback(double dataX1, double dataX2, double dataY1, double dataY2, double dataX3, double dataX4, double dataY3, double dataY4);
 
         private delegate void channel_checkBox_Callback();
     }

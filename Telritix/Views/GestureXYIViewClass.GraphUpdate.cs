@@ -37,7 +37,7 @@ namespace Telritix.Views
         {
             if (zedgraphDataXY_timeGraph_slotA.InvokeRequired)
             {
-                UpdateGraphViewX1X2Y1Y2_X2X3Y3Y4_Callback d = new UpdateGraphViewX1X2Y1Y2_X2X3Y3Y4_Callback(UpdateGraphViewX1X2Y1Y2_X3X4Y3Y4);
+                UpdateGraphViewX1X2Y1Y2_X3X4Y3Y4_Callback d = new UpdateGraphViewX1X2Y1Y2_X3X4Y3Y4_Callback(UpdateGraphViewX1X2Y1Y2_X3X4Y3Y4);
                 this.Invoke(d, new object[] { dataX1, dataX2, dataY1, dataY2, dataX3, dataX4, dataY3, dataY4 });
                 return;
             }

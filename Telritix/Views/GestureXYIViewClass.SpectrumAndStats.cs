@@ -286,7 +286,7 @@ namespace Telritix.Views
             return data;
         }
 
-        private delegate void UpdateGraphViewX1X2Y1Y2_X2X3Y3Y4_X5X6Y5Y6_Callback(int dataX1, int dataX2, int dataY1, int dataY2
+        private delegate void UpdateGraphViewX1X2Y1Y2_X3X4Y3Y4_X5X6Y5Y6_Callback(int dataX1, int dataX2, int dataY1, int dataY2
                                      , int dataX3, int dataX4, int dataY3, int dataY4
                                      , int dataX5, int dataX6, int dataY5, int dataY6);
 
@@ -295,7 +295,7 @@ namespace Telritix.Views
         {
             if (zedgraphDataXY_timeGraph_slotA.InvokeRequired)
             {
-                UpdateGraphViewX1X2Y1Y2_X2X3Y3Y4_X5X6Y5Y6_Callback d = new UpdateGraphViewX1X2Y1Y2_X2X3Y3Y4_X5X6Y5Y6_Callback(UpdateGraphViewX1X2Y1Y2_X3X4Y3Y4_X5X6Y5Y6);
+                UpdateGraphViewX1X2Y1Y2_X3X4Y3Y4_X5X6Y5Y6_Callback d = new UpdateGraphViewX1X2Y1Y2_X3X4Y3Y4_X5X6Y5Y6_Callback(UpdateGraphViewX1X2Y1Y2_X3X4Y3Y4_X5X6Y5Y6);
                 this.Invoke(d, new object[] { dataX1, dataX2, dataY1, dataY2 ,dataX3, dataX4, dataY3, dataY4, dataX5, dataX6, dataY5, dataY6});
                 return;
             }
