@@ -13,16 +13,13 @@ namespace Telritix.Views
     {
         protected override bool DataHandlerA(double[] data)
         {
-            double[] data_temp = null;
             byte[] bytes = null;
             bool collectrawdata = false;
-            data_temp = data;
 
-            int x = data.Length * 4;
-            bytes = new byte[x];
-            for (int i = 0; i < data_temp.Length; i++)
+            bytes = new byte[data.Length * 4];
+            for (int i = 0; i < data.Length; i++)
             {
-                Array.Copy(BitConverter.GetBytes((UInt32)(data_temp[i])), 0, bytes, i * 4, 4);
+                Array.Copy(BitConverter.GetBytes((UInt32)(data[i])), 0, bytes, i * 4, 4);
 
             }
 
@@ -214,15 +211,15 @@ namespace Telritix.Views
                     {
                         if (data.Length == 8)
                         {
-                            double fXY1 = (((double)ch2_slotA - (double)ch1_slotA) / (ch1_slotA + ch2_slotA));
-                            double fXY2 = (((double)ch2_slotB - (double)ch1_slotB) / (ch1_slotB + ch2_slotB));
-                            double fRY1 = (((double)ch3_slotA - (double)ch4_slotA) / (ch3_slotA + ch4_slotA));
-                            double fRY2 = (((double)ch3_slotB - (double)ch4_slotB) / (ch3_slotB + ch4_slotB));
+                            double fXY1 = ((ch2_slotA - ch1_slotA) / (ch1_slotA + ch2_slotA));
+                            double fXY2 = ((ch2_slotB - ch1_slotB) / (ch1_slotB + ch2_slotB));
+                            double fRY1 = ((ch3_slotA - ch4_slotA) / (ch3_slotA + ch4_slotA));
+                            double fRY2 = ((ch3_slotB - ch4_slotB) / (ch3_slotB + ch4_slotB));
                         }
                         else
                         {
-                            double fXY1 = (((double)ch2_slotA - (double)ch1_slotA) / (ch1_slotA + ch2_slotA));
-                            double fRY1 = (((double)ch3_slotA - (double)ch4_slotA) / (ch3_slotA + ch4_slotA));
+                            double fXY1 = ((ch2_slotA - ch1_slotA) / (ch1_slotA + ch2_slotA));
+                            double fRY1 = ((ch3_slotA - ch4_slotA) / (ch3_slotA + ch4_slotA));
                         }
                     }
                     catch (Exception e)

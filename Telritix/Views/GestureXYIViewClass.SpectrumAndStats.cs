@@ -359,30 +359,29 @@ namespace Telritix.Views
             DataXYPaneA.XAxis.Scale.Min = timeX1X2Y1Y2 - X1X2Y1Y2RollingBufferSize;
             DataXYPaneA.XAxis.Scale.Max = timeX1X2Y1Y2;
 
-            Color current_color = Color.White;
             if (cb_ch1slotA.Checked)
             {
-                XList.Add((double)(timeX1X2Y1Y2), (double)dataX1);
-                X3List.Add((double)(timeX1X2Y1Y2), (double)dataX3);
-                X5List.Add((double)(timeX1X2Y1Y2), (double)dataX5);
+                XList.Add(timeX1X2Y1Y2, dataX1);
+                X3List.Add(timeX1X2Y1Y2, dataX3);
+                X5List.Add(timeX1X2Y1Y2, dataX5);
             }
             if (cb_ch2slotA.Checked)
             {
-                X2List.Add((double)(timeX1X2Y1Y2), (double)dataX2);
-                X4List.Add((double)(timeX1X2Y1Y2), (double)dataX4);
-                X6List.Add((double)(timeX1X2Y1Y2), (double)dataX6);
+                X2List.Add(timeX1X2Y1Y2, dataX2);
+                X4List.Add(timeX1X2Y1Y2, dataX4);
+                X6List.Add(timeX1X2Y1Y2, dataX6);
             }
             if (cb_ch3slotA.Checked)
             {
-                YList.Add((double)(timeX1X2Y1Y2), (double)dataY1);
-                Y3List.Add((double)(timeX1X2Y1Y2), (double)dataY3);
-                Y5List.Add((double)(timeX1X2Y1Y2), (double)dataY5);
+                YList.Add(timeX1X2Y1Y2, dataY1);
+                Y3List.Add(timeX1X2Y1Y2, dataY3);
+                Y5List.Add(timeX1X2Y1Y2, dataY5);
             }
             if (cb_ch4slotA.Checked)
             {
-                Y2List.Add((double)(timeX1X2Y1Y2), (double)dataY2);
-                Y4List.Add((double)(timeX1X2Y1Y2), (double)dataY4);
-                Y6List.Add((double)(timeX1X2Y1Y2), (double)dataY6);
+                Y2List.Add(timeX1X2Y1Y2, dataY2);
+                Y4List.Add(timeX1X2Y1Y2, dataY4);
+                Y6List.Add(timeX1X2Y1Y2, dataY6);
             }
             m_X1X2Y1Y2RefreshCnt++;
         }
