@@ -942,13 +942,13 @@ namespace Telritix.Views
 
         private void flipud(double[] x)
         {
-            int b;
-            double y;
-            for (b = 0; b < x.Length / 2; b++)
+            int i;
+            double temp;
+            for (i = 0; i < x.Length / 2; i++)
             {
-                y = x[b];
-                x[b] = x[(x.Length - 1) - b];
-                x[(x.Length - 1) - b] = y;
+                temp = x[i];
+                x[i] = x[(x.Length - 1) - i];
+                x[(x.Length - 1) - i] = temp;
             }
         }
 

@@ -356,7 +356,7 @@ namespace Telritix.Views
             }
             slotb_samples = 1 << slotb_samples;//To calculate integration count.
 
-            string ChartSamples = "white";
+            string chartColor = "white";
             //Clear the existing line, if any
             zedgraphDataXY_timeGraph_slotA.GraphPane.CurveList.Clear();
             BindingListUpdate();
@@ -418,7 +418,7 @@ namespace Telritix.Views
             DataXYPaneA.XAxis.MinorGrid.IsVisible = true;
             x1Line.Symbol.Fill = new Fill(Color.Bisque);
 
-            DataXYPaneA.Chart.Fill = new Fill(Color.FromName(ChartSamples), Color.FromName(ChartSamples), 50);
+            DataXYPaneA.Chart.Fill = new Fill(Color.FromName(chartColor), Color.FromName(chartColor), 50);
             DataXYPaneA.Fill = new Fill(Color.White, Color.White, 45);
             zedgraphDataXY_timeGraph_slotA.AxisChange();
             zedgraphDataXY_timeGraph_slotA.GraphPane.YAxis.Scale.MaxAuto = true;

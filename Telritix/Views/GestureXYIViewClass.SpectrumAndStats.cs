@@ -226,7 +226,7 @@ namespace Telritix.Views
             // Clear the old data...
             pFFTList.Clear();
             Effective_SF = SlotModeDriver.SAMP_FREQUENCY * 2;
-            double n1 = Effective_SF / (X.Length / 2);
+            double freqStep = Effective_SF / (X.Length / 2);
 
             Array.Clear(positiveFreq, 0, positiveFreq.Length);
             try
@@ -237,11 +237,11 @@ namespace Telritix.Views
                 {
                     positiveFreq[iCount / 2] = DotNETRoutines.Math.Mag(X[iCount], X[iCount + 1]);
                     if (iCount > 0)
-                        pFFTList.Add((iCount / 2) * n1, positiveFreq[iCount / 2]);
-                    if ((iCount / 2) * n1 > 0.7 && positiveFreq[iCount / 2] > X_MAX)
+                        pFFTList.Add((iCount / 2) * freqStep, positiveFreq[iCount / 2]);
+                    if ((iCount / 2) * freqStep > 0.7 && positiveFreq[iCount / 2] > X_MAX)
                     {
                         X_MAX = positiveFreq[iCount / 2];
-                        Math.Round((iCount / 2) * n1, 2);
+                        Math.Round((iCount / 2) * freqStep, 2);
                     }
                 }
             }
