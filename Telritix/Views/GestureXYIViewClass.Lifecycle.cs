@@ -141,7 +141,6 @@ namespace Telritix.Views
             MethodInvoker del = null;
             try 
             {
-            if (del == null)
                     del = delegate()
                     {
                         tabXYIGraphControl.SelectedIndex = selectindex;
