@@ -1852,7 +1852,7 @@ namespace Telritix.Views
             this.cb_BPF.TabIndex = 18;
             this.cb_BPF.Text = "Band Pass Filter";
             this.cb_BPF.UseVisualStyleBackColor = true;
-            this.cb_BPF.CheckedChanged += new System.EventHandler(this.cb_HPF_CheckedChanged);
+            this.cb_BPF.CheckedChanged += new System.EventHandler(this.cb_BPF_CheckedChanged);
             // 
             // LowerCutOffFreq
             // 

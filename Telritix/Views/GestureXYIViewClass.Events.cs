@@ -549,7 +549,7 @@ namespace Telritix.Views
             MessageBox.Show("Invalid Sample Counts\nMinimum allowable count is 50");
         }
 
-        private void cb_HPF_CheckedChanged(object sender, EventArgs e)
+        private void cb_BPF_CheckedChanged(object sender, EventArgs e)
         {
 
         }
