@@ -29,11 +29,11 @@ namespace Telritix.Views
             {
                 if ((cbX1X2Y1Y2.Checked) && (data != null)) // if checkbox is checked only then data will be plotted
                 {
-                    if ((slotAselectedindexchanged != SlotModeDriver.slotmodeA_selectedindex) || (slotBselectedindexchanged != SlotModeDriver.slotmodeB_selectedindex))
+                    if ((prevSlotmodeA_selectedindex != SlotModeDriver.slotmodeA_selectedindex) || (prevSlotmodeB_selectedindex != SlotModeDriver.slotmodeB_selectedindex))
                     {
                         Thread.Sleep(500);
-                        slotAselectedindexchanged = SlotModeDriver.slotmodeA_selectedindex;
-                        slotBselectedindexchanged = SlotModeDriver.slotmodeB_selectedindex;
+                        prevSlotmodeA_selectedindex = SlotModeDriver.slotmodeA_selectedindex;
+                        prevSlotmodeB_selectedindex = SlotModeDriver.slotmodeB_selectedindex;
                         Manage_Groupbox();
                         channel_checkBox();
                         savedata_initial = true;

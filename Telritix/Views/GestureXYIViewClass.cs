@@ -255,8 +255,8 @@ namespace Telritix.Views
         private System.Windows.Forms.Label lb_window;
         private ComboBox cmb_window;
         private bool m_GraphViewCreated;
-        private int slotAselectedindexchanged;
-        private int slotBselectedindexchanged;
+        private int prevSlotmodeA_selectedindex;
+        private int prevSlotmodeB_selectedindex;
         private StreamWriter SaveRawDataBuffer;
         private int m_XYRefreshCnt;
         private int m_X1X2Y1Y2RefreshCnt;
