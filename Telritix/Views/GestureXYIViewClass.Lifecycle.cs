@@ -17,7 +17,7 @@ namespace Telritix.Views
     public partial class GestureXYIViewClass : TemplateViewClass, IViewsInterface
     {
         
-        #region ''Interface function implementations''
+        #region Interface function implementations
         /// <summary>
         ///  Description:
         /// Creates window
@@ -602,7 +602,7 @@ namespace Telritix.Views
 
             else
             {
-                #region ''Manage s group box based on current mode selection ADUX102x means no slotA and slotB''
+                #region Manage s group box based on current mode selection ADUX102x means no slotA and slotB
                 if (object.Equals(BridgeMEFHandler.Instance.ActiveBridge.Query(QueryEnum.BridgeName), "USB-UART Bridge") || object.Equals(BridgeMEFHandler.Instance.ActiveBridge.Query(QueryEnum.BridgeName), "BT SPP Bridge"))
                 {
                     if (current_modeA.Contains("ADPDDrv_SLOT_OFF"))
