@@ -54,15 +54,15 @@ namespace Telritix.Views
 
             for (k = 0; k < n; k++)
             {
-                double theta, cost, sint, d;
+                double theta, sinTheta, cosTheta, d;
                 theta = Math.PI * (2 * k + 1) / (2 * n);
-                cost = Math.Sin(theta);
-                sint = Math.Cos(theta);
-                d = 1 + u * cost;
+                sinTheta = Math.Sin(theta);
+                cosTheta = Math.Cos(theta);
+                d = 1 + u * sinTheta;
                 rcof[2 * k] = v / d;
-                rcof[2 * k + 1] = u * sint / d;
-                tcof[2 * k] = -2 * t * (ta + r * cost) / d;
-                tcof[2 * k + 1] = -2 * t * r * sint / d;
+                rcof[2 * k + 1] = u * cosTheta / d;
+                tcof[2 * k] = -2 * t * (ta + r * sinTheta) / d;
+                tcof[2 * k + 1] = -2 * t * r * cosTheta / d;
             }
             dcof = trinomial_mult(n, tcof, rcof);
             dcof[1] = dcof[0];
@@ -226,7 +226,7 @@ namespace Telritix.Views
             // Clear the old data...
             pFFTList.Clear();
             Effective_SF = SlotModeDriver.SAMP_FREQUENCY * 2;
-            double n1 = Effective_SF / (X.Length / 2);
+            double freqStep = Effective_SF / (X.Length / 2);
 
             Array.Clear(positiveFreq, 0, positiveFreq.Length);
             try
@@ -237,11 +237,11 @@ namespace Telritix.Views
                 {
                     positiveFreq[iCount / 2] = DotNETRoutines.Math.Mag(X[iCount], X[iCount + 1]);
                     if (iCount > 0)
-                        pFFTList.Add((iCount / 2) * n1, positiveFreq[iCount / 2]);
-                    if ((iCount / 2) * n1 > 0.7 && positiveFreq[iCount / 2] > X_MAX)
+                        pFFTList.Add((iCount / 2) * freqStep, positiveFreq[iCount / 2]);
+                    if ((iCount / 2) * freqStep > 0.7 && positiveFreq[iCount / 2] > X_MAX)
                     {
                         X_MAX = positiveFreq[iCount / 2];
-                        Math.Round((iCount / 2) * n1, 2);
+                        Math.Round((iCount / 2) * freqStep, 2);
                     }
                 }
             }
@@ -286,7 +286,7 @@ namespace Telritix.Views
             return data;
         }
 
-        private delegate void UpdateGraphViewX1X2Y1Y2_X2X3Y3Y4_X5X6Y5Y6_Callback(int dataX1, int dataX2, int dataY1, int dataY2
+        private delegate void UpdateGraphViewX1X2Y1Y2_X3X4Y3Y4_X5X6Y5Y6_Callback(int dataX1, int dataX2, int dataY1, int dataY2
                                      , int dataX3, int dataX4, int dataY3, int dataY4
                                      , int dataX5, int dataX6, int dataY5, int dataY6);
 
@@ -295,7 +295,7 @@ namespace Telritix.Views
         {
             if (zedgraphDataXY_timeGraph_slotA.InvokeRequired)
             {
-                UpdateGraphViewX1X2Y1Y2_X2X3Y3Y4_X5X6Y5Y6_Callback d = new UpdateGraphViewX1X2Y1Y2_X2X3Y3Y4_X5X6Y5Y6_Callback(UpdateGraphViewX1X2Y1Y2_X3X4Y3Y4_X5X6Y5Y6);
+                UpdateGraphViewX1X2Y1Y2_X3X4Y3Y4_X5X6Y5Y6_Callback d = new UpdateGraphViewX1X2Y1Y2_X3X4Y3Y4_X5X6Y5Y6_Callback(UpdateGraphViewX1X2Y1Y2_X3X4Y3Y4_X5X6Y5Y6);
                 this.Invoke(d, new object[] { dataX1, dataX2, dataY1, dataY2 ,dataX3, dataX4, dataY3, dataY4, dataX5, dataX6, dataY5, dataY6});
                 return;
             }
@@ -359,30 +359,29 @@ namespace Telritix.Views
             DataXYPaneA.XAxis.Scale.Min = timeX1X2Y1Y2 - X1X2Y1Y2RollingBufferSize;
             DataXYPaneA.XAxis.Scale.Max = timeX1X2Y1Y2;
 
-            Color current_color = Color.White;
             if (cb_ch1slotA.Checked)
             {
-                XList.Add((double)(timeX1X2Y1Y2), (double)dataX1);
-                X3List.Add((double)(timeX1X2Y1Y2), (double)dataX3);
-                X5List.Add((double)(timeX1X2Y1Y2), (double)dataX5);
+                XList.Add(timeX1X2Y1Y2, dataX1);
+                X3List.Add(timeX1X2Y1Y2, dataX3);
+                X5List.Add(timeX1X2Y1Y2, dataX5);
             }
             if (cb_ch2slotA.Checked)
             {
-                X2List.Add((double)(timeX1X2Y1Y2), (double)dataX2);
-                X4List.Add((double)(timeX1X2Y1Y2), (double)dataX4);
-                X6List.Add((double)(timeX1X2Y1Y2), (double)dataX6);
+                X2List.Add(timeX1X2Y1Y2, dataX2);
+                X4List.Add(timeX1X2Y1Y2, dataX4);
+                X6List.Add(timeX1X2Y1Y2, dataX6);
             }
             if (cb_ch3slotA.Checked)
             {
-                YList.Add((double)(timeX1X2Y1Y2), (double)dataY1);
-                Y3List.Add((double)(timeX1X2Y1Y2), (double)dataY3);
-                Y5List.Add((double)(timeX1X2Y1Y2), (double)dataY5);
+                YList.Add(timeX1X2Y1Y2, dataY1);
+                Y3List.Add(timeX1X2Y1Y2, dataY3);
+                Y5List.Add(timeX1X2Y1Y2, dataY5);
             }
             if (cb_ch4slotA.Checked)
             {
-                Y2List.Add((double)(timeX1X2Y1Y2), (double)dataY2);
-                Y4List.Add((double)(timeX1X2Y1Y2), (double)dataY4);
-                Y6List.Add((double)(timeX1X2Y1Y2), (double)dataY6);
+                Y2List.Add(timeX1X2Y1Y2, dataY2);
+                Y4List.Add(timeX1X2Y1Y2, dataY4);
+                Y6List.Add(timeX1X2Y1Y2, dataY6);
             }
             m_X1X2Y1Y2RefreshCnt++;
         }

@@ -13,16 +13,13 @@ namespace Telritix.Views
     {
         protected override bool DataHandlerA(double[] data)
         {
-            double[] data_temp = null;
             byte[] bytes = null;
             bool collectrawdata = false;
-            data_temp = data;
 
-            int x = data.Length * 4;
-            bytes = new byte[x];
-            for (int i = 0; i < data_temp.Length; i++)
+            bytes = new byte[data.Length * 4];
+            for (int i = 0; i < data.Length; i++)
             {
-                Array.Copy(BitConverter.GetBytes((UInt32)(data_temp[i])), 0, bytes, i * 4, 4);
+                Array.Copy(BitConverter.GetBytes((UInt32)(data[i])), 0, bytes, i * 4, 4);
 
             }
 
@@ -32,11 +29,11 @@ namespace Telritix.Views
             {
                 if ((cbX1X2Y1Y2.Checked) && (data != null)) // if checkbox is checked only then data will be plotted
                 {
-                    if ((slotAselectedindexchanged != SlotModeDriver.slotmodeA_selectedindex) || (slotBselectedindexchanged != SlotModeDriver.slotmodeB_selectedindex))
+                    if ((prevSlotmodeA_selectedindex != SlotModeDriver.slotmodeA_selectedindex) || (prevSlotmodeB_selectedindex != SlotModeDriver.slotmodeB_selectedindex))
                     {
                         Thread.Sleep(500);
-                        slotAselectedindexchanged = SlotModeDriver.slotmodeA_selectedindex;
-                        slotBselectedindexchanged = SlotModeDriver.slotmodeB_selectedindex;
+                        prevSlotmodeA_selectedindex = SlotModeDriver.slotmodeA_selectedindex;
+                        prevSlotmodeB_selectedindex = SlotModeDriver.slotmodeB_selectedindex;
                         Manage_Groupbox();
                         channel_checkBox();
                         savedata_initial = true;
@@ -214,15 +211,15 @@ namespace Telritix.Views
                     {
                         if (data.Length == 8)
                         {
-                            double fXY1 = (((double)ch2_slotA - (double)ch1_slotA) / (ch1_slotA + ch2_slotA));
-                            double fXY2 = (((double)ch2_slotB - (double)ch1_slotB) / (ch1_slotB + ch2_slotB));
-                            double fRY1 = (((double)ch3_slotA - (double)ch4_slotA) / (ch3_slotA + ch4_slotA));
-                            double fRY2 = (((double)ch3_slotB - (double)ch4_slotB) / (ch3_slotB + ch4_slotB));
+                            double fXY1 = ((ch2_slotA - ch1_slotA) / (ch1_slotA + ch2_slotA));
+                            double fXY2 = ((ch2_slotB - ch1_slotB) / (ch1_slotB + ch2_slotB));
+                            double fRY1 = ((ch3_slotA - ch4_slotA) / (ch3_slotA + ch4_slotA));
+                            double fRY2 = ((ch3_slotB - ch4_slotB) / (ch3_slotB + ch4_slotB));
                         }
                         else
                         {
-                            double fXY1 = (((double)ch2_slotA - (double)ch1_slotA) / (ch1_slotA + ch2_slotA));
-                            double fRY1 = (((double)ch3_slotA - (double)ch4_slotA) / (ch3_slotA + ch4_slotA));
+                            double fXY1 = ((ch2_slotA - ch1_slotA) / (ch1_slotA + ch2_slotA));
+                            double fRY1 = ((ch3_slotA - ch4_slotA) / (ch3_slotA + ch4_slotA));
                         }
                     }
                     catch (Exception e)
@@ -831,13 +828,13 @@ namespace Telritix.Views
         {
             Scalfac = sf_bwbp(4, NormFreq[0], NormFreq[1]);
             int[] ccof = ccof_bwbp(4);
-            ValueBuffer = dcof_bwbp(4, NormFreq[0], NormFreq[1]);
+            IIRCoeffA = dcof_bwbp(4, NormFreq[0], NormFreq[1]);
 
             for (int i = 0; i < 9; i++)
             {
-                SlotValueBuffer9[i] = ccof[i] * Scalfac;
+                IIRCoeffB[i] = ccof[i] * Scalfac;
             }
-            b_a_coeffgen(4, SlotValueBuffer9, ValueBuffer, ref ValueBuffer8);
+            b_a_coeffgen(4, IIRCoeffB, IIRCoeffA, ref IIRInitialState);
 
         }
 
@@ -878,13 +875,13 @@ namespace Telritix.Views
 
             for (i = 0; i < 9; i++)
             {
-                b_local[i] = SlotValueBuffer9[i];
-                a_local[i] = ValueBuffer[i];
+                b_local[i] = IIRCoeffB[i];
+                a_local[i] = IIRCoeffA[i];
             }
 
             for (i = 0; i < 8; i++)
             {
-                zi_data[i] = ValueBuffer8[i] * y_temp[0];    //multiplication 
+                zi_data[i] = IIRInitialState[i] * y_temp[0];    //multiplication 
             }
 
             Array.Copy(y_temp, x, x_in.Length + 48);
@@ -895,13 +892,13 @@ namespace Telritix.Views
 
             for (i = 0; i < 9; i++)
             {
-                b_local[i] = SlotValueBuffer9[i];
-                a_local[i] = ValueBuffer[i];
+                b_local[i] = IIRCoeffB[i];
+                a_local[i] = IIRCoeffA[i];
             }
 
             for (i = 0; i < 8; i++)
             {
-                zi_data[i] = ValueBuffer8[i] * y_temp[0];    //multiplication 
+                zi_data[i] = IIRInitialState[i] * y_temp[0];    //multiplication 
             }
 
             Array.Copy(y_temp, y, x_in.Length + 48);
@@ -945,13 +942,13 @@ namespace Telritix.Views
 
         private void flipud(double[] x)
         {
-            int b;
-            double y;
-            for (b = 0; b < x.Length / 2; b++)
+            int i;
+            double temp;
+            for (i = 0; i < x.Length / 2; i++)
             {
-                y = x[b];
-                x[b] = x[(x.Length - 1) - b];
-                x[(x.Length - 1) - b] = y;
+                temp = x[i];
+                x[i] = x[(x.Length - 1) - i];
+                x[(x.Length - 1) - i] = temp;
             }
         }
 

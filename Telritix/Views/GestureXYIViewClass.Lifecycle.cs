@@ -17,7 +17,7 @@ namespace Telritix.Views
     public partial class GestureXYIViewClass : TemplateViewClass, IViewsInterface
     {
         
-        #region ''Interface function implementations''
+        #region Interface function implementations
         /// <summary>
         ///  Description:
         /// Creates window
@@ -141,7 +141,6 @@ namespace Telritix.Views
             MethodInvoker del = null;
             try 
             {
-            if (del == null)
                     del = delegate()
                     {
                         tabXYIGraphControl.SelectedIndex = selectindex;
@@ -356,7 +355,7 @@ namespace Telritix.Views
             }
             slotb_samples = 1 << slotb_samples;//To calculate integration count.
 
-            string ChartSamples = "white";
+            string chartColor = "white";
             //Clear the existing line, if any
             zedgraphDataXY_timeGraph_slotA.GraphPane.CurveList.Clear();
             BindingListUpdate();
@@ -418,7 +417,7 @@ namespace Telritix.Views
             DataXYPaneA.XAxis.MinorGrid.IsVisible = true;
             x1Line.Symbol.Fill = new Fill(Color.Bisque);
 
-            DataXYPaneA.Chart.Fill = new Fill(Color.FromName(ChartSamples), Color.FromName(ChartSamples), 50);
+            DataXYPaneA.Chart.Fill = new Fill(Color.FromName(chartColor), Color.FromName(chartColor), 50);
             DataXYPaneA.Fill = new Fill(Color.White, Color.White, 45);
             zedgraphDataXY_timeGraph_slotA.AxisChange();
             zedgraphDataXY_timeGraph_slotA.GraphPane.YAxis.Scale.MaxAuto = true;
@@ -603,7 +602,7 @@ namespace Telritix.Views
 
             else
             {
-                #region ''Manage s group box based on current mode selection ADUX102x means no slotA and slotB''
+                #region Manage s group box based on current mode selection ADUX102x means no slotA and slotB
                 if (object.Equals(BridgeMEFHandler.Instance.ActiveBridge.Query(QueryEnum.BridgeName), "USB-UART Bridge") || object.Equals(BridgeMEFHandler.Instance.ActiveBridge.Query(QueryEnum.BridgeName), "BT SPP Bridge"))
                 {
                     if (current_modeA.Contains("ADPDDrv_SLOT_OFF"))
