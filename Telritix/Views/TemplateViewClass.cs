@@ -951,16 +951,12 @@ namespace Telritix.Views
         /// </summary>
         private bool Start()
         {
-           ThreadStart threadDelegate = null;
-
             Trace.TraceInformation(GetType().Name);
             
             try
             {
                 m_stopThread = false;
-                // threadDelegate is the local null declared above, so the ?? operator always picks
-                // the lambda that runs ThreadProc.
-                m_threadDelegate = threadDelegate ?? (() => ThreadProc());
+                m_threadDelegate = () => ThreadProc();
                 m_workerThread = new Thread(m_threadDelegate);
                 m_workerThread.Start();
                 // The priority is raised after Start, so the first moments of ThreadProc run at
