@@ -2089,7 +2089,7 @@ namespace Telritix.Views
         /// </summary>
         private void RefreshPowerConsumption(ADUX1020DriverClass.AppOpModes mode)
         {
-            double temp2 = 0;
+            double rateHz = 0;
             try
             {
                 Double LEDCurrentdsp = 0.0;
@@ -2101,7 +2101,7 @@ namespace Telritix.Views
                 {
                     if (DriverClass.chipid == 1020)
                     {
-                        powerisvalid = DriverClass.PowerMeasurement(ref temp2, mode, ref LEDCurrentdsp, ref ASICCurrentdsp);
+                        powerisvalid = DriverClass.PowerMeasurement(ref rateHz, mode, ref LEDCurrentdsp, ref ASICCurrentdsp);
                     }
                     else if ((DriverClass.chipid & 0xFF) >= 22)
                     {
@@ -2129,7 +2129,7 @@ namespace Telritix.Views
         /// </summary>
         private void UART_RefreshPowerConsumption(ADUX1020DriverClass.AppOpModes mode)
         {
-            double temp2 = 0;
+            double rateHz = 0;
             try
             {
                 Double LEDCurrentdsp = 0.0;
@@ -2141,7 +2141,7 @@ namespace Telritix.Views
                 {
                     if (DriverClass.chipid == 1020)
                     {
-                        powerisvalid = DriverClass.PowerMeasurement(ref temp2, mode, ref LEDCurrentdsp, ref ASICCurrentdsp);
+                        powerisvalid = DriverClass.PowerMeasurement(ref rateHz, mode, ref LEDCurrentdsp, ref ASICCurrentdsp);
                     }
                     else if ((DriverClass.chipid & 0xFF) >= 22)
                     {
