@@ -1638,7 +1638,7 @@ namespace Telritix.Views
         /// </summary>
         private void toolStripBtnSaveViewSettings_Click(object sender, EventArgs e)
         {
-            var openFileDialog1 = new SaveFileDialog
+            var saveFileDialog1 = new SaveFileDialog
             {
                 Filter = @"cfg files (*.cfg)|*.cfg|All files (*.*)|*.*",
                 FilterIndex = 1,
@@ -1648,15 +1648,15 @@ namespace Telritix.Views
                 InitialDirectory = Path.GetDirectoryName(Application.ExecutablePath) + @".\SampleCfgs"
             };
 
-            if (openFileDialog1.ShowDialog() == DialogResult.OK)
+            if (saveFileDialog1.ShowDialog() == DialogResult.OK)
             {
 
                 if (m_cfgFile == null)
                     m_cfgFile = new CfgFileClass();
                 if (OnSaveCfg() == true && m_cfgFile != null)
                 {
-                    m_cfgFile.SetConfigName(openFileDialog1.FileName);
-                    m_cfgFile.SaveXml(openFileDialog1.FileName);
+                    m_cfgFile.SetConfigName(saveFileDialog1.FileName);
+                    m_cfgFile.SaveXml(saveFileDialog1.FileName);
                 }
                 else
                   ExceptionPrint.PrintError(GetType().Name, MethodBase.GetCurrentMethod().Name,
