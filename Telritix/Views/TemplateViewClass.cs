@@ -1087,7 +1087,7 @@ namespace Telritix.Views
                     {
                         double[] dataA = null;
                         byte[] dataB = null;
-                        bool check = false;
+                        bool dataRead = false;
                         try
                         {
                             if ((m_state == STATE.PLAY) && (dataB != null))
@@ -1097,7 +1097,7 @@ namespace Telritix.Views
 
 
                             // Only the USB-UART and BT SPP bridges feed data here. On any other
-                            // bridge, check stays false and the pass just sleeps for 1 ms.
+                            // bridge, dataRead stays false and the pass just sleeps for 1 ms.
                             if (object.Equals(BridgeMEFHandler.Instance.ActiveBridge.Query(QueryEnum.Name), "USB-UART Bridge") || object.Equals(BridgeMEFHandler.Instance.ActiveBridge.Query(QueryEnum.Name), "BT SPP Bridge"))
                             {
                                 current_mode = m2muarttransferclass.current_mode;
@@ -1111,14 +1111,14 @@ namespace Telritix.Views
                                 dataA = new double[samplesize];
                                 // Fills dataA from the driver queue. Its return value decides
                                 // whether the block is forwarded.
-                                check = DriverClass_22.ReadDriverDataQueue(ref dataA, m2muarttransferclass.samplesize_A, m2muarttransferclass.samplesize_B);
+                                dataRead = DriverClass_22.ReadDriverDataQueue(ref dataA, m2muarttransferclass.samplesize_A, m2muarttransferclass.samplesize_B);
 
                             }
                             
                             // A block is forwarded only when it was read and the UART class
                             // reports Play as clicked. In PAUSE the read still happens, which
                             // drains the queue, but the block is dropped and not counted.
-                            if (check && m2muarttransferclass.Control_Play_Click == true)
+                            if (dataRead && m2muarttransferclass.Control_Play_Click == true)
                             {
                                if (m_state == STATE.PLAY)
                                 {
