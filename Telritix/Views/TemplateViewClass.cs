@@ -1967,10 +1967,10 @@ namespace Telritix.Views
                   // Finds the register binding whose name contains OP_MODE_CFG and refreshes that
                   // one entry. The loop stops at the first match, and the names list is indexed by
                   // the binding list's positions.
-                  List<string> list = m_rc.m_regBindingList.GetRegNames();
+                  List<string> regNames = m_rc.m_regBindingList.GetRegNames();
                         for(int i = 0;i < m_rc.m_regBindingList.Count;i++)
                         {
-                            if (list[i].Contains("OP_MODE_CFG"))
+                            if (regNames[i].Contains("OP_MODE_CFG"))
                             {
                                 m_rc.DoBindingListRegisterRefresh(i);
                                 break;
