@@ -3210,18 +3210,18 @@ namespace Telritix.Views
 
                 try
                 {
-                    string[] x = inputString.Split('\t');
+                    string[] fields = inputString.Split('\t');
 
                     int value1, value2, value3, value4;
                     int value5 = 0, value6 = 0, value7 = 0, value8 = 0, value9=0,value10=0, value11=0,value12=0;
-                    if (x.Count() >= 4)
+                    if (fields.Count() >= 4)
                     {
 
                         // Little endian convert to Big endian
-                        value1 = Convert.ToInt32(x[0]);
-                        value2 = Convert.ToInt32(x[1]);
-                        value3 = Convert.ToInt32(x[2]);
-                        value4 = Convert.ToInt32(x[3]);
+                        value1 = Convert.ToInt32(fields[0]);
+                        value2 = Convert.ToInt32(fields[1]);
+                        value3 = Convert.ToInt32(fields[2]);
+                        value4 = Convert.ToInt32(fields[3]);
 
                         data[1] = (byte)(value1);
                         data[0] = (byte)(value1 >> 8);
@@ -3231,12 +3231,12 @@ namespace Telritix.Views
                         data[4] = (byte)(value3 >> 8);
                         data[7] = (byte)(value4);
                         data[6] = (byte)(value4 >> 8);
-                        if (x.Count() == 9)
+                        if (fields.Count() == 9)
                         {
-                            value5 = Convert.ToInt32(x[4]);
-                            value6 = Convert.ToInt32(x[5]);
-                            value7 = Convert.ToInt32(x[6]);
-                            value8 = Convert.ToInt32(x[7]);
+                            value5 = Convert.ToInt32(fields[4]);
+                            value6 = Convert.ToInt32(fields[5]);
+                            value7 = Convert.ToInt32(fields[6]);
+                            value8 = Convert.ToInt32(fields[7]);
                             data[9] = (byte)(value5);
                             data[8] = (byte)(value5 >> 8);
                             data[11] = (byte)(value6);
@@ -3247,16 +3247,16 @@ namespace Telritix.Views
                             data[14] = (byte)(value8 >> 8);
 
                         }
-                        else if (x.Count() == 13)
+                        else if (fields.Count() == 13)
                         {
-                            value5 = Convert.ToInt32(x[4]);
-                            value6 = Convert.ToInt32(x[5]);
-                            value7 = Convert.ToInt32(x[6]);
-                            value8 = Convert.ToInt32(x[7]);
-                            value9 = Convert.ToInt32(x[8]);
-                            value10 = Convert.ToInt32(x[9]);
-                            value11 = Convert.ToInt32(x[10]);
-                            value12= Convert.ToInt32(x[11]);
+                            value5 = Convert.ToInt32(fields[4]);
+                            value6 = Convert.ToInt32(fields[5]);
+                            value7 = Convert.ToInt32(fields[6]);
+                            value8 = Convert.ToInt32(fields[7]);
+                            value9 = Convert.ToInt32(fields[8]);
+                            value10 = Convert.ToInt32(fields[9]);
+                            value11 = Convert.ToInt32(fields[10]);
+                            value12= Convert.ToInt32(fields[11]);
                             data[9] = (byte)(value5);
                             data[8] = (byte)(value5 >> 8);
                             data[11] = (byte)(value6);
