@@ -1128,11 +1128,11 @@ namespace Telritix.Views
                                     }
 
                                     // Both counters rise once per block. SampleCount feeds the
-                                    // fast rate and SampleCount1 the slow rate, and
+                                    // fast rate and SampleCountSlow the slow rate, and
                                     // PowerCalculationThread clears each one when its window
                                     // closes.
                                     SampleCount++;
-                                    SampleCount1++;
+                                    SampleCountSlow++;
                                 }
 
                             }
@@ -1283,7 +1283,7 @@ namespace Telritix.Views
                 SetDataRate(0.0, false);
                 DriverModeAB = 0;
                 SampleCount = 0;
-                SampleCount1 = 0;
+                SampleCountSlow = 0;
                 // Both SNR formulas subtract the sum of four of these entries from the window
                 // average, so the table is restored for the next run.
                 minRaw[0] = 100000;
@@ -1469,7 +1469,7 @@ namespace Telritix.Views
         {
               
             SampleCount = 0;
-            SampleCount1 = 0;
+            SampleCountSlow = 0;
             minRaw[0] = 100000;
             minRaw[1] = 100000;
             minRaw[2] = 100000;
@@ -1539,7 +1539,7 @@ namespace Telritix.Views
        
 
         protected int SampleCount;
-        protected int SampleCount1;
+        protected int SampleCountSlow;
         private Stopwatch stopwatch;
         private Stopwatch stopWatchSlowRate;
         private Stopwatch stopWatchFastRate;
@@ -2189,7 +2189,7 @@ namespace Telritix.Views
             SetDataRate(0.0, false);
            
             SampleCount = 0;
-            SampleCount1 = 0;
+            SampleCountSlow = 0;
             stopwatch.Reset();
             stopwatch.Restart();
             stopWatchSlowRate.Reset();
@@ -2922,7 +2922,7 @@ namespace Telritix.Views
 
         /// <summary>
         /// Loops about every 100 ms until PowerCalculationThreadActive is cleared. After 1000 ms it
-        /// refreshes power. After the slow interval it shows SampleCount1 per second. After the
+        /// refreshes power. After the slow interval it shows SampleCountSlow per second. After the
         /// fast interval it shows SampleCount per second, recomputes statistics, refreshes the
         /// labels when Auto Update is ticked and, unless paused, calls setStatisticsData. Each
         /// counter is zeroed when its window closes, and every pass ends with GraphRedraw.
@@ -2942,8 +2942,8 @@ namespace Telritix.Views
                 }
                 if(stopWatchSlowRate.ElapsedMilliseconds > SLOW_DATARATE_INTERVAL)
                 {
-                    SetDataRate(((double)SampleCount1 * 1000) / stopWatchSlowRate.ElapsedMilliseconds, false);
-                    SampleCount1 = 0;
+                    SetDataRate(((double)SampleCountSlow * 1000) / stopWatchSlowRate.ElapsedMilliseconds, false);
+                    SampleCountSlow = 0;
                     stopWatchSlowRate.Reset();
                     stopWatchSlowRate.Restart();
                 }
