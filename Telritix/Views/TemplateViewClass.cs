@@ -105,7 +105,7 @@ namespace Telritix.Views
         /// streaming and InvokeStop re-enables it.
         /// </summary>
         public System.Windows.Forms.MaskedTextBox mtbCalibrationTarget;
-        private System.Windows.Forms.Label label14;
+        private System.Windows.Forms.Label lblWindowWidth;
         /// <summary>
         /// Window-width spinner. The designer limits it to 5..10000 in steps of 10, starting at 50,
         /// and every change is mirrored into the options window.
@@ -170,7 +170,7 @@ namespace Telritix.Views
             this.lblDataRate = new System.Windows.Forms.Label();
             this.lblDummyCalibration = new System.Windows.Forms.Label();
             this.panel1 = new System.Windows.Forms.Panel();
-            this.label14 = new System.Windows.Forms.Label();
+            this.lblWindowWidth = new System.Windows.Forms.Label();
             this.numSamplesCount = new System.Windows.Forms.NumericUpDown();
             this.btnSave = new System.Windows.Forms.Button();
             this.btnExport = new System.Windows.Forms.Button();
@@ -395,7 +395,7 @@ namespace Telritix.Views
             // 
             // panel1
             // 
-            this.panel1.Controls.Add(this.label14);
+            this.panel1.Controls.Add(this.lblWindowWidth);
             this.panel1.Controls.Add(this.numSamplesCount);
             this.panel1.Controls.Add(this.btnSave);
             this.panel1.Controls.Add(this.btnExport);
@@ -421,15 +421,15 @@ namespace Telritix.Views
             this.panel1.TabIndex = 12;
             this.panel1.Visible = false;
             // 
-            // label14
+            // lblWindowWidth
             // 
-            this.label14.AutoSize = true;
-            this.label14.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.label14.Location = new System.Drawing.Point(6, 228);
-            this.label14.Name = "label14";
-            this.label14.Size = new System.Drawing.Size(119, 13);
-            this.label14.TabIndex = 256;
-            this.label14.Text = "Window average width:";
+            this.lblWindowWidth.AutoSize = true;
+            this.lblWindowWidth.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblWindowWidth.Location = new System.Drawing.Point(6, 228);
+            this.lblWindowWidth.Name = "lblWindowWidth";
+            this.lblWindowWidth.Size = new System.Drawing.Size(119, 13);
+            this.lblWindowWidth.TabIndex = 256;
+            this.lblWindowWidth.Text = "Window average width:";
             // 
             // numSamplesCount
             // 
