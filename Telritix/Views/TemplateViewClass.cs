@@ -3138,7 +3138,7 @@ namespace Telritix.Views
         /// </summary>
         protected bool SetOpTime3(int sampleval, int currentSampleVal, int LEDPeriod, int LEDNumber, bool trigger)
         {
-            bool ShowMessage = (currentSampleVal > sampleval);
+            bool rateLowered = (currentSampleVal > sampleval);
             // The OP_TIME1 and OP_TIME2 fields are read only for the console line below.
             int R_REF_TIME = m_rc.I2CGetRegisterFieldValue("OP_TIME1", "R_REF_TIME", false);
             int R_OS32M_TIME = m_rc.I2CGetRegisterFieldValue("OP_TIME1", "R_OS32M_TIME", false);
@@ -3155,7 +3155,7 @@ namespace Telritix.Views
             {
                 return false;
             }
-            if (ShowMessage == trigger)
+            if (rateLowered == trigger)
             {
                 m_rc.I2CSetRegisterValue("OP_TIME3", opTIme3);
                 Console.WriteLine("Before samplert = {0} \t RefTime = {1} \t OS32MTime = {2} \t DigitalTime = {3} \t AFETime = {4} \t DSampleTime = {5} {6}", sampleRt, R_REF_TIME, R_OS32M_TIME, R_DIGITAL_TIME, R_AFE_TIME, dataSamplingTimeCount, opTIme3);
