@@ -2786,7 +2786,7 @@ namespace Telritix.Views
                 sc_A.SD_SUM = 0;
                 sc_A.Avg_X1 = 0;
                 sc_A.Avg_X2 = 0;
-                sc_A.Avg_Y1 = 0; ;
+                sc_A.Avg_Y1 = 0;
                 sc_A.Avg_Y2 = 0;
                 sc_A.AVG_SUM = 0;
                 sc_A.Offset = 0;
@@ -2807,7 +2807,7 @@ namespace Telritix.Views
                 sc_B.SD_SUM = 0;
                 sc_B.Avg_X1 = 0;
                 sc_B.Avg_X2 = 0;
-                sc_B.Avg_Y1 = 0; ;
+                sc_B.Avg_Y1 = 0;
                 sc_B.Avg_Y2 = 0;
                 sc_B.AVG_SUM = 0;
                 sc_B.Offset = 0;
