@@ -1832,12 +1832,11 @@ namespace Telritix.Views
                         {
                             if (cbCalcDIThreshold.Checked == true)//if calibration with calc DI Threshold alone
                             {
-                                ToolTip toolTip1 = m_balloonTip;
-                                toolTip1.ToolTipTitle = "DI Threshold Update";
-                                toolTip1.UseFading = true;
-                                toolTip1.UseAnimation = true;
-                                toolTip1.IsBalloon = true;
-                                toolTip1.ToolTipIcon = ToolTipIcon.Info;
+                                m_balloonTip.ToolTipTitle = "DI Threshold Update";
+                                m_balloonTip.UseFading = true;
+                                m_balloonTip.UseAnimation = true;
+                                m_balloonTip.IsBalloon = true;
+                                m_balloonTip.ToolTipIcon = ToolTipIcon.Info;
 
                                 string balloonMessage = "Current Value :\t" + DriverClass.GetCurrDIThreshold + "\n Previous Value :\t" + DriverClass.GetPreDIThreshold;
                                 
@@ -1868,7 +1867,7 @@ namespace Telritix.Views
                                 {
                                   
                                         
-                                        toolTip1.Show(balloonMessage, lblDummyCalibration, -10, -80, 3000);
+                                        m_balloonTip.Show(balloonMessage, lblDummyCalibration, -10, -80, 3000);
                                     
                                     
                                 }
@@ -2005,12 +2004,11 @@ namespace Telritix.Views
                         {
                             if (cbCalcDIThreshold.Checked == true)// if calibration with calc DI Threshold alone
                             {
-                                ToolTip toolTip1 = m_balloonTip;
-                                toolTip1.ToolTipTitle = "DI Threshold Update";
-                                toolTip1.UseFading = true;
-                                toolTip1.UseAnimation = true;
-                                toolTip1.IsBalloon = true;
-                                toolTip1.ToolTipIcon = ToolTipIcon.Info;
+                                m_balloonTip.ToolTipTitle = "DI Threshold Update";
+                                m_balloonTip.UseFading = true;
+                                m_balloonTip.UseAnimation = true;
+                                m_balloonTip.IsBalloon = true;
+                                m_balloonTip.ToolTipIcon = ToolTipIcon.Info;
 
                                 string balloonMessage = "Current Value :\t" + DriverClass.GetCurrDIThreshold + "\n Previous Value :\t" + DriverClass.GetPreDIThreshold;
 
@@ -2034,7 +2032,7 @@ namespace Telritix.Views
                                 if (DriverClass.GetCurrDIThreshold != DriverClass.GetPreDIThreshold)
                                 {
                                     
-                                        toolTip1.Show(balloonMessage, lblDummyCalibration, -10, -80, 3000);
+                                        m_balloonTip.Show(balloonMessage, lblDummyCalibration, -10, -80, 3000);
                                     
                                 }
 
@@ -3117,14 +3115,13 @@ namespace Telritix.Views
         {
             if (!m_tm.ToolMode)
             {
-                ToolTip toolTip1 = m_balloonTip;
-                toolTip1.ToolTipTitle = "Channel Calibration";
-                toolTip1.UseFading = true;
-                toolTip1.UseAnimation = true;
-                toolTip1.IsBalloon = true;
-                toolTip1.ToolTipIcon = ToolTipIcon.Info;
+                m_balloonTip.ToolTipTitle = "Channel Calibration";
+                m_balloonTip.UseFading = true;
+                m_balloonTip.UseAnimation = true;
+                m_balloonTip.IsBalloon = true;
+                m_balloonTip.ToolTipIcon = ToolTipIcon.Info;
                 lblDummyCalibration.Location = new Point(158, 6);
-                toolTip1.Show("Did you already calibrate the channels?\nIn general you need to do this only once for a given device configuration.", lblDummyCalibration, -10, -80, 10000);
+                m_balloonTip.Show("Did you already calibrate the channels?\nIn general you need to do this only once for a given device configuration.", lblDummyCalibration, -10, -80, 10000);
             }
         }
 
