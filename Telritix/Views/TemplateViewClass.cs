@@ -105,7 +105,7 @@ namespace Telritix.Views
         /// streaming and InvokeStop re-enables it.
         /// </summary>
         public System.Windows.Forms.MaskedTextBox mtbCalibrationTarget;
-        private System.Windows.Forms.Label label14;
+        private System.Windows.Forms.Label lblWindowWidth;
         /// <summary>
         /// Window-width spinner. The designer limits it to 5..10000 in steps of 10, starting at 50,
         /// and every change is mirrored into the options window.
@@ -170,7 +170,7 @@ namespace Telritix.Views
             this.lblDataRate = new System.Windows.Forms.Label();
             this.lblDummyCalibration = new System.Windows.Forms.Label();
             this.panel1 = new System.Windows.Forms.Panel();
-            this.label14 = new System.Windows.Forms.Label();
+            this.lblWindowWidth = new System.Windows.Forms.Label();
             this.numSamplesCount = new System.Windows.Forms.NumericUpDown();
             this.btnSave = new System.Windows.Forms.Button();
             this.btnExport = new System.Windows.Forms.Button();
@@ -395,7 +395,7 @@ namespace Telritix.Views
             // 
             // panel1
             // 
-            this.panel1.Controls.Add(this.label14);
+            this.panel1.Controls.Add(this.lblWindowWidth);
             this.panel1.Controls.Add(this.numSamplesCount);
             this.panel1.Controls.Add(this.btnSave);
             this.panel1.Controls.Add(this.btnExport);
@@ -421,15 +421,15 @@ namespace Telritix.Views
             this.panel1.TabIndex = 12;
             this.panel1.Visible = false;
             // 
-            // label14
+            // lblWindowWidth
             // 
-            this.label14.AutoSize = true;
-            this.label14.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.label14.Location = new System.Drawing.Point(6, 228);
-            this.label14.Name = "label14";
-            this.label14.Size = new System.Drawing.Size(119, 13);
-            this.label14.TabIndex = 256;
-            this.label14.Text = "Window average width:";
+            this.lblWindowWidth.AutoSize = true;
+            this.lblWindowWidth.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblWindowWidth.Location = new System.Drawing.Point(6, 228);
+            this.lblWindowWidth.Name = "lblWindowWidth";
+            this.lblWindowWidth.Size = new System.Drawing.Size(119, 13);
+            this.lblWindowWidth.TabIndex = 256;
+            this.lblWindowWidth.Text = "Window average width:";
             // 
             // numSamplesCount
             // 
@@ -951,16 +951,12 @@ namespace Telritix.Views
         /// </summary>
         private bool Start()
         {
-           ThreadStart threadDelegate = null;
-
             Trace.TraceInformation(GetType().Name);
             
             try
             {
                 m_stopThread = false;
-                // threadDelegate is the local null declared above, so the ?? operator always picks
-                // the lambda that runs ThreadProc.
-                m_threadDelegate = threadDelegate ?? (() => ThreadProc());
+                m_threadDelegate = () => ThreadProc();
                 m_workerThread = new Thread(m_threadDelegate);
                 m_workerThread.Start();
                 // The priority is raised after Start, so the first moments of ThreadProc run at
@@ -1091,7 +1087,7 @@ namespace Telritix.Views
                     {
                         double[] dataA = null;
                         byte[] dataB = null;
-                        bool check = false;
+                        bool dataRead = false;
                         try
                         {
                             if ((m_state == STATE.PLAY) && (dataB != null))
@@ -1101,7 +1097,7 @@ namespace Telritix.Views
 
 
                             // Only the USB-UART and BT SPP bridges feed data here. On any other
-                            // bridge, check stays false and the pass just sleeps for 1 ms.
+                            // bridge, dataRead stays false and the pass just sleeps for 1 ms.
                             if (object.Equals(BridgeMEFHandler.Instance.ActiveBridge.Query(QueryEnum.Name), "USB-UART Bridge") || object.Equals(BridgeMEFHandler.Instance.ActiveBridge.Query(QueryEnum.Name), "BT SPP Bridge"))
                             {
                                 current_mode = m2muarttransferclass.current_mode;
@@ -1115,14 +1111,14 @@ namespace Telritix.Views
                                 dataA = new double[samplesize];
                                 // Fills dataA from the driver queue. Its return value decides
                                 // whether the block is forwarded.
-                                check = DriverClass_22.ReadDriverDataQueue(ref dataA, m2muarttransferclass.samplesize_A, m2muarttransferclass.samplesize_B);
+                                dataRead = DriverClass_22.ReadDriverDataQueue(ref dataA, m2muarttransferclass.samplesize_A, m2muarttransferclass.samplesize_B);
 
                             }
                             
                             // A block is forwarded only when it was read and the UART class
                             // reports Play as clicked. In PAUSE the read still happens, which
                             // drains the queue, but the block is dropped and not counted.
-                            if (check && m2muarttransferclass.Control_Play_Click == true)
+                            if (dataRead && m2muarttransferclass.Control_Play_Click == true)
                             {
                                if (m_state == STATE.PLAY)
                                 {
@@ -1132,11 +1128,11 @@ namespace Telritix.Views
                                     }
 
                                     // Both counters rise once per block. SampleCount feeds the
-                                    // fast rate and SampleCount1 the slow rate, and
+                                    // fast rate and SampleCountSlow the slow rate, and
                                     // PowerCalculationThread clears each one when its window
                                     // closes.
                                     SampleCount++;
-                                    SampleCount1++;
+                                    SampleCountSlow++;
                                 }
 
                             }
@@ -1287,7 +1283,7 @@ namespace Telritix.Views
                 SetDataRate(0.0, false);
                 DriverModeAB = 0;
                 SampleCount = 0;
-                SampleCount1 = 0;
+                SampleCountSlow = 0;
                 // Both SNR formulas subtract the sum of four of these entries from the window
                 // average, so the table is restored for the next run.
                 minRaw[0] = 100000;
@@ -1473,7 +1469,7 @@ namespace Telritix.Views
         {
               
             SampleCount = 0;
-            SampleCount1 = 0;
+            SampleCountSlow = 0;
             minRaw[0] = 100000;
             minRaw[1] = 100000;
             minRaw[2] = 100000;
@@ -1543,7 +1539,7 @@ namespace Telritix.Views
        
 
         protected int SampleCount;
-        protected int SampleCount1;
+        protected int SampleCountSlow;
         private Stopwatch stopwatch;
         private Stopwatch stopWatchSlowRate;
         private Stopwatch stopWatchFastRate;
@@ -1642,7 +1638,7 @@ namespace Telritix.Views
         /// </summary>
         private void toolStripBtnSaveViewSettings_Click(object sender, EventArgs e)
         {
-            var openFileDialog1 = new SaveFileDialog
+            var saveFileDialog1 = new SaveFileDialog
             {
                 Filter = @"cfg files (*.cfg)|*.cfg|All files (*.*)|*.*",
                 FilterIndex = 1,
@@ -1652,15 +1648,15 @@ namespace Telritix.Views
                 InitialDirectory = Path.GetDirectoryName(Application.ExecutablePath) + @".\SampleCfgs"
             };
 
-            if (openFileDialog1.ShowDialog() == DialogResult.OK)
+            if (saveFileDialog1.ShowDialog() == DialogResult.OK)
             {
 
                 if (m_cfgFile == null)
                     m_cfgFile = new CfgFileClass();
                 if (OnSaveCfg() == true && m_cfgFile != null)
                 {
-                    m_cfgFile.SetConfigName(openFileDialog1.FileName);
-                    m_cfgFile.SaveXml(openFileDialog1.FileName);
+                    m_cfgFile.SetConfigName(saveFileDialog1.FileName);
+                    m_cfgFile.SaveXml(saveFileDialog1.FileName);
                 }
                 else
                   ExceptionPrint.PrintError(GetType().Name, MethodBase.GetCurrentMethod().Name,
@@ -1836,12 +1832,11 @@ namespace Telritix.Views
                         {
                             if (cbCalcDIThreshold.Checked == true)//if calibration with calc DI Threshold alone
                             {
-                                ToolTip toolTip1 = m_balloonTip;
-                                toolTip1.ToolTipTitle = "DI Threshold Update";
-                                toolTip1.UseFading = true;
-                                toolTip1.UseAnimation = true;
-                                toolTip1.IsBalloon = true;
-                                toolTip1.ToolTipIcon = ToolTipIcon.Info;
+                                m_balloonTip.ToolTipTitle = "DI Threshold Update";
+                                m_balloonTip.UseFading = true;
+                                m_balloonTip.UseAnimation = true;
+                                m_balloonTip.IsBalloon = true;
+                                m_balloonTip.ToolTipIcon = ToolTipIcon.Info;
 
                                 string balloonMessage = "Current Value :\t" + DriverClass.GetCurrDIThreshold + "\n Previous Value :\t" + DriverClass.GetPreDIThreshold;
                                 
@@ -1872,7 +1867,7 @@ namespace Telritix.Views
                                 {
                                   
                                         
-                                        toolTip1.Show(balloonMessage, lblDummyCalibration, -10, -80, 3000);
+                                        m_balloonTip.Show(balloonMessage, lblDummyCalibration, -10, -80, 3000);
                                     
                                     
                                 }
@@ -1971,10 +1966,10 @@ namespace Telritix.Views
                   // Finds the register binding whose name contains OP_MODE_CFG and refreshes that
                   // one entry. The loop stops at the first match, and the names list is indexed by
                   // the binding list's positions.
-                  List<string> list = m_rc.m_regBindingList.GetRegNames();
+                  List<string> regNames = m_rc.m_regBindingList.GetRegNames();
                         for(int i = 0;i < m_rc.m_regBindingList.Count;i++)
                         {
-                            if (list[i].Contains("OP_MODE_CFG"))
+                            if (regNames[i].Contains("OP_MODE_CFG"))
                             {
                                 m_rc.DoBindingListRegisterRefresh(i);
                                 break;
@@ -2009,12 +2004,11 @@ namespace Telritix.Views
                         {
                             if (cbCalcDIThreshold.Checked == true)// if calibration with calc DI Threshold alone
                             {
-                                ToolTip toolTip1 = m_balloonTip;
-                                toolTip1.ToolTipTitle = "DI Threshold Update";
-                                toolTip1.UseFading = true;
-                                toolTip1.UseAnimation = true;
-                                toolTip1.IsBalloon = true;
-                                toolTip1.ToolTipIcon = ToolTipIcon.Info;
+                                m_balloonTip.ToolTipTitle = "DI Threshold Update";
+                                m_balloonTip.UseFading = true;
+                                m_balloonTip.UseAnimation = true;
+                                m_balloonTip.IsBalloon = true;
+                                m_balloonTip.ToolTipIcon = ToolTipIcon.Info;
 
                                 string balloonMessage = "Current Value :\t" + DriverClass.GetCurrDIThreshold + "\n Previous Value :\t" + DriverClass.GetPreDIThreshold;
 
@@ -2038,7 +2032,7 @@ namespace Telritix.Views
                                 if (DriverClass.GetCurrDIThreshold != DriverClass.GetPreDIThreshold)
                                 {
                                     
-                                        toolTip1.Show(balloonMessage, lblDummyCalibration, -10, -80, 3000);
+                                        m_balloonTip.Show(balloonMessage, lblDummyCalibration, -10, -80, 3000);
                                     
                                 }
 
@@ -2093,7 +2087,7 @@ namespace Telritix.Views
         /// </summary>
         private void RefreshPowerConsumption(ADUX1020DriverClass.AppOpModes mode)
         {
-            double temp2 = 0;
+            double rateHz = 0;
             try
             {
                 Double LEDCurrentdsp = 0.0;
@@ -2105,7 +2099,7 @@ namespace Telritix.Views
                 {
                     if (DriverClass.chipid == 1020)
                     {
-                        powerisvalid = DriverClass.PowerMeasurement(ref temp2, mode, ref LEDCurrentdsp, ref ASICCurrentdsp);
+                        powerisvalid = DriverClass.PowerMeasurement(ref rateHz, mode, ref LEDCurrentdsp, ref ASICCurrentdsp);
                     }
                     else if ((DriverClass.chipid & 0xFF) >= 22)
                     {
@@ -2133,7 +2127,7 @@ namespace Telritix.Views
         /// </summary>
         private void UART_RefreshPowerConsumption(ADUX1020DriverClass.AppOpModes mode)
         {
-            double temp2 = 0;
+            double rateHz = 0;
             try
             {
                 Double LEDCurrentdsp = 0.0;
@@ -2145,7 +2139,7 @@ namespace Telritix.Views
                 {
                     if (DriverClass.chipid == 1020)
                     {
-                        powerisvalid = DriverClass.PowerMeasurement(ref temp2, mode, ref LEDCurrentdsp, ref ASICCurrentdsp);
+                        powerisvalid = DriverClass.PowerMeasurement(ref rateHz, mode, ref LEDCurrentdsp, ref ASICCurrentdsp);
                     }
                     else if ((DriverClass.chipid & 0xFF) >= 22)
                     {
@@ -2193,7 +2187,7 @@ namespace Telritix.Views
             SetDataRate(0.0, false);
            
             SampleCount = 0;
-            SampleCount1 = 0;
+            SampleCountSlow = 0;
             stopwatch.Reset();
             stopwatch.Restart();
             stopWatchSlowRate.Reset();
@@ -2790,7 +2784,7 @@ namespace Telritix.Views
                 sc_A.SD_SUM = 0;
                 sc_A.Avg_X1 = 0;
                 sc_A.Avg_X2 = 0;
-                sc_A.Avg_Y1 = 0; ;
+                sc_A.Avg_Y1 = 0;
                 sc_A.Avg_Y2 = 0;
                 sc_A.AVG_SUM = 0;
                 sc_A.Offset = 0;
@@ -2811,7 +2805,7 @@ namespace Telritix.Views
                 sc_B.SD_SUM = 0;
                 sc_B.Avg_X1 = 0;
                 sc_B.Avg_X2 = 0;
-                sc_B.Avg_Y1 = 0; ;
+                sc_B.Avg_Y1 = 0;
                 sc_B.Avg_Y2 = 0;
                 sc_B.AVG_SUM = 0;
                 sc_B.Offset = 0;
@@ -2926,7 +2920,7 @@ namespace Telritix.Views
 
         /// <summary>
         /// Loops about every 100 ms until PowerCalculationThreadActive is cleared. After 1000 ms it
-        /// refreshes power. After the slow interval it shows SampleCount1 per second. After the
+        /// refreshes power. After the slow interval it shows SampleCountSlow per second. After the
         /// fast interval it shows SampleCount per second, recomputes statistics, refreshes the
         /// labels when Auto Update is ticked and, unless paused, calls setStatisticsData. Each
         /// counter is zeroed when its window closes, and every pass ends with GraphRedraw.
@@ -2946,8 +2940,8 @@ namespace Telritix.Views
                 }
                 if(stopWatchSlowRate.ElapsedMilliseconds > SLOW_DATARATE_INTERVAL)
                 {
-                    SetDataRate(((double)SampleCount1 * 1000) / stopWatchSlowRate.ElapsedMilliseconds, false);
-                    SampleCount1 = 0;
+                    SetDataRate(((double)SampleCountSlow * 1000) / stopWatchSlowRate.ElapsedMilliseconds, false);
+                    SampleCountSlow = 0;
                     stopWatchSlowRate.Reset();
                     stopWatchSlowRate.Restart();
                 }
@@ -3121,14 +3115,13 @@ namespace Telritix.Views
         {
             if (!m_tm.ToolMode)
             {
-                ToolTip toolTip1 = m_balloonTip;
-                toolTip1.ToolTipTitle = "Channel Calibration";
-                toolTip1.UseFading = true;
-                toolTip1.UseAnimation = true;
-                toolTip1.IsBalloon = true;
-                toolTip1.ToolTipIcon = ToolTipIcon.Info;
+                m_balloonTip.ToolTipTitle = "Channel Calibration";
+                m_balloonTip.UseFading = true;
+                m_balloonTip.UseAnimation = true;
+                m_balloonTip.IsBalloon = true;
+                m_balloonTip.ToolTipIcon = ToolTipIcon.Info;
                 lblDummyCalibration.Location = new Point(158, 6);
-                toolTip1.Show("Did you already calibrate the channels?\nIn general you need to do this only once for a given device configuration.", lblDummyCalibration, -10, -80, 10000);
+                m_balloonTip.Show("Did you already calibrate the channels?\nIn general you need to do this only once for a given device configuration.", lblDummyCalibration, -10, -80, 10000);
             }
         }
 
@@ -3142,7 +3135,7 @@ namespace Telritix.Views
         /// </summary>
         protected bool SetOpTime3(int sampleval, int currentSampleVal, int LEDPeriod, int LEDNumber, bool trigger)
         {
-            bool ShowMessage = (currentSampleVal > sampleval);
+            bool rateLowered = (currentSampleVal > sampleval);
             // The OP_TIME1 and OP_TIME2 fields are read only for the console line below.
             int R_REF_TIME = m_rc.I2CGetRegisterFieldValue("OP_TIME1", "R_REF_TIME", false);
             int R_OS32M_TIME = m_rc.I2CGetRegisterFieldValue("OP_TIME1", "R_OS32M_TIME", false);
@@ -3159,7 +3152,7 @@ namespace Telritix.Views
             {
                 return false;
             }
-            if (ShowMessage == trigger)
+            if (rateLowered == trigger)
             {
                 m_rc.I2CSetRegisterValue("OP_TIME3", opTIme3);
                 Console.WriteLine("Before samplert = {0} \t RefTime = {1} \t OS32MTime = {2} \t DigitalTime = {3} \t AFETime = {4} \t DSampleTime = {5} {6}", sampleRt, R_REF_TIME, R_OS32M_TIME, R_DIGITAL_TIME, R_AFE_TIME, dataSamplingTimeCount, opTIme3);
@@ -3214,18 +3207,18 @@ namespace Telritix.Views
 
                 try
                 {
-                    string[] x = inputString.Split('\t');
+                    string[] fields = inputString.Split('\t');
 
                     int value1, value2, value3, value4;
                     int value5 = 0, value6 = 0, value7 = 0, value8 = 0, value9=0,value10=0, value11=0,value12=0;
-                    if (x.Count() >= 4)
+                    if (fields.Count() >= 4)
                     {
 
                         // Little endian convert to Big endian
-                        value1 = Convert.ToInt32(x[0]);
-                        value2 = Convert.ToInt32(x[1]);
-                        value3 = Convert.ToInt32(x[2]);
-                        value4 = Convert.ToInt32(x[3]);
+                        value1 = Convert.ToInt32(fields[0]);
+                        value2 = Convert.ToInt32(fields[1]);
+                        value3 = Convert.ToInt32(fields[2]);
+                        value4 = Convert.ToInt32(fields[3]);
 
                         data[1] = (byte)(value1);
                         data[0] = (byte)(value1 >> 8);
@@ -3235,12 +3228,12 @@ namespace Telritix.Views
                         data[4] = (byte)(value3 >> 8);
                         data[7] = (byte)(value4);
                         data[6] = (byte)(value4 >> 8);
-                        if (x.Count() == 9)
+                        if (fields.Count() == 9)
                         {
-                            value5 = Convert.ToInt32(x[4]);
-                            value6 = Convert.ToInt32(x[5]);
-                            value7 = Convert.ToInt32(x[6]);
-                            value8 = Convert.ToInt32(x[7]);
+                            value5 = Convert.ToInt32(fields[4]);
+                            value6 = Convert.ToInt32(fields[5]);
+                            value7 = Convert.ToInt32(fields[6]);
+                            value8 = Convert.ToInt32(fields[7]);
                             data[9] = (byte)(value5);
                             data[8] = (byte)(value5 >> 8);
                             data[11] = (byte)(value6);
@@ -3251,16 +3244,16 @@ namespace Telritix.Views
                             data[14] = (byte)(value8 >> 8);
 
                         }
-                        else if (x.Count() == 13)
+                        else if (fields.Count() == 13)
                         {
-                            value5 = Convert.ToInt32(x[4]);
-                            value6 = Convert.ToInt32(x[5]);
-                            value7 = Convert.ToInt32(x[6]);
-                            value8 = Convert.ToInt32(x[7]);
-                            value9 = Convert.ToInt32(x[8]);
-                            value10 = Convert.ToInt32(x[9]);
-                            value11 = Convert.ToInt32(x[10]);
-                            value12= Convert.ToInt32(x[11]);
+                            value5 = Convert.ToInt32(fields[4]);
+                            value6 = Convert.ToInt32(fields[5]);
+                            value7 = Convert.ToInt32(fields[6]);
+                            value8 = Convert.ToInt32(fields[7]);
+                            value9 = Convert.ToInt32(fields[8]);
+                            value10 = Convert.ToInt32(fields[9]);
+                            value11 = Convert.ToInt32(fields[10]);
+                            value12= Convert.ToInt32(fields[11]);
                             data[9] = (byte)(value5);
                             data[8] = (byte)(value5 >> 8);
                             data[11] = (byte)(value6);
