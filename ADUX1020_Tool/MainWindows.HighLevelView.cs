@@ -12,14 +12,14 @@ namespace ADUX1020_Tool
     {
         private void UpdateHighLevelView(string regName)
         {
-            int eig_Field;
+            int regValue;
             int new_sample_rate;
             int Prox_freq;
             int Field0_decimation_rate_index;
             float Final_LED1_percent;
             float LED_TIA_current;
-            int slot_modeA_num;
-            int slot_modeB_num;
+            int opmode_cfg_value;
+            int calibrate_value;
             bool opmode_cfg;
             bool calibrate_rev;
             bool slotsmode_invalid_flag = false;
@@ -31,8 +31,8 @@ namespace ADUX1020_Tool
             {
                 case "OP_MODE_CFG":
                 case "CALIBRATE":
-                    slot_modeA_num = 0;
-                    slot_modeB_num = 0;
+                    opmode_cfg_value = 0;
+                    calibrate_value = 0;
                     opmode_cfg = false;
                     calibrate_rev = false;
                     for (int i = 0; i < dgRegisters.RowCount; i++)
@@ -41,11 +41,11 @@ namespace ADUX1020_Tool
                         {
                             if (dgRegisters.Rows[i].Cells[1].Value.ToString().Contains("0x"))
                             {
-                                slot_modeA_num = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()), 16);
+                                opmode_cfg_value = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()), 16);
                             }
                             else
                             {
-                                slot_modeA_num = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()));
+                                opmode_cfg_value = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()));
                             }
                             opmode_cfg = true;
                         }
@@ -53,11 +53,11 @@ namespace ADUX1020_Tool
                         {
                             if (dgRegisters.Rows[i].Cells[1].Value.ToString().Contains("0x"))
                             {
-                                slot_modeB_num = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()), 16);
+                                calibrate_value = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()), 16);
                             }
                             else
                             {
-                                slot_modeB_num = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()));
+                                calibrate_value = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()));
                             }
                             calibrate_rev = true;
                             if (opmode_cfg)
@@ -73,23 +73,23 @@ namespace ADUX1020_Tool
                     {
                         if (calibrate_rev)
                         {
-                            slot_modeA_num = (ushort)m_rc.I2CGetRegisterValue("OP_MODE_CFG", false);
-                            slot_modeB_num = (ushort)m_rc.I2CGetRegisterValue("CALIBRATE", false);
+                            opmode_cfg_value = (ushort)m_rc.I2CGetRegisterValue("OP_MODE_CFG", false);
+                            calibrate_value = (ushort)m_rc.I2CGetRegisterValue("CALIBRATE", false);
 
-                            int SamplePeriodA = m_bvc.getBitValues(slot_modeA_num, 2, 4);
-                            int SamplePeriodB = m_bvc.getBitValues(slot_modeA_num, 6, 8);
-                            int AFE_PWR_CFG1 = m_bvc.getBitValues(slot_modeA_num, 0, 1);
-                            int REVERSE_ADC = m_bvc.getBitValues(slot_modeB_num, 12, 12);//CALIBRATE[12]
-                            int REVERSE_ADC_1 = m_bvc.getBitValues(slot_modeB_num, 13, 13);//CALIBRATE[13]
+                            int SLOT_CHANNELS_A = m_bvc.getBitValues(opmode_cfg_value, 2, 4);
+                            int SLOT_CHANNELS_B = m_bvc.getBitValues(opmode_cfg_value, 6, 8);
+                            int SLOT_CONFIG_A = m_bvc.getBitValues(opmode_cfg_value, 0, 1);
+                            int DIM_MODE_A = m_bvc.getBitValues(calibrate_value, 12, 12);//CALIBRATE[12]
+                            int DIM_MODE_B = m_bvc.getBitValues(calibrate_value, 13, 13);//CALIBRATE[13]
                             try
                             {
-                                switch (SamplePeriodA)
+                                switch (SLOT_CHANNELS_A)
                                 {
                                     case 0x0: cmb_slotmodeA.SelectedIndex = 0; break; //IDLE
-                                    case 0x1: switch (AFE_PWR_CFG1) { case 0x1: switch (REVERSE_ADC) { case 0x0: cmb_slotmodeA.SelectedIndex = 3; break; case 0x1: cmb_slotmodeA.SelectedIndex = 5; break; }; break; case 0x2: cmb_slotmodeA.SelectedIndex = 9; break; }; break;//ECG 
-                                    case 0x2: switch (REVERSE_ADC) { case 0x0: cmb_slotmodeA.SelectedIndex = 4; break; case 0x1: cmb_slotmodeA.SelectedIndex = 6; break; }; break;//PPG1 
+                                    case 0x1: switch (SLOT_CONFIG_A) { case 0x1: switch (DIM_MODE_A) { case 0x0: cmb_slotmodeA.SelectedIndex = 3; break; case 0x1: cmb_slotmodeA.SelectedIndex = 5; break; }; break; case 0x2: cmb_slotmodeA.SelectedIndex = 9; break; }; break;//ECG 
+                                    case 0x2: switch (DIM_MODE_A) { case 0x0: cmb_slotmodeA.SelectedIndex = 4; break; case 0x1: cmb_slotmodeA.SelectedIndex = 6; break; }; break;//PPG1 
                                     case 0x3: cmb_slotmodeA.SelectedIndex = 7; break; //PPG2  
-                                    case 0x4: switch (REVERSE_ADC) { case 0x0: cmb_slotmodeA.SelectedIndex = 1; break; case 0x1: cmb_slotmodeA.SelectedIndex = 8; break; }; break; //EDA
+                                    case 0x4: switch (DIM_MODE_A) { case 0x0: cmb_slotmodeA.SelectedIndex = 1; break; case 0x1: cmb_slotmodeA.SelectedIndex = 8; break; }; break; //EDA
                                     case 0x6: cmb_slotmodeA.SelectedIndex = 2; break; //EMG
                                 }
                             }
@@ -100,13 +100,13 @@ namespace ADUX1020_Tool
                             }
                             try
                             {
-                                switch (SamplePeriodB)
+                                switch (SLOT_CHANNELS_B)
                                 {
                                     case 0x0: cmb_slotmodeB.SelectedIndex = 0; break; //IDLE(Int)
-                                    case 0x1: switch (REVERSE_ADC_1) { case 0x0: cmb_slotmodeB.SelectedIndex = 3; break; case 0x1: cmb_slotmodeB.SelectedIndex = 5; break; }; break;//ECG 
-                                    case 0x2: switch (REVERSE_ADC_1) { case 0x0: cmb_slotmodeB.SelectedIndex = 4; break; case 0x1: cmb_slotmodeB.SelectedIndex = 6; break; }; break;//PPG1 
+                                    case 0x1: switch (DIM_MODE_B) { case 0x0: cmb_slotmodeB.SelectedIndex = 3; break; case 0x1: cmb_slotmodeB.SelectedIndex = 5; break; }; break;//ECG 
+                                    case 0x2: switch (DIM_MODE_B) { case 0x0: cmb_slotmodeB.SelectedIndex = 4; break; case 0x1: cmb_slotmodeB.SelectedIndex = 6; break; }; break;//PPG1 
                                     case 0x3: cmb_slotmodeB.SelectedIndex = 7; break; //PPG2  
-                                    case 0x4: switch (REVERSE_ADC_1) { case 0x0: cmb_slotmodeB.SelectedIndex = 1; break; case 0x1: cmb_slotmodeB.SelectedIndex = 8; break; }; break; //EDA
+                                    case 0x4: switch (DIM_MODE_B) { case 0x0: cmb_slotmodeB.SelectedIndex = 1; break; case 0x1: cmb_slotmodeB.SelectedIndex = 8; break; }; break; //EDA
                                     case 0x6: cmb_slotmodeB.SelectedIndex = 2; break; //EMG
                                 }
                             }
@@ -170,18 +170,18 @@ namespace ADUX1020_Tool
                         {
                             if (dgRegisters.Rows[i].Cells[1].Value.ToString().Contains("0x"))
                             {
-                                eig_Field = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()), 16);
+                                regValue = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()), 16);
                             }
                             else
                             {
-                                eig_Field = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()));
+                                regValue = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()));
                             }
 
                             try
                             {
                                 if (m2m_uarttransferclass.current_modeA != "ADPDDrv_PROXIMITY")
                                 {
-                                    new_sample_rate = 32000 / (eig_Field * 4);
+                                    new_sample_rate = 32000 / (regValue * 4);
                                     num_sampfrequency.Value = new_sample_rate;
                                     Samp_Frequency = new_sample_rate;
                                 }
@@ -236,13 +236,13 @@ namespace ADUX1020_Tool
                         {
                             if (dgRegisters.Rows[i].Cells[1].Value.ToString().Contains("0x"))
                             {
-                                eig_Field = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()), 16);
+                                regValue = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()), 16);
                             }
                             else
                             {
-                                eig_Field = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()));
+                                regValue = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()));
                             }
-                            Field0_decimation_rate_index = m_bvc.getBitValues((int)eig_Field, 4, 6);
+                            Field0_decimation_rate_index = m_bvc.getBitValues(regValue, 4, 6);
                             if (Field0_decimation_rate_index >= decimationRate.Length)
                             {
                                 cmb_decrate.SelectedItem = decimationRate[(decimationRate.Length) - 1];
@@ -267,14 +267,14 @@ namespace ADUX1020_Tool
                         {
                             if (dgRegisters.Rows[i].Cells[1].Value.ToString().Contains("0x"))
                             {
-                                eig_Field = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()), 16);
+                                regValue = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()), 16);
                             }
                             else
                             {
-                                eig_Field = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()));
+                                regValue = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()));
                             }
-                            Pulse_OffsetA = m_bvc.getBitValues((int)eig_Field, 0, 7);
-                            Pulse_WidthA = m_bvc.getBitValues((int)eig_Field, 8, 12);
+                            Pulse_OffsetA = m_bvc.getBitValues(regValue, 0, 7);
+                            Pulse_WidthA = m_bvc.getBitValues(regValue, 8, 12);
 
                             num_pulseOffsetA.Value = Pulse_OffsetA;
                             numpulsewidth_A.Value = Pulse_WidthA; 
@@ -292,14 +292,14 @@ namespace ADUX1020_Tool
                         {
                             if (dgRegisters.Rows[i].Cells[1].Value.ToString().Contains("0x"))
                             {
-                                eig_Field = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()), 16);
+                                regValue = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()), 16);
                             }
                             else
                             {
-                                eig_Field = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()));
+                                regValue = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()));
                             }
-                            Pulse_OffsetB = m_bvc.getBitValues((int)eig_Field, 0, 7); 
-                            Pulse_WidthB = m_bvc.getBitValues((int)eig_Field, 8, 12); 
+                            Pulse_OffsetB = m_bvc.getBitValues(regValue, 0, 7); 
+                            Pulse_WidthB = m_bvc.getBitValues(regValue, 8, 12); 
 
                             num_pulseOffsetB.Value = Pulse_OffsetB; 
                             num_PulsewidthB.Value = Pulse_WidthB;
@@ -316,15 +316,15 @@ namespace ADUX1020_Tool
                         {
                             if (dgRegisters.Rows[i].Cells[1].Value.ToString().Contains("0x"))
                             {
-                                eig_Field = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()), 16);
+                                regValue = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()), 16);
                             }
                             else
                             {
-                                eig_Field = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()));
+                                regValue = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()));
                             }
-                            AFE_FineOffsetA = (decimal)((double)m_bvc.getBitValues((int)eig_Field, 0, 4) * 31.25);
-                            AFE_OffsetA = m_bvc.getBitValues((int)eig_Field, 5, 10); 
-                            AFE_WidthA = m_bvc.getBitValues((int)eig_Field, 11, 15); 
+                            AFE_FineOffsetA = (decimal)((double)m_bvc.getBitValues(regValue, 0, 4) * 31.25);
+                            AFE_OffsetA = m_bvc.getBitValues(regValue, 5, 10); 
+                            AFE_WidthA = m_bvc.getBitValues(regValue, 11, 15); 
 
                             num_AFEfineOffsetA.Value = AFE_FineOffsetA;
                             num_AFEoffsetA.Value = AFE_OffsetA;
@@ -342,15 +342,15 @@ namespace ADUX1020_Tool
                         {
                             if (dgRegisters.Rows[i].Cells[1].Value.ToString().Contains("0x"))
                             {
-                                eig_Field = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()), 16);
+                                regValue = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()), 16);
                             }
                             else
                             {
-                                eig_Field = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()));
+                                regValue = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()));
                             }
-                            AFE_FineOffsetB = (decimal)((double)m_bvc.getBitValues((int)eig_Field, 0, 4) * 31.25);
-                            AFE_OffsetB = m_bvc.getBitValues((int)eig_Field, 5, 10);
-                            AFE_WidthB = m_bvc.getBitValues((int)eig_Field, 11, 15);
+                            AFE_FineOffsetB = (decimal)((double)m_bvc.getBitValues(regValue, 0, 4) * 31.25);
+                            AFE_OffsetB = m_bvc.getBitValues(regValue, 5, 10);
+                            AFE_WidthB = m_bvc.getBitValues(regValue, 11, 15);
 
                             num_AFEfineOffsetB.Value = AFE_FineOffsetB;
                             num_AFEoffsetB.Value = AFE_OffsetB;
@@ -368,13 +368,13 @@ namespace ADUX1020_Tool
                         {
                             if (dgRegisters.Rows[i].Cells[1].Value.ToString().Contains("0x"))
                             {
-                                eig_Field = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()), 16);
+                                regValue = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()), 16);
                             }
                             else
                             {
-                                eig_Field = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()));
+                                regValue = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()));
                             }
-                            int Field_value1 = m_bvc.getBitValues((int)eig_Field, 0, 1); 
+                            int Field_value1 = m_bvc.getBitValues(regValue, 0, 1); 
                             if (Field_value1 == 0)
                             {
                                 cmb_LedSelect_A.SelectedIndex = 0;
@@ -394,7 +394,7 @@ namespace ADUX1020_Tool
                             Led_selectA = cmb_LedSelect_A.SelectedIndex;
 
 
-                            Field_value1 = m_bvc.getBitValues((int)eig_Field, 2, 3); 
+                            Field_value1 = m_bvc.getBitValues(regValue, 2, 3); 
                             if (Field_value1 == 0)
                             {
                                 cmb_LedSelect_B.SelectedIndex = 0;
@@ -427,14 +427,14 @@ namespace ADUX1020_Tool
                         {
                             if (dgRegisters.Rows[i].Cells[1].Value.ToString().Contains("0x"))
                             {
-                                eig_Field = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()), 16);
+                                regValue = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()), 16);
                             }
                             else
                             {
-                                eig_Field = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()));
+                                regValue = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()));
                             }
 
-                            Pulse_PeriodA = m_bvc.getBitValues((int)eig_Field, 8, 15) ;
+                            Pulse_PeriodA = m_bvc.getBitValues(regValue, 8, 15) ;
                             num_pulseA.Value = Pulse_PeriodA;
 
                             return;
@@ -449,14 +449,14 @@ namespace ADUX1020_Tool
                         {
                             if (dgRegisters.Rows[i].Cells[1].Value.ToString().Contains("0x"))
                             {
-                                eig_Field = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()), 16);
+                                regValue = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()), 16);
                             }
                             else
                             {
-                                eig_Field = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()));
+                                regValue = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()));
                             }
 
-                            Pulse_PeriodB = m_bvc.getBitValues((int)eig_Field, 8, 15) ;
+                            Pulse_PeriodB = m_bvc.getBitValues(regValue, 8, 15) ;
                             num_pulseB.Value = Pulse_PeriodB;
 
                             return;
@@ -470,13 +470,13 @@ namespace ADUX1020_Tool
                         {
                             if (dgRegisters.Rows[i].Cells[1].Value.ToString().Contains("0x"))
                             {
-                                eig_Field = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()), 16);
+                                regValue = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()), 16);
                             }
                             else
                             {
-                                eig_Field = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()));
+                                regValue = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()));
                             }
-                            int Field_value1 = m_bvc.getBitValues((int)eig_Field, 0, 1); 
+                            int Field_value1 = m_bvc.getBitValues(regValue, 0, 1); 
                             if (Field_value1 == 0)
                             {
                                 cmb_TIAgain_A.SelectedIndex = 0;
@@ -507,13 +507,13 @@ namespace ADUX1020_Tool
                         {
                             if (dgRegisters.Rows[i].Cells[1].Value.ToString().Contains("0x"))
                             {
-                                eig_Field = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()), 16);
+                                regValue = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()), 16);
                             }
                             else
                             {
-                                eig_Field = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()));
+                                regValue = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()));
                             }
-                            int Field_value1 = m_bvc.getBitValues((int)eig_Field, 0, 1); 
+                            int Field_value1 = m_bvc.getBitValues(regValue, 0, 1); 
                             if (Field_value1 == 0)
                             {
                                 cmb_TIAgain_B.SelectedIndex = 0;
@@ -544,14 +544,14 @@ namespace ADUX1020_Tool
                         {
                             if (dgRegisters.Rows[i].Cells[1].Value.ToString().Contains("0x"))
                             {
-                                eig_Field = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()), 16);
+                                regValue = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()), 16);
                             }
                             else
                             {
-                                eig_Field = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()));
+                                regValue = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()));
                             }
-                            int Field_value1 = m_bvc.getBitValues((int)eig_Field, 13, 13);
-                            int Field_value2 = m_bvc.getBitValues((int)eig_Field, 0, 3); 
+                            int Field_value1 = m_bvc.getBitValues(regValue, 13, 13);
+                            int Field_value2 = m_bvc.getBitValues(regValue, 0, 3); 
                             if (Field_value1 == 1)
                             {
                                 cmb_ledscalefactor1.SelectedIndex = 1;
@@ -578,14 +578,14 @@ namespace ADUX1020_Tool
                         {
                             if (dgRegisters.Rows[i].Cells[1].Value.ToString().Contains("0x"))
                             {
-                                eig_Field = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()), 16);
+                                regValue = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()), 16);
                             }
                             else
                             {
-                                eig_Field = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()));
+                                regValue = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()));
                             }
-                            int Field_value1 = m_bvc.getBitValues((int)eig_Field, 13, 13);
-                            int Field_value2 = m_bvc.getBitValues((int)eig_Field, 0, 3);
+                            int Field_value1 = m_bvc.getBitValues(regValue, 13, 13);
+                            int Field_value2 = m_bvc.getBitValues(regValue, 0, 3);
                             if (Field_value1 == 1)
                             {
                                 cmb_ledscalefactor2.SelectedIndex = 1;
@@ -611,14 +611,14 @@ namespace ADUX1020_Tool
                         {
                             if (dgRegisters.Rows[i].Cells[1].Value.ToString().Contains("0x"))
                             {
-                                eig_Field = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()), 16);
+                                regValue = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()), 16);
                             }
                             else
                             {
-                                eig_Field = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()));
+                                regValue = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()));
                             }
-                            int Field_value1 = m_bvc.getBitValues((int)eig_Field, 13, 13);
-                            int Field_value2 = m_bvc.getBitValues((int)eig_Field, 0, 3);
+                            int Field_value1 = m_bvc.getBitValues(regValue, 13, 13);
+                            int Field_value2 = m_bvc.getBitValues(regValue, 0, 3);
                             if (Field_value1 == 1)
                             {
                                 cmb_ledscalefactor3.SelectedIndex = 1;
@@ -644,13 +644,13 @@ namespace ADUX1020_Tool
                         {
                             if (dgRegisters.Rows[i].Cells[1].Value.ToString().Contains("0x"))
                             {
-                                eig_Field = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()), 16);
+                                regValue = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()), 16);
                             }
                             else
                             {
-                                eig_Field = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()));
+                                regValue = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()));
                             }
-                            int Field_value1 = m_bvc.getBitValues((int)eig_Field, 8, 8);
+                            int Field_value1 = m_bvc.getBitValues(regValue, 8, 8);
                             if (Field_value1 == 0)
                             {
                                 cmb_ledstatus_A.SelectedIndex = 0;
@@ -659,7 +659,7 @@ namespace ADUX1020_Tool
                             {
                                 cmb_ledstatus_A.SelectedIndex = 1;
                             }
-                            Field_value1 = m_bvc.getBitValues((int)eig_Field, 9, 9);
+                            Field_value1 = m_bvc.getBitValues(regValue, 9, 9);
                             if (Field_value1 == 0)
                             {
                                 cmb_ledstatus_B.SelectedIndex = 0;
@@ -683,13 +683,13 @@ namespace ADUX1020_Tool
                         {
                             if (dgRegisters.Rows[i].Cells[1].Value.ToString().Contains("0x"))
                             {
-                                eig_Field = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()), 16);
+                                regValue = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()), 16);
                             }
                             else
                             {
-                                eig_Field = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()));
+                                regValue = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()));
                             }
-                            GestureXYIViewClass.ProxOnTh1 = Convert.ToDouble(eig_Field);
+                            GestureXYIViewClass.ProxOnTh1 = Convert.ToDouble(regValue);
 
                         }
                     }
