@@ -16,8 +16,8 @@ namespace ADUX1020_Tool
             int new_sample_rate;
             int Prox_freq;
             int Field0_decimation_rate_index;
-            float Final_LED1_percent;
-            float LED_TIA_current;
+            float ILED_TRIM;
+            float ILED_FACTOR;
             int opmode_cfg_value;
             int calibrate_value;
             bool opmode_cfg;
@@ -696,7 +696,7 @@ namespace ADUX1020_Tool
                         break;
             }
 
-            float LED1_percent = 0, LED2_percent = 0, LED3_percent = 0;
+            float ILED1_SEL = 0, ILED2_SEL = 0, ILED3_SEL = 0;
             if (Is_Led1drv || regName.Equals("LED_TRIM"))
             {
                 int LED1drv_Value = (ushort)m_rc.I2CGetRegisterValue("LED1_DRV", false);
@@ -706,24 +706,24 @@ namespace ADUX1020_Tool
 
                 if (chipid >= 8)
                 {
-                    LED1_percent = 50.3f + 19.8f * Led1_Coarse;
-                    Final_LED1_percent = 0.74f + 0.022f * LED1_FineControl;
-                    LED_TIA_current = 0.1f + 0.9f * LED1_ScaleFactor;
+                    ILED1_SEL = 50.3f + 19.8f * Led1_Coarse;
+                    ILED_TRIM = 0.74f + 0.022f * LED1_FineControl;
+                    ILED_FACTOR = 0.1f + 0.9f * LED1_ScaleFactor;
                 }
                 else if (chipid >= 5)
                 {
-                    LED1_percent = 50.3f + 19.8f * Led1_Coarse;
-                    Final_LED1_percent = 0.74f + 0.022f * LED1_FineControl;
-                    LED_TIA_current = 0.4f + 0.6f * LED1_ScaleFactor;
+                    ILED1_SEL = 50.3f + 19.8f * Led1_Coarse;
+                    ILED_TRIM = 0.74f + 0.022f * LED1_FineControl;
+                    ILED_FACTOR = 0.4f + 0.6f * LED1_ScaleFactor;
                 }
                 else
                 {
-                    LED1_percent = 28.0f + 15.46f * Led1_Coarse;
-                    Final_LED1_percent = 0.71f + 0.024f * LED1_FineControl;
-                    LED_TIA_current = 0.4f + 0.6f * LED1_ScaleFactor;
+                    ILED1_SEL = 28.0f + 15.46f * Led1_Coarse;
+                    ILED_TRIM = 0.71f + 0.024f * LED1_FineControl;
+                    ILED_FACTOR = 0.4f + 0.6f * LED1_ScaleFactor;
                 }
                 trb_led1.Value = LED1_FineControl;
-                tb_final_led1.Text = (LED1_percent * Final_LED1_percent * LED_TIA_current).ToString("F1");
+                tb_final_led1.Text = (ILED1_SEL * ILED_TRIM * ILED_FACTOR).ToString("F1");
                 Track_Led1 = LED1_FineControl;
 
             }
@@ -737,24 +737,24 @@ namespace ADUX1020_Tool
 
                 if (chipid >= 8)
                 {
-                    LED2_percent = 50.3f + 19.8f * Led2_Coarse;
-                    Final_LED1_percent = 0.74f + 0.022f * LED2_FineControl;
-                    LED_TIA_current = 0.1f + 0.9f * LED2_ScaleFactor;
+                    ILED2_SEL = 50.3f + 19.8f * Led2_Coarse;
+                    ILED_TRIM = 0.74f + 0.022f * LED2_FineControl;
+                    ILED_FACTOR = 0.1f + 0.9f * LED2_ScaleFactor;
                 }
                 else if (chipid >= 5)
                 {
-                    LED2_percent = 50.3f + 19.8f * Led2_Coarse;
-                    Final_LED1_percent = 0.74f + 0.022f * LED2_FineControl;
-                    LED_TIA_current = 0.4f + 0.6f * LED2_ScaleFactor;
+                    ILED2_SEL = 50.3f + 19.8f * Led2_Coarse;
+                    ILED_TRIM = 0.74f + 0.022f * LED2_FineControl;
+                    ILED_FACTOR = 0.4f + 0.6f * LED2_ScaleFactor;
                 }
                 else
                 {
-                    LED2_percent = 28.0f + 15.46f * Led2_Coarse;
-                    Final_LED1_percent = 0.71f + 0.024f * LED2_FineControl;
-                    LED_TIA_current = 0.4f + 0.6f * LED2_ScaleFactor;
+                    ILED2_SEL = 28.0f + 15.46f * Led2_Coarse;
+                    ILED_TRIM = 0.71f + 0.024f * LED2_FineControl;
+                    ILED_FACTOR = 0.4f + 0.6f * LED2_ScaleFactor;
                 }
                 trb_led2.Value = LED2_FineControl;
-                tb_final_led2.Text = (LED2_percent * Final_LED1_percent * LED_TIA_current).ToString("F1");
+                tb_final_led2.Text = (ILED2_SEL * ILED_TRIM * ILED_FACTOR).ToString("F1");
                 Track_Led2 = LED2_FineControl;
 
 
@@ -769,24 +769,24 @@ namespace ADUX1020_Tool
 
                 if (chipid >= 8)
                 {
-                    LED3_percent = 50.3f + 19.8f * Led3_Coarse;
-                    Final_LED1_percent = 0.74f + 0.022f * LED3_FineControl;
-                    LED_TIA_current = 0.1f + 0.9f * LED3_ScaleFactor ;
+                    ILED3_SEL = 50.3f + 19.8f * Led3_Coarse;
+                    ILED_TRIM = 0.74f + 0.022f * LED3_FineControl;
+                    ILED_FACTOR = 0.1f + 0.9f * LED3_ScaleFactor ;
                 }
                 else if (chipid >= 5)
                 {
-                    LED3_percent = 50.3f + 19.8f * Led3_Coarse;
-                    Final_LED1_percent = 0.74f + 0.022f * LED3_FineControl;
-                    LED_TIA_current = 0.4f + 0.6f * LED3_ScaleFactor;
+                    ILED3_SEL = 50.3f + 19.8f * Led3_Coarse;
+                    ILED_TRIM = 0.74f + 0.022f * LED3_FineControl;
+                    ILED_FACTOR = 0.4f + 0.6f * LED3_ScaleFactor;
                 }
                 else
                 {
-                    LED3_percent = 28.0f + 15.46f * Led3_Coarse;
-                    Final_LED1_percent = 0.71f + 0.024f * LED3_FineControl;
-                    LED_TIA_current = 0.4f + 0.6f * LED3_ScaleFactor;
+                    ILED3_SEL = 28.0f + 15.46f * Led3_Coarse;
+                    ILED_TRIM = 0.71f + 0.024f * LED3_FineControl;
+                    ILED_FACTOR = 0.4f + 0.6f * LED3_ScaleFactor;
                 }
                 trb_led3.Value = LED3_FineControl;
-                tb_final_led3.Text = (LED3_percent * Final_LED1_percent * LED_TIA_current).ToString("F1");
+                tb_final_led3.Text = (ILED3_SEL * ILED_TRIM * ILED_FACTOR).ToString("F1");
                 Track_Led3 = LED3_FineControl;
             }
         }
