@@ -26,26 +26,26 @@ namespace ADUX1020_Tool
             int LedCurrent = trb_led1.Value;
             toolTip1.SetToolTip(trb_led1, LedCurrent.ToString());
             int LEDScalefactor = cmb_ledscalefactor1.SelectedIndex;
-            float LedPerCurrent = 0, tempVal,LEDScaleVal=0;
+            float LedPerCurrent = 0, LEDTrimVal,LEDScaleVal=0;
             if (chipid >= 8)
             {
                 LedPerCurrent = 50.3f + 19.8f * LedCoarsecurrent;
-                tempVal = 0.74f + 0.022f * LedCurrent;
+                LEDTrimVal = 0.74f + 0.022f * LedCurrent;
                 LEDScaleVal = 0.1f + 0.9f * LEDScalefactor;
             }
             else if(chipid>=5)
             {
                 LedPerCurrent = 50.3f + 19.8f * LedCoarsecurrent;
-                tempVal = 0.74f + 0.022f * LedCurrent;
+                LEDTrimVal = 0.74f + 0.022f * LedCurrent;
                 LEDScaleVal = 0.4f + 0.6f * LEDScalefactor;
             }
             else
             {
                 LedPerCurrent = 28f + 15.46f * LedCoarsecurrent;
-                tempVal = 0.71f + 0.024f * LedCurrent;
+                LEDTrimVal = 0.71f + 0.024f * LedCurrent;
                 LEDScaleVal = 0.4f + 0.6f * LEDScalefactor;
             }
-            tb_final_led1.Text = (LedPerCurrent * tempVal * LEDScaleVal).ToString("F1");
+            tb_final_led1.Text = (LedPerCurrent * LEDTrimVal * LEDScaleVal).ToString("F1");
         }
 
         private void led2_final_current_change()
@@ -54,26 +54,26 @@ namespace ADUX1020_Tool
             int LedCurrent = trb_led2.Value;
             toolTip1.SetToolTip(trb_led2, LedCurrent.ToString());
             int LEDScalefactor = cmb_ledscalefactor2.SelectedIndex;
-            float LedPerCurrent = 0, tempVal, LEDScaleVal = 0;
+            float LedPerCurrent = 0, LEDTrimVal, LEDScaleVal = 0;
             if (chipid >= 8)
             {
                 LedPerCurrent = 50.3f + 19.8f * LedCoarsecurrent;
-                tempVal = 0.74f + 0.022f * LedCurrent;
+                LEDTrimVal = 0.74f + 0.022f * LedCurrent;
                 LEDScaleVal = 0.1f + 0.9f * LEDScalefactor;
             }
             else if (chipid >= 5)
             {
                 LedPerCurrent = 50.3f + 19.8f * LedCoarsecurrent;
-                tempVal = 0.74f + 0.022f * LedCurrent;
+                LEDTrimVal = 0.74f + 0.022f * LedCurrent;
                 LEDScaleVal = 0.4f + 0.6f * LEDScalefactor;
             }
             else
             {
                 LedPerCurrent = 28f + 15.46f * LedCoarsecurrent;
-                tempVal = 0.71f + 0.024f * LedCurrent;
+                LEDTrimVal = 0.71f + 0.024f * LedCurrent;
                 LEDScaleVal = 0.4f + 0.6f * LEDScalefactor;
             }
-            tb_final_led2.Text = (LedPerCurrent * tempVal * LEDScaleVal).ToString("F1");
+            tb_final_led2.Text = (LedPerCurrent * LEDTrimVal * LEDScaleVal).ToString("F1");
         }
 
         private void led3_final_current_change()
@@ -82,26 +82,26 @@ namespace ADUX1020_Tool
             int LedCurrent = trb_led3.Value;
             toolTip1.SetToolTip(trb_led3, LedCurrent.ToString());
             int LEDScalefactor = cmb_ledscalefactor3.SelectedIndex;
-            float LedPerCurrent = 0, tempVal, LEDScaleVal = 0;
+            float LedPerCurrent = 0, LEDTrimVal, LEDScaleVal = 0;
             if (chipid >= 8)
             {
                 LedPerCurrent = 50.3f + 19.8f * LedCoarsecurrent;
-                tempVal = 0.74f + 0.022f * LedCurrent;
+                LEDTrimVal = 0.74f + 0.022f * LedCurrent;
                 LEDScaleVal = 0.1f + 0.9f * LEDScalefactor;
             }
             else if (chipid >= 5)
             {
                 LedPerCurrent = 50.3f + 19.8f * LedCoarsecurrent;
-                tempVal = 0.74f + 0.022f * LedCurrent;
+                LEDTrimVal = 0.74f + 0.022f * LedCurrent;
                 LEDScaleVal = 0.4f + 0.6f * LEDScalefactor;
             }
             else
             {
                 LedPerCurrent = 28f + 15.46f * LedCoarsecurrent;
-                tempVal = 0.71f + 0.024f * LedCurrent;
+                LEDTrimVal = 0.71f + 0.024f * LedCurrent;
                 LEDScaleVal = 0.4f + 0.6f * LEDScalefactor;
             }
-            tb_final_led3.Text = (LedPerCurrent * tempVal * LEDScaleVal).ToString("F1");
+            tb_final_led3.Text = (LedPerCurrent * LEDTrimVal * LEDScaleVal).ToString("F1");
         }
 
         private void num_sampfrequency_ValueChanged(object sender, EventArgs e)
