@@ -115,7 +115,7 @@ namespace ADUX1020_Tool
             {
                 int Sampvalue = (int)num_sampfrequency.Value;
                 int decrateval = System.Convert.ToInt32(cmb_decrate.Text);
-                m_adux1022drv.SAMP_FREQUENCY = (int)((Sampvalue) / (decrateval * 2));
+                m_adux1022drv.SAMP_FREQUENCY = Sampvalue / (decrateval * 2);
             }
         }
 
@@ -221,7 +221,7 @@ namespace ADUX1020_Tool
             Console.WriteLine((DateTime.Now.Millisecond).ToString());
             try
             {
-                retval = (int)(32000 / (4 * freq));
+                retval = 32000 / (4 * freq);
                if (retval != num_sampfrequency.Value)
                 {
                     if (Proximity_Mode)
@@ -567,7 +567,7 @@ namespace ADUX1020_Tool
             {
                 try
                 {
-                    int retval = (int)(32000 / (4 * freq));
+                    int retval = 32000 / (4 * freq);
                     num_sampfrequency.Value = retval; 
                 }
                 catch (Exception)

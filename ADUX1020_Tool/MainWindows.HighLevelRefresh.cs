@@ -258,7 +258,7 @@ namespace ADUX1020_Tool
             //
             // Send the Slot Mode Selected to the Fifo Handler
             //
-            if (object.Equals((object)BridgeMEFHandler.Instance.ActiveBridge.Query(QueryEnum.Name), (object)"UART Bridge"))
+            if (object.Equals(BridgeMEFHandler.Instance.ActiveBridge.Query(QueryEnum.Name), "UART Bridge"))
             {
                 uarttransferclass.current_mode = current_mode;
             }
@@ -319,11 +319,11 @@ namespace ADUX1020_Tool
             {
                 if (current_modeA == "ADPDDrv_PROXIMITY")
                 {
-                    Samp_Frequency = (int)(32000 / (SAMPFREQ * 4));
+                    Samp_Frequency = 32000 / (SAMPFREQ * 4);
                     num_sampfrequency.Value = Samp_Frequency;
                 }else
                 {
-                    Samp_Frequency = (int)(32000 / (SAMPLING_FREQ * 4));
+                    Samp_Frequency = 32000 / (SAMPLING_FREQ * 4);
                     num_sampfrequency.Value = Samp_Frequency;
                 }
                 
@@ -355,7 +355,7 @@ namespace ADUX1020_Tool
 #region set_opmode
             // Send the Slot Mode Selected to the Fifo Handler
             //
-            if (object.Equals((object)BridgeMEFHandler.Instance.ActiveBridge.Query(QueryEnum.Name), (object)"UART Bridge"))
+            if (object.Equals(BridgeMEFHandler.Instance.ActiveBridge.Query(QueryEnum.Name), "UART Bridge"))
             {
                 uarttransferclass.current_mode = cmb_slotmode.Text;
             }
@@ -539,9 +539,9 @@ namespace ADUX1020_Tool
             }
 
             #region LED1
-            ILED1_COARSE = (int)m_rc.I2CGetRegisterFieldValue("LED1_DRV", "ILED1_COARSE");
-            ILED1_FINE = (int)m_rc.I2CGetRegisterFieldValue("LED_TRIM", "ILED1_FINE");
-            ILED1_SCALE = (int)m_rc.I2CGetRegisterFieldValue("LED1_DRV", "ILED1_SCALE");
+            ILED1_COARSE = m_rc.I2CGetRegisterFieldValue("LED1_DRV", "ILED1_COARSE");
+            ILED1_FINE = m_rc.I2CGetRegisterFieldValue("LED_TRIM", "ILED1_FINE");
+            ILED1_SCALE = m_rc.I2CGetRegisterFieldValue("LED1_DRV", "ILED1_SCALE");
             
             if (chipid >= 8)
             {
@@ -570,9 +570,9 @@ namespace ADUX1020_Tool
 
             #region LED2
 
-            ILED2_COARSE = (int)m_rc.I2CGetRegisterFieldValue("LED2_DRV", "ILED2_COARSE");
-            ILED2_FINE = (int)m_rc.I2CGetRegisterFieldValue("LED_TRIM", "ILED2_FINE");
-            ILED2_SCALE = (int)m_rc.I2CGetRegisterFieldValue("LED2_DRV", "ILED2_SCALE");
+            ILED2_COARSE = m_rc.I2CGetRegisterFieldValue("LED2_DRV", "ILED2_COARSE");
+            ILED2_FINE = m_rc.I2CGetRegisterFieldValue("LED_TRIM", "ILED2_FINE");
+            ILED2_SCALE = m_rc.I2CGetRegisterFieldValue("LED2_DRV", "ILED2_SCALE");
             
             if (chipid >= 8)
             {
@@ -601,9 +601,9 @@ namespace ADUX1020_Tool
 
             #region LED3
 
-            ILED3_COARSE = (int)m_rc.I2CGetRegisterFieldValue("LED3_DRV", "ILED3_COARSE");
-            ILED3_FINE = (int)m_rc.I2CGetRegisterFieldValue("LED_TRIM", "ILED3_FINE");
-            ILED3_SCALE = (int)m_rc.I2CGetRegisterFieldValue("LED3_DRV", "ILED3_SCALE");
+            ILED3_COARSE = m_rc.I2CGetRegisterFieldValue("LED3_DRV", "ILED3_COARSE");
+            ILED3_FINE = m_rc.I2CGetRegisterFieldValue("LED_TRIM", "ILED3_FINE");
+            ILED3_SCALE = m_rc.I2CGetRegisterFieldValue("LED3_DRV", "ILED3_SCALE");
             if (chipid >= 8)
             {
                 ILED3_SEL = 50.3f + (19.8f * ILED3_COARSE);

@@ -429,12 +429,12 @@ int AFE_OffsetAvalue = (int)num_AFEoffsetA.Value;
         /// </summary>
         private void Write_AFE_FineOffsetB()
         {
-            if (AFE_FineOffsetB!=(decimal)num_AFEfineOffsetB.Value)
+            if (AFE_FineOffsetB!=num_AFEfineOffsetB.Value)
             {
 int afe_fineoffsetB = (ushort)m_rc.I2CGetRegisterValue("AFE_CTRL_B");
 // Uses the same division by 31.25 and truncation as slot A; for example, 93.75 becomes 3.
 int AFE_FineoffsetBvalue = (int)(num_AFEfineOffsetB.Value / 31.25m);
-            AFE_FineOffsetB=(decimal)num_AFEfineOffsetB.Value;
+            AFE_FineOffsetB=num_AFEfineOffsetB.Value;
 
                         afe_fineoffsetB = (ushort)m_bvc.setBitValues(afe_fineoffsetB, AFE_FineoffsetBvalue, 0, 4);
 
