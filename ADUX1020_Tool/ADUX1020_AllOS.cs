@@ -785,8 +785,8 @@ namespace ADUX1020_Tool
                         {
                             if (m_connectedBridgeName == "SDP ASIC Bridge" || m_connectedBridgeName == "SDP ASIC Bridge (Debug)")
                             {
-                                using (ManagementObjectSearcher mbs_uart = new ManagementObjectSearcher("SELECT * FROM Win32_PnpEntity WHERE Description LIKE 'Telritix%'"))
-                                    mbsList = mbs_uart.Get();
+                                using (ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT * FROM Win32_PnpEntity WHERE Description LIKE 'Telritix%'"))
+                                    mbsList = searcher.Get();
                                 if (mbsList.Count == 0)
                                 {
                                     if (Disconnect() == true)
@@ -797,8 +797,8 @@ namespace ADUX1020_Tool
                             }
                             else if (m_connectedBridgeName == "Aardvark ASIC Bridge")
                             {
-                                using (ManagementObjectSearcher mbs_m2m = new ManagementObjectSearcher("SELECT * FROM Win32_PnpEntity WHERE Description LIKE 'Total%'"))
-                                    mbsList = mbs_m2m.Get();
+                                using (ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT * FROM Win32_PnpEntity WHERE Description LIKE 'Total%'"))
+                                    mbsList = searcher.Get();
                                 if (mbsList.Count == 0)
                                 {
                                     if (Disconnect() == true)

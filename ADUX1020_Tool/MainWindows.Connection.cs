@@ -253,12 +253,12 @@ namespace ADUX1020_Tool
                 }
             }
 
-            var pal = (int)0x2F;
+            var i2cAddress = 0x2F;
             int speed = 400;
             Int64 magic = (Int64)0x606571300AD71462;
             var traceInstructions = traceToolStripMenuItem.Checked;
 
-            if (!m_rc.ConnectBridge(cmb_bridgelist.Text, (byte)pal, speed, magic, traceInstructions))
+            if (!m_rc.ConnectBridge(cmb_bridgelist.Text, (byte)i2cAddress, speed, magic, traceInstructions))
             {
                 ExceptionPrint.PrintError(
                     GetType().Name,

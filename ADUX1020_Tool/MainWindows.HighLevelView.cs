@@ -811,9 +811,9 @@ namespace ADUX1020_Tool
         {
             int PULSE_PERIOD_A_reg = 0;
             PULSE_PERIOD_A_reg = (ushort)m_rc.I2CGetRegisterValue("PULSE_PERIOD_A", false);
-            int ped_width_a_value = (int)num_pulseA.Value;
-            Pulse_PeriodA = ped_width_a_value;
-            PULSE_PERIOD_A_reg = (ushort)m_bvc.setBitValues(PULSE_PERIOD_A_reg, ped_width_a_value, 8, 15);
+            int pulse_period_a_value = (int)num_pulseA.Value;
+            Pulse_PeriodA = pulse_period_a_value;
+            PULSE_PERIOD_A_reg = (ushort)m_bvc.setBitValues(PULSE_PERIOD_A_reg, pulse_period_a_value, 8, 15);
             if (PULSE_PERIOD_A_reg < MAX_VAL)
             {
                 m_rc.I2CSetRegisterValue("PULSE_PERIOD_A", PULSE_PERIOD_A_reg);

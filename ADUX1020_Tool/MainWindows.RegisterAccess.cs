@@ -396,8 +396,8 @@ namespace ADUX1020_Tool
 
                     if (FirmwareVersion != "1.0.2")
                     {
-                        DialogResult result2 = MessageBox.Show("Old firmware found\nDo you want to update?", "Firmware Update", MessageBoxButtons.YesNo);
-                        if (result2 == DialogResult.Yes)
+                        DialogResult result = MessageBox.Show("Old firmware found\nDo you want to update?", "Firmware Update", MessageBoxButtons.YesNo);
+                        if (result == DialogResult.Yes)
                         {
                             if (String.Compare(FirmwareVersion, "") != 0)
                             {
@@ -438,7 +438,7 @@ namespace ADUX1020_Tool
                                 MessageBox.Show("Target is not connected with Wavetool\nPlease connect and proceed for firmware updation");
                             }
                         }
-                        else if (result2 == DialogResult.No)
+                        else if (result == DialogResult.No)
                         {
                             MessageBox.Show("WaveTool should be used with the latest firmware");
                             FirmwareVersion = "";
@@ -465,8 +465,8 @@ namespace ADUX1020_Tool
 
                     if (FirmwareVersion != "1.0.11")
                     {
-                        DialogResult result2 = MessageBox.Show("Expected firmware not found\nDo you want to update?", "Firmware Update", MessageBoxButtons.YesNo);
-                        if (result2 == DialogResult.Yes)
+                        DialogResult result = MessageBox.Show("Expected firmware not found\nDo you want to update?", "Firmware Update", MessageBoxButtons.YesNo);
+                        if (result == DialogResult.Yes)
                         {
                             if (String.Compare(FirmwareVersion, "") != 0)
                             {
@@ -513,7 +513,7 @@ namespace ADUX1020_Tool
                                 MessageBox.Show("Target is not connected with Wavetool\nPlease connect and proceed for firmware updation");
                             }
                         }
-                        else if (result2 == DialogResult.No)
+                        else if (result == DialogResult.No)
                         {
                             MessageBox.Show("WaveTool should be used with the latest firmware");
                             FirmwareVersion = "";
@@ -563,7 +563,7 @@ namespace ADUX1020_Tool
             int k = m_rc.m_regBindingListAll.Count;           
             Cursor.Current = Cursors.WaitCursor;           
             btn_ReadRegister.Enabled = false;
-            string str = "";
+            string addressText = "";
             if (tb_RegAddress.Text == "")
             {
                 MessageBox.Show("Register Address is empty");
@@ -574,12 +574,12 @@ namespace ADUX1020_Tool
             if (tb_RegAddress.Text.Length < 2)
             {
                 UserRegValue = "(" + "0" + tb_RegAddress.Text.ToUpper() + ")";
-                str = "0" + tb_RegAddress.Text.ToUpper();
+                addressText = "0" + tb_RegAddress.Text.ToUpper();
             }
             else
             {
                 UserRegValue = "(" + tb_RegAddress.Text.ToUpper() + ")";
-                str = tb_RegAddress.Text.ToUpper();
+                addressText = tb_RegAddress.Text.ToUpper();
             }
             for (int i = 0; i < k; i++)
             {
@@ -591,12 +591,12 @@ namespace ADUX1020_Tool
                     value = (ushort)m_rc.I2CGetRegisterValue(RegAddress[0], false);
                     tb_RegValue.Text = System.Convert.ToString(value, 16).ToUpper().PadLeft(4, '0');
                     regflag = true;
-                    int number = System.Convert.ToInt16(str, 16);
-                    if (m_rc.m_registersSavedcfg.Contains(number))
+                    int address = System.Convert.ToInt16(addressText, 16);
+                    if (m_rc.m_registersSavedcfg.Contains(address))
                     {
                         break;
                     }
-                    m_rc.m_registersSavedcfg.Add(number);
+                    m_rc.m_registersSavedcfg.Add(address);
                     break;
                 }
             }
@@ -616,7 +616,7 @@ namespace ADUX1020_Tool
             opmode_cfg_flag = true;
             bool regflag = false;            
             Cursor.Current = Cursors.WaitCursor;            
-            string str = "";
+            string addressText = "";
             if (tb_RegAddress.Text == "")
             {
                 MessageBox.Show("Register Address is empty");
@@ -627,15 +627,15 @@ namespace ADUX1020_Tool
             if (tb_RegAddress.Text.Length < 2)
             {
                 UserRegValue = "(" + "0" + tb_RegAddress.Text.ToUpper() + ")";
-                str = "0" + tb_RegAddress.Text.ToUpper();
+                addressText = "0" + tb_RegAddress.Text.ToUpper();
             }
             else
             {
                 UserRegValue = "(" + tb_RegAddress.Text.ToUpper() + ")";
-                str = tb_RegAddress.Text.ToUpper();
+                addressText = tb_RegAddress.Text.ToUpper();
             }
-            int number0;
-            if (!Int32.TryParse(str, NumberStyles.AllowHexSpecifier, null, out number0))
+            int address;
+            if (!Int32.TryParse(addressText, NumberStyles.AllowHexSpecifier, null, out address))
             {
                 MessageBox.Show("Invalid Register Address");
                 opmode_cfg_flag = false;
@@ -696,9 +696,9 @@ namespace ADUX1020_Tool
                         {
                             m_rc.I2CSetRegisterValue(RegAddress[0], value);
                             regflag = true;
-                            if (!m_rc.m_registersSavedcfg.Contains(number0))
+                            if (!m_rc.m_registersSavedcfg.Contains(address))
                             {
-                                m_rc.m_registersSavedcfg.Add(number0);
+                                m_rc.m_registersSavedcfg.Add(address);
                             }
                             value = (ushort)m_rc.I2CGetRegisterValue(RegAddress[0], true);
                             UpdateHighLevelView(RegAddress[0]); // update high level view
@@ -734,9 +734,9 @@ namespace ADUX1020_Tool
                             {
                                 m_rc.I2CSetRegisterValue(RegAddress[0], value);
                                 regflag = true;
-                                if (!m_rc.m_registersSavedcfg.Contains(number0))
+                                if (!m_rc.m_registersSavedcfg.Contains(address))
                                 {
-                                    m_rc.m_registersSavedcfg.Add(number0);
+                                    m_rc.m_registersSavedcfg.Add(address);
                                 }
                                 value = (ushort)m_rc.I2CGetRegisterValue(RegAddress[0], true);
                                 UpdateHighLevelView(RegAddress[0]); // update high level view
