@@ -205,8 +205,7 @@ namespace ADUX1020_Tool
             int freq = 0;
             int count = 0;
             int retval;            
-            int z1= DateTime.Now.Millisecond;            
-            Console.WriteLine(z1.ToString());
+            Console.WriteLine(DateTime.Now.Millisecond.ToString());
             do
             {
                 if (count > 10)

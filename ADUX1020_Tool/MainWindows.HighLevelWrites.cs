@@ -933,21 +933,19 @@ int AFE_FineoffsetBvalue = (int)(num_AFEfineOffsetB.Value / 31.25m);
         public void LED_Current(string mode, string LED, int currentindex)
         {
             int value;
-            int maxvalue = 65536;
-            int LEDCurrentIndex = currentindex;
 
             // The register name passed in selects both the register read here and, in LEDpercent,
             // which scale combo applies.
             value = (ushort)m_rc.I2CGetRegisterValue(LED);
 
-            value = (ushort)m_bvc.setBitValues(value, LEDCurrentIndex, 0, 3);
+            value = (ushort)m_bvc.setBitValues(value, currentindex, 0, 3);
 
            // This step must follow the coarse merge, because LEDpercent starts from the word that
            // merge produced and returns the combined word.
            value= LEDpercent(value, LED);
             
 
-            if (value < maxvalue)
+            if (value < MAX_VAL)
             {
                 m_rc.I2CSetRegisterValue(LED, value);
                 SelectedFieldViewUpdate(LED);
