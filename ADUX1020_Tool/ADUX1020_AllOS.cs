@@ -358,13 +358,13 @@ namespace ADUX1020_Tool
 
         private delegate bool DisconnectCallback();
 
-        private delegate void UpdateDeviceRegisters1Callback();
+        private delegate void UpdateDeviceRegistersCallback();
 
-        private void UpdateDeviceRegisters1()
+        private void UpdateDeviceRegistersFromAnyThread()
         {
             if (this.cmb_decrate.InvokeRequired)
             {
-                UpdateDeviceRegisters1Callback d = new UpdateDeviceRegisters1Callback(UpdateDeviceRegisters1);
+                UpdateDeviceRegistersCallback d = new UpdateDeviceRegistersCallback(UpdateDeviceRegistersFromAnyThread);
                 this.Invoke(d, new object[] { });
             }
             else
@@ -492,7 +492,7 @@ namespace ADUX1020_Tool
                 m_threadDelegate = () =>
                 {
                     // The controls it reads belong to the UI thread
-                    this.Invoke(new UpdateDeviceRegisters1Callback(UpdateDeviceRegisters));
+                    this.Invoke(new UpdateDeviceRegistersCallback(UpdateDeviceRegisters));
                 };
                 m_workerThread = new Thread(m_threadDelegate);
                 m_workerThread.Start();
