@@ -573,18 +573,18 @@ namespace ADUX1020_Tool
             }
             if (tb_RegAddress.Text.Length < 2)
             {
-                UserRegValue = "(" + "0" + tb_RegAddress.Text.ToUpper() + ")";
+                UserRegAddress = "(" + "0" + tb_RegAddress.Text.ToUpper() + ")";
                 addressText = "0" + tb_RegAddress.Text.ToUpper();
             }
             else
             {
-                UserRegValue = "(" + tb_RegAddress.Text.ToUpper() + ")";
+                UserRegAddress = "(" + tb_RegAddress.Text.ToUpper() + ")";
                 addressText = tb_RegAddress.Text.ToUpper();
             }
             for (int i = 0; i < k; i++)
             {
                 RegName = m_rc.m_regBindingListAll[i].Name;
-                if (RegName.Contains(UserRegValue))
+                if (RegName.Contains(UserRegAddress))
                 {
                     RegAddress = RegName.Split(' ');
                     System.Console.WriteLine("Address = " + RegAddress[1]+ " RegName = "+ RegAddress[0]);
@@ -626,12 +626,12 @@ namespace ADUX1020_Tool
             }
             if (tb_RegAddress.Text.Length < 2)
             {
-                UserRegValue = "(" + "0" + tb_RegAddress.Text.ToUpper() + ")";
+                UserRegAddress = "(" + "0" + tb_RegAddress.Text.ToUpper() + ")";
                 addressText = "0" + tb_RegAddress.Text.ToUpper();
             }
             else
             {
-                UserRegValue = "(" + tb_RegAddress.Text.ToUpper() + ")";
+                UserRegAddress = "(" + tb_RegAddress.Text.ToUpper() + ")";
                 addressText = tb_RegAddress.Text.ToUpper();
             }
             int address;
@@ -687,7 +687,7 @@ namespace ADUX1020_Tool
                 {
                     RegName = m_rc.m_regBindingListAll[k].Name;
 
-                    if (RegName.Contains(UserRegValue))
+                    if (RegName.Contains(UserRegAddress))
                     {
                         RegAddress = RegName.Split(' ');
                         System.Console.WriteLine("Address = " + RegAddress[1]+ " RegName = "+ RegAddress[0]);
@@ -708,7 +708,7 @@ namespace ADUX1020_Tool
                             {
                                 regname = m_rc.m_regBindingList[j].Name;
 
-                                if (regname.Contains(UserRegValue))
+                                if (regname.Contains(UserRegAddress))
                                 {
                                     dgRegisters.CurrentCell = dgRegisters.Rows[j].Cells[0];
                                     dgRegisters.CurrentCell.Selected = true;
@@ -746,7 +746,7 @@ namespace ADUX1020_Tool
                                 {
                                     regname = m_rc.m_regBindingList[i].Name;
 
-                                    if (regname.Contains(UserRegValue))
+                                    if (regname.Contains(UserRegAddress))
                                     {
                                         dgRegisters.CurrentCell = dgRegisters.Rows[i].Cells[0];
                                         dgRegisters.CurrentCell.Selected = true;
@@ -777,7 +777,7 @@ namespace ADUX1020_Tool
                                 {
                                     regname = m_rc.m_regBindingList[i].Name;
 
-                                    if (regname.Contains(UserRegValue))
+                                    if (regname.Contains(UserRegAddress))
                                     {
                                         dgRegisters.CurrentCell = dgRegisters.Rows[i].Cells[0];
                                         dgRegisters.CurrentCell.Selected = true;
@@ -836,18 +836,18 @@ namespace ADUX1020_Tool
             opmode_cfg_flag = true;
 
             string new_tb_RegAddress = address.ToString("X2");
-            string UserRegValue = "(" + new_tb_RegAddress + ")";
+            string UserRegAddress = "(" + new_tb_RegAddress + ")";
 
             for (int k = 0; k < m_rc.m_regBindingListAll.Count; k++)
             {
                 RegName = m_rc.m_regBindingListAll[k].Name;
 
-                if (RegName.Contains(UserRegValue))
+                if (RegName.Contains(UserRegAddress))
                 {
                     RegAddress = RegName.Split(' ');
                     System.Console.WriteLine("Address = " + RegAddress[1] + " RegName = " + RegAddress[0]);
                     value = regvalue;
-                    if (!UserRegValue.Contains("(12)") && !UserRegValue.Contains("(13)"))
+                    if (!UserRegAddress.Contains("(12)") && !UserRegAddress.Contains("(13)"))
                     {
                         value = (ushort)m_rc.I2CGetRegisterValue(RegAddress[0], true);
                         UpdateHighLevelView(RegAddress[0]); // update high level view
@@ -857,7 +857,7 @@ namespace ADUX1020_Tool
                         {
                             regname = m_rc.m_regBindingList[j].Name;
 
-                            if (regname.Contains(UserRegValue))
+                            if (regname.Contains(UserRegAddress))
                             {
                                 dgRegisters.CurrentCell = dgRegisters.Rows[j].Cells[0];
                                 dgRegisters.CurrentCell.Selected = true;
@@ -877,7 +877,7 @@ namespace ADUX1020_Tool
                         }
                         break;
                     }
-                    else if (UserRegValue.Contains("(12)") || UserRegValue.Contains("(13)"))
+                    else if (UserRegAddress.Contains("(12)") || UserRegAddress.Contains("(13)"))
                     {
                         if (value != 0)
                         {
@@ -889,7 +889,7 @@ namespace ADUX1020_Tool
                             {
                                 regname = m_rc.m_regBindingList[i].Name;
 
-                                if (regname.Contains(UserRegValue))
+                                if (regname.Contains(UserRegAddress))
                                 {
                                     dgRegisters.CurrentCell = dgRegisters.Rows[i].Cells[0];
                                     dgRegisters.CurrentCell.Selected = true;
@@ -919,7 +919,7 @@ namespace ADUX1020_Tool
                             {
                                 regname = m_rc.m_regBindingList[i].Name;
 
-                                if (regname.Contains(UserRegValue))
+                                if (regname.Contains(UserRegAddress))
                                 {
                                     dgRegisters.CurrentCell = dgRegisters.Rows[i].Cells[0];
                                     dgRegisters.CurrentCell.Selected = true;

@@ -64,7 +64,7 @@ namespace ADUX1020_Tool
                                           "ADPDDrv_DIM1_16", "ADPDDrv_DIM1_32", "ADPDDrv_DIM2_16", "ADPDDrv_DIM2_32"};
         string RegName = "";
         string[] RegAddress = new string[2];
-        string UserRegValue = "";
+        string UserRegAddress = "";
         string current_mode = "";
         string current_modeA = "";
         string current_modeB = "";
