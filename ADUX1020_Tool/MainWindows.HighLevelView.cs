@@ -322,7 +322,7 @@ namespace ADUX1020_Tool
                             {
                                 regValue = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()));
                             }
-                            AFE_FineOffsetA = (decimal)((double)m_bvc.getBitValues(regValue, 0, 4) * 31.25);
+                            AFE_FineOffsetA = (decimal)(m_bvc.getBitValues(regValue, 0, 4) * 31.25);
                             AFE_OffsetA = m_bvc.getBitValues(regValue, 5, 10); 
                             AFE_WidthA = m_bvc.getBitValues(regValue, 11, 15); 
 
@@ -348,7 +348,7 @@ namespace ADUX1020_Tool
                             {
                                 regValue = Convert.ToInt32((dgRegisters.Rows[i].Cells[1].Value.ToString()));
                             }
-                            AFE_FineOffsetB = (decimal)((double)m_bvc.getBitValues(regValue, 0, 4) * 31.25);
+                            AFE_FineOffsetB = (decimal)(m_bvc.getBitValues(regValue, 0, 4) * 31.25);
                             AFE_OffsetB = m_bvc.getBitValues(regValue, 5, 10);
                             AFE_WidthB = m_bvc.getBitValues(regValue, 11, 15);
 

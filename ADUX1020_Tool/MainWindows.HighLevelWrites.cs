@@ -389,13 +389,13 @@ int AFE_OffsetAvalue = (int)num_AFEoffsetA.Value;
         {
             // The change check compares the cache with the integer part of the control value, so
             // 100.7 is compared as 100.
-            if (AFE_FineOffsetA!=(decimal)(int)(num_AFEfineOffsetA.Value))
+            if (AFE_FineOffsetA!=(int)num_AFEfineOffsetA.Value)
             {
             int afe_fineoffsetA = (ushort)m_rc.I2CGetRegisterValue("AFE_CTRL_A");
             int AFE_FineoffsetAvalue = (int)(num_AFEfineOffsetA.Value / 31.25m);
             // AFE_FineOffsetA holds the control value the check above compares, not the step
             // count: entering 100 leaves 100 here.
-            AFE_FineOffsetA=(decimal)(int)(num_AFEfineOffsetA.Value);
+            AFE_FineOffsetA=(int)num_AFEfineOffsetA.Value;
 
                         afe_fineoffsetA = (ushort)m_bvc.setBitValues(afe_fineoffsetA, AFE_FineoffsetAvalue, 0, 4);
 

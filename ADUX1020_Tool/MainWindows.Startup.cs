@@ -86,8 +86,8 @@ namespace ADUX1020_Tool
             AFE_WidthB    = (int)num_AFEwidthB.Value;
             AFE_OffsetA   = (int)num_AFEoffsetA.Value;
             AFE_OffsetB   = (int)num_AFEoffsetB.Value;
-            AFE_FineOffsetA = (decimal)(int)num_AFEfineOffsetA.Value;
-            AFE_FineOffsetB = (decimal)(int)num_AFEfineOffsetB.Value;
+            AFE_FineOffsetA = (int)num_AFEfineOffsetA.Value;
+            AFE_FineOffsetB = (int)num_AFEfineOffsetB.Value;
             Pulse_WidthA = (int)numpulsewidth_A.Value;
             Pulse_WidthB = (int)num_PulsewidthB.Value;
             Pulse_OffsetA = (int)num_pulseOffsetA.Value;
@@ -549,7 +549,6 @@ namespace ADUX1020_Tool
             int i = 0;
             foreach (string bridgename in bridge_List)
             {
-                ToolStripMenuItem items = new ToolStripMenuItem();
                 cmb_bridgelist.Items.Insert(i++, bridgename);
             }
 
