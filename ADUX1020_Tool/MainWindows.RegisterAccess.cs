@@ -556,7 +556,7 @@ namespace ADUX1020_Tool
         {
         }
         #endregion
-        #region Frontend Multiple Register Level sWrite
+        #region Frontend Multiple Register Level Read
         private void btn_ReadRegister_Click(object sender, EventArgs e)
         {
             bool regflag = false;

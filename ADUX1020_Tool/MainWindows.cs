@@ -151,7 +151,7 @@ namespace ADUX1020_Tool
         private bool samplemode_change = false;
 
 
-        #region "UDP-specific variables"
+        #region "Controls"
 
         /// <summary>
         /// These controls sit in this part, not the designer part; both parts form one class, so a
