@@ -26,26 +26,26 @@ namespace ADUX1020_Tool
             int LedCurrent = trb_led1.Value;
             toolTip1.SetToolTip(trb_led1, LedCurrent.ToString());
             int LEDScalefactor = cmb_ledscalefactor1.SelectedIndex;
-            float LedPerCurrent = 0, tempVal,LEDScaleVal=0;
+            float LedPerCurrent = 0, LEDTrimVal,LEDScaleVal=0;
             if (chipid >= 8)
             {
                 LedPerCurrent = 50.3f + 19.8f * LedCoarsecurrent;
-                tempVal = 0.74f + 0.022f * LedCurrent;
+                LEDTrimVal = 0.74f + 0.022f * LedCurrent;
                 LEDScaleVal = 0.1f + 0.9f * LEDScalefactor;
             }
             else if(chipid>=5)
             {
                 LedPerCurrent = 50.3f + 19.8f * LedCoarsecurrent;
-                tempVal = 0.74f + 0.022f * LedCurrent;
+                LEDTrimVal = 0.74f + 0.022f * LedCurrent;
                 LEDScaleVal = 0.4f + 0.6f * LEDScalefactor;
             }
             else
             {
                 LedPerCurrent = 28f + 15.46f * LedCoarsecurrent;
-                tempVal = 0.71f + 0.024f * LedCurrent;
+                LEDTrimVal = 0.71f + 0.024f * LedCurrent;
                 LEDScaleVal = 0.4f + 0.6f * LEDScalefactor;
             }
-            tb_final_led1.Text = (LedPerCurrent * tempVal * LEDScaleVal).ToString("F1");
+            tb_final_led1.Text = (LedPerCurrent * LEDTrimVal * LEDScaleVal).ToString("F1");
         }
 
         private void led2_final_current_change()
@@ -54,26 +54,26 @@ namespace ADUX1020_Tool
             int LedCurrent = trb_led2.Value;
             toolTip1.SetToolTip(trb_led2, LedCurrent.ToString());
             int LEDScalefactor = cmb_ledscalefactor2.SelectedIndex;
-            float LedPerCurrent = 0, tempVal, LEDScaleVal = 0;
+            float LedPerCurrent = 0, LEDTrimVal, LEDScaleVal = 0;
             if (chipid >= 8)
             {
                 LedPerCurrent = 50.3f + 19.8f * LedCoarsecurrent;
-                tempVal = 0.74f + 0.022f * LedCurrent;
+                LEDTrimVal = 0.74f + 0.022f * LedCurrent;
                 LEDScaleVal = 0.1f + 0.9f * LEDScalefactor;
             }
             else if (chipid >= 5)
             {
                 LedPerCurrent = 50.3f + 19.8f * LedCoarsecurrent;
-                tempVal = 0.74f + 0.022f * LedCurrent;
+                LEDTrimVal = 0.74f + 0.022f * LedCurrent;
                 LEDScaleVal = 0.4f + 0.6f * LEDScalefactor;
             }
             else
             {
                 LedPerCurrent = 28f + 15.46f * LedCoarsecurrent;
-                tempVal = 0.71f + 0.024f * LedCurrent;
+                LEDTrimVal = 0.71f + 0.024f * LedCurrent;
                 LEDScaleVal = 0.4f + 0.6f * LEDScalefactor;
             }
-            tb_final_led2.Text = (LedPerCurrent * tempVal * LEDScaleVal).ToString("F1");
+            tb_final_led2.Text = (LedPerCurrent * LEDTrimVal * LEDScaleVal).ToString("F1");
         }
 
         private void led3_final_current_change()
@@ -82,26 +82,26 @@ namespace ADUX1020_Tool
             int LedCurrent = trb_led3.Value;
             toolTip1.SetToolTip(trb_led3, LedCurrent.ToString());
             int LEDScalefactor = cmb_ledscalefactor3.SelectedIndex;
-            float LedPerCurrent = 0, tempVal, LEDScaleVal = 0;
+            float LedPerCurrent = 0, LEDTrimVal, LEDScaleVal = 0;
             if (chipid >= 8)
             {
                 LedPerCurrent = 50.3f + 19.8f * LedCoarsecurrent;
-                tempVal = 0.74f + 0.022f * LedCurrent;
+                LEDTrimVal = 0.74f + 0.022f * LedCurrent;
                 LEDScaleVal = 0.1f + 0.9f * LEDScalefactor;
             }
             else if (chipid >= 5)
             {
                 LedPerCurrent = 50.3f + 19.8f * LedCoarsecurrent;
-                tempVal = 0.74f + 0.022f * LedCurrent;
+                LEDTrimVal = 0.74f + 0.022f * LedCurrent;
                 LEDScaleVal = 0.4f + 0.6f * LEDScalefactor;
             }
             else
             {
                 LedPerCurrent = 28f + 15.46f * LedCoarsecurrent;
-                tempVal = 0.71f + 0.024f * LedCurrent;
+                LEDTrimVal = 0.71f + 0.024f * LedCurrent;
                 LEDScaleVal = 0.4f + 0.6f * LEDScalefactor;
             }
-            tb_final_led3.Text = (LedPerCurrent * tempVal * LEDScaleVal).ToString("F1");
+            tb_final_led3.Text = (LedPerCurrent * LEDTrimVal * LEDScaleVal).ToString("F1");
         }
 
         private void num_sampfrequency_ValueChanged(object sender, EventArgs e)
@@ -115,7 +115,7 @@ namespace ADUX1020_Tool
             {
                 int Sampvalue = (int)num_sampfrequency.Value;
                 int decrateval = System.Convert.ToInt32(cmb_decrate.Text);
-                m_adux1022drv.SAMP_FREQUENCY = (int)((Sampvalue) / (decrateval * 2));
+                m_adux1022drv.SAMP_FREQUENCY = Sampvalue / (decrateval * 2);
             }
         }
 
@@ -205,8 +205,7 @@ namespace ADUX1020_Tool
             int freq = 0;
             int count = 0;
             int retval;            
-            int z1= DateTime.Now.Millisecond;            
-            Console.WriteLine(z1.ToString());
+            Console.WriteLine(DateTime.Now.Millisecond.ToString());
             do
             {
                 if (count > 10)
@@ -221,7 +220,7 @@ namespace ADUX1020_Tool
             Console.WriteLine((DateTime.Now.Millisecond).ToString());
             try
             {
-                retval = (int)(32000 / (4 * freq));
+                retval = 32000 / (4 * freq);
                if (retval != num_sampfrequency.Value)
                 {
                     if (Proximity_Mode)
@@ -359,13 +358,13 @@ namespace ADUX1020_Tool
 
         private delegate bool DisconnectCallback();
 
-        private delegate void UpdateDeviceRegisters1Callback();
+        private delegate void UpdateDeviceRegistersCallback();
 
-        private void UpdateDeviceRegisters1()
+        private void UpdateDeviceRegistersFromAnyThread()
         {
             if (this.cmb_decrate.InvokeRequired)
             {
-                UpdateDeviceRegisters1Callback d = new UpdateDeviceRegisters1Callback(UpdateDeviceRegisters1);
+                UpdateDeviceRegistersCallback d = new UpdateDeviceRegistersCallback(UpdateDeviceRegistersFromAnyThread);
                 this.Invoke(d, new object[] { });
             }
             else
@@ -493,7 +492,7 @@ namespace ADUX1020_Tool
                 m_threadDelegate = () =>
                 {
                     // The controls it reads belong to the UI thread
-                    this.Invoke(new UpdateDeviceRegisters1Callback(UpdateDeviceRegisters));
+                    this.Invoke(new UpdateDeviceRegistersCallback(UpdateDeviceRegisters));
                 };
                 m_workerThread = new Thread(m_threadDelegate);
                 m_workerThread.Start();
@@ -567,7 +566,7 @@ namespace ADUX1020_Tool
             {
                 try
                 {
-                    int retval = (int)(32000 / (4 * freq));
+                    int retval = 32000 / (4 * freq);
                     num_sampfrequency.Value = retval; 
                 }
                 catch (Exception)
@@ -785,8 +784,8 @@ namespace ADUX1020_Tool
                         {
                             if (m_connectedBridgeName == "SDP ASIC Bridge" || m_connectedBridgeName == "SDP ASIC Bridge (Debug)")
                             {
-                                using (ManagementObjectSearcher mbs_uart = new ManagementObjectSearcher("SELECT * FROM Win32_PnpEntity WHERE Description LIKE 'Telritix%'"))
-                                    mbsList = mbs_uart.Get();
+                                using (ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT * FROM Win32_PnpEntity WHERE Description LIKE 'Telritix%'"))
+                                    mbsList = searcher.Get();
                                 if (mbsList.Count == 0)
                                 {
                                     if (Disconnect() == true)
@@ -797,8 +796,8 @@ namespace ADUX1020_Tool
                             }
                             else if (m_connectedBridgeName == "Aardvark ASIC Bridge")
                             {
-                                using (ManagementObjectSearcher mbs_m2m = new ManagementObjectSearcher("SELECT * FROM Win32_PnpEntity WHERE Description LIKE 'Total%'"))
-                                    mbsList = mbs_m2m.Get();
+                                using (ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT * FROM Win32_PnpEntity WHERE Description LIKE 'Total%'"))
+                                    mbsList = searcher.Get();
                                 if (mbsList.Count == 0)
                                 {
                                     if (Disconnect() == true)

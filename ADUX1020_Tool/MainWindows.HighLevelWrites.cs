@@ -389,13 +389,13 @@ int AFE_OffsetAvalue = (int)num_AFEoffsetA.Value;
         {
             // The change check compares the cache with the integer part of the control value, so
             // 100.7 is compared as 100.
-            if (AFE_FineOffsetA!=(decimal)(int)(num_AFEfineOffsetA.Value))
+            if (AFE_FineOffsetA!=(int)num_AFEfineOffsetA.Value)
             {
             int afe_fineoffsetA = (ushort)m_rc.I2CGetRegisterValue("AFE_CTRL_A");
             int AFE_FineoffsetAvalue = (int)(num_AFEfineOffsetA.Value / 31.25m);
             // AFE_FineOffsetA holds the control value the check above compares, not the step
             // count: entering 100 leaves 100 here.
-            AFE_FineOffsetA=(decimal)(int)(num_AFEfineOffsetA.Value);
+            AFE_FineOffsetA=(int)num_AFEfineOffsetA.Value;
 
                         afe_fineoffsetA = (ushort)m_bvc.setBitValues(afe_fineoffsetA, AFE_FineoffsetAvalue, 0, 4);
 
@@ -429,12 +429,12 @@ int AFE_OffsetAvalue = (int)num_AFEoffsetA.Value;
         /// </summary>
         private void Write_AFE_FineOffsetB()
         {
-            if (AFE_FineOffsetB!=(decimal)num_AFEfineOffsetB.Value)
+            if (AFE_FineOffsetB!=num_AFEfineOffsetB.Value)
             {
 int afe_fineoffsetB = (ushort)m_rc.I2CGetRegisterValue("AFE_CTRL_B");
 // Uses the same division by 31.25 and truncation as slot A; for example, 93.75 becomes 3.
 int AFE_FineoffsetBvalue = (int)(num_AFEfineOffsetB.Value / 31.25m);
-            AFE_FineOffsetB=(decimal)num_AFEfineOffsetB.Value;
+            AFE_FineOffsetB=num_AFEfineOffsetB.Value;
 
                         afe_fineoffsetB = (ushort)m_bvc.setBitValues(afe_fineoffsetB, AFE_FineoffsetBvalue, 0, 4);
 
@@ -933,21 +933,19 @@ int AFE_FineoffsetBvalue = (int)(num_AFEfineOffsetB.Value / 31.25m);
         public void LED_Current(string mode, string LED, int currentindex)
         {
             int value;
-            int maxvalue = 65536;
-            int LEDCurrentIndex = currentindex;
 
             // The register name passed in selects both the register read here and, in LEDpercent,
             // which scale combo applies.
             value = (ushort)m_rc.I2CGetRegisterValue(LED);
 
-            value = (ushort)m_bvc.setBitValues(value, LEDCurrentIndex, 0, 3);
+            value = (ushort)m_bvc.setBitValues(value, currentindex, 0, 3);
 
            // This step must follow the coarse merge, because LEDpercent starts from the word that
            // merge produced and returns the combined word.
            value= LEDpercent(value, LED);
             
 
-            if (value < maxvalue)
+            if (value < MAX_VAL)
             {
                 m_rc.I2CSetRegisterValue(LED, value);
                 SelectedFieldViewUpdate(LED);

@@ -64,7 +64,7 @@ namespace ADUX1020_Tool
                                           "ADPDDrv_DIM1_16", "ADPDDrv_DIM1_32", "ADPDDrv_DIM2_16", "ADPDDrv_DIM2_32"};
         string RegName = "";
         string[] RegAddress = new string[2];
-        string UserRegValue = "";
+        string UserRegAddress = "";
         string current_mode = "";
         string current_modeA = "";
         string current_modeB = "";
@@ -86,8 +86,8 @@ namespace ADUX1020_Tool
             AFE_WidthB    = (int)num_AFEwidthB.Value;
             AFE_OffsetA   = (int)num_AFEoffsetA.Value;
             AFE_OffsetB   = (int)num_AFEoffsetB.Value;
-            AFE_FineOffsetA = (decimal)(int)num_AFEfineOffsetA.Value;
-            AFE_FineOffsetB = (decimal)(int)num_AFEfineOffsetB.Value;
+            AFE_FineOffsetA = (int)num_AFEfineOffsetA.Value;
+            AFE_FineOffsetB = (int)num_AFEfineOffsetB.Value;
             Pulse_WidthA = (int)numpulsewidth_A.Value;
             Pulse_WidthB = (int)num_PulsewidthB.Value;
             Pulse_OffsetA = (int)num_pulseOffsetA.Value;
@@ -549,7 +549,6 @@ namespace ADUX1020_Tool
             int i = 0;
             foreach (string bridgename in bridge_List)
             {
-                ToolStripMenuItem items = new ToolStripMenuItem();
                 cmb_bridgelist.Items.Insert(i++, bridgename);
             }
 
