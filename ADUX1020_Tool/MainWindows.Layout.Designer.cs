@@ -1330,34 +1330,32 @@ namespace ADUX1020_Tool
             cmb_decrate.MouseClick += new MouseEventHandler(this.cmb_decrate_MouseClick);
             cmb_slotmode.DropDownStyle = ComboBoxStyle.DropDownList;
             cmb_slotmode.FormattingEnabled = true;
-            ComboBox.ObjectCollection collection14 = cmb_slotmode.Items;
-            object[] objArray15 = new object[25];
-            objArray15[0] = "Slot A 16-Bits";
-            objArray15[1] = "Slot B 16-Bits";
-            objArray15[2] = "Slot AB 16-Bits";
-            objArray15[3] = "Slot A 32-Bits";
-            objArray15[4] = "Slot B 32-Bits";
-            objArray15[5] = "Slot AB 32-Bits";
-            objArray15[6] = "Slot A Sum 16-Bits";
-            objArray15[7] = "Slot B Sum 16-Bits";
-            objArray15[8] = "Slot AB Sum 16-Bits";
-            objArray15[9] = "Slot A Sum 32-Bits";
-            objArray15[10] = "Slot B Sum 32-Bits";
-            objArray15[11] = "Slot AB Sum 32-Bits";
-            objArray15[12] = "Slot A Dig-Int_1 16-Bits";
-            objArray15[13] = "Slot B Dig-Int_1 16-Bits";
-            objArray15[14] = "Slot AB Dig-Int_1 16-Bits";
-            objArray15[15] = "Slot A Dig-Int_1 32-Bits";
-            objArray15[0x10] = "Slot B Dig-Int_1 32-Bits";
-            objArray15[0x11] = "Slot AB Dig-Int_1 32-Bits";
-            objArray15[0x12] = "Slot A Dig-Int_2 16-Bits";
-            objArray15[0x13] = "Slot B Dig-Int_2 16-Bits";
-            objArray15[20] = "Slot AB Dig-Int_2 16-Bits";
-            objArray15[0x15] = "Slot A Dig-Int_2 32-Bits";
-            objArray15[0x16] = "Slot B Dig-Int_2 32-Bits";
-            objArray15[0x17] = "Slot AB Dig-Int_2 32-Bits";
-            objArray15[0x18] = "Proximity";
-            collection14.AddRange(objArray15);
+            cmb_slotmode.Items.AddRange(new object[] {
+            "Slot A 16-Bits",
+            "Slot B 16-Bits",
+            "Slot AB 16-Bits",
+            "Slot A 32-Bits",
+            "Slot B 32-Bits",
+            "Slot AB 32-Bits",
+            "Slot A Sum 16-Bits",
+            "Slot B Sum 16-Bits",
+            "Slot AB Sum 16-Bits",
+            "Slot A Sum 32-Bits",
+            "Slot B Sum 32-Bits",
+            "Slot AB Sum 32-Bits",
+            "Slot A Dig-Int_1 16-Bits",
+            "Slot B Dig-Int_1 16-Bits",
+            "Slot AB Dig-Int_1 16-Bits",
+            "Slot A Dig-Int_1 32-Bits",
+            "Slot B Dig-Int_1 32-Bits",
+            "Slot AB Dig-Int_1 32-Bits",
+            "Slot A Dig-Int_2 16-Bits",
+            "Slot B Dig-Int_2 16-Bits",
+            "Slot AB Dig-Int_2 16-Bits",
+            "Slot A Dig-Int_2 32-Bits",
+            "Slot B Dig-Int_2 32-Bits",
+            "Slot AB Dig-Int_2 32-Bits",
+            "Proximity" });
             cmb_slotmode.Location = new Point(0x2c8, 0x15);
             cmb_slotmode.Name = "cmb_slotmode";
             cmb_slotmode.Size = new Size(0xac, 0x18);
