@@ -641,8 +641,8 @@ namespace Telritix.Views
                 if (CutOffFreq[1] > SlotModeDriver.SAMP_FREQUENCY)
                 {
                     tb_HigherCutOffFreq.Text = SlotModeDriver.SAMP_FREQUENCY.ToString();
+                    CutOffFreq[1] = CutOffFreqOf(tb_HigherCutOffFreq, OldCutofffreq2);
                 }
-                CutOffFreq[1] = CutOffFreqOf(tb_HigherCutOffFreq, OldCutofffreq2);
                 Update_CutOffFreq();
             }
             else
