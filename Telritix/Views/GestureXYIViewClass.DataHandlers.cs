@@ -47,8 +47,6 @@ namespace Telritix.Views
                     double ch2_slotB = 0;
                     double ch3_slotB = 0;
                     double ch4_slotB = 0;
-                    double.TryParse(mtbCalibrationTarget.Text, out _);
-                    double.TryParse(mtbCalibrationTarget_B.Text, out _);
                     if (string.Equals(m_CurrentTabName, "Time View"))
                     {
                         if (cbMedFil.Checked)
