@@ -1833,10 +1833,6 @@ namespace Telritix.Views
                             if (cbCalcDIThreshold.Checked == true)//if calibration with calc DI Threshold alone
                             {
                                 m_balloonTip.ToolTipTitle = "DI Threshold Update";
-                                m_balloonTip.UseFading = true;
-                                m_balloonTip.UseAnimation = true;
-                                m_balloonTip.IsBalloon = true;
-                                m_balloonTip.ToolTipIcon = ToolTipIcon.Info;
 
                                 string balloonMessage = "Current Value :\t" + DriverClass.GetCurrDIThreshold + "\n Previous Value :\t" + DriverClass.GetPreDIThreshold;
                                 
@@ -2005,10 +2001,6 @@ namespace Telritix.Views
                             if (cbCalcDIThreshold.Checked == true)// if calibration with calc DI Threshold alone
                             {
                                 m_balloonTip.ToolTipTitle = "DI Threshold Update";
-                                m_balloonTip.UseFading = true;
-                                m_balloonTip.UseAnimation = true;
-                                m_balloonTip.IsBalloon = true;
-                                m_balloonTip.ToolTipIcon = ToolTipIcon.Info;
 
                                 string balloonMessage = "Current Value :\t" + DriverClass.GetCurrDIThreshold + "\n Previous Value :\t" + DriverClass.GetPreDIThreshold;
 
@@ -2894,9 +2886,9 @@ namespace Telritix.Views
         /// </summary>
         List<double> listDI = new List<double>();
         /// <summary>
-        /// The one balloon tool tip that the calibration tip and the DI threshold updates reuse.
+        /// The one balloon tool tip that the calibration tip and the DI threshold updates reuse; each sets only its title.
         /// </summary>
-        private ToolTip m_balloonTip = new ToolTip();
+        private ToolTip m_balloonTip = new ToolTip { UseFading = true, UseAnimation = true, IsBalloon = true, ToolTipIcon = ToolTipIcon.Info };
         /// <summary>
         /// Working statistics objects written by calculateSD. Depending on the slot modes, sc_A and
         /// sc_B are each set to refer to one of them.
@@ -3116,10 +3108,6 @@ namespace Telritix.Views
             if (!m_tm.ToolMode)
             {
                 m_balloonTip.ToolTipTitle = "Channel Calibration";
-                m_balloonTip.UseFading = true;
-                m_balloonTip.UseAnimation = true;
-                m_balloonTip.IsBalloon = true;
-                m_balloonTip.ToolTipIcon = ToolTipIcon.Info;
                 lblDummyCalibration.Location = new Point(158, 6);
                 m_balloonTip.Show("Did you already calibrate the channels?\nIn general you need to do this only once for a given device configuration.", lblDummyCalibration, -10, -80, 10000);
             }
