@@ -358,13 +358,13 @@ namespace ADUX1020_Tool
 
         private delegate bool DisconnectCallback();
 
-        private delegate void UpdateDeviceRegistersCallback();
+        private delegate void UpdateDeviceRegisters1Callback();
 
-        private void UpdateDeviceRegistersFromAnyThread()
+        private void UpdateDeviceRegisters1()
         {
             if (this.cmb_decrate.InvokeRequired)
             {
-                UpdateDeviceRegistersCallback d = new UpdateDeviceRegistersCallback(UpdateDeviceRegistersFromAnyThread);
+                UpdateDeviceRegisters1Callback d = new UpdateDeviceRegisters1Callback(UpdateDeviceRegisters1);
                 this.Invoke(d, new object[] { });
             }
             else
@@ -492,7 +492,7 @@ namespace ADUX1020_Tool
                 m_threadDelegate = () =>
                 {
                     // The controls it reads belong to the UI thread
-                    this.Invoke(new UpdateDeviceRegistersCallback(UpdateDeviceRegisters));
+                    this.Invoke(new MethodInvoker(UpdateDeviceRegisters));
                 };
                 m_workerThread = new Thread(m_threadDelegate);
                 m_workerThread.Start();
