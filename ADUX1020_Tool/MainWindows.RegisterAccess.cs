@@ -412,7 +412,7 @@ namespace ADUX1020_Tool
                                     firmware = AppDomain.CurrentDomain.BaseDirectory + @"Firmware\ADPD_M4.dfu";
                                 }
                                         
-                                if (File.Exists(firmware) && uarttransferclass.UART_IsAlive_Thread())
+                                if (File.Exists(firmware))
                                 {
                                     if (uarttransferclass.UART_IsAlive_Thread())
                                     {
@@ -423,14 +423,14 @@ namespace ADUX1020_Tool
                                         this.WindowState = FormWindowState.Normal;
                                         this.Close();
                                     }
+                                    else
+                                    {
+                                        MessageBox.Show("Target is not connected with Wavetool\nPlease connect and proceed for firmware updation");
+                                    }
                                 }
                                 else if (!File.Exists(firmware))
                                 {
                                     MessageBox.Show("No firmware update in latest update package");
-                                }
-                                else if (!uarttransferclass.UART_IsAlive_Thread())
-                                {
-                                    MessageBox.Show("Target is not connected with Wavetool\nPlease connect and proceed for firmware updation");
                                 }
                             }
                             else
@@ -475,7 +475,7 @@ namespace ADUX1020_Tool
                                 {
                                     string firmware = AppDomain.CurrentDomain.BaseDirectory + @"Firmware\ADPD_M360.hex";
 
-                                    if (File.Exists(firmware) && m2m_uarttransferclass.UART_IsAlive_Thread())
+                                    if (File.Exists(firmware))
                                     {
                                         if (m2m_uarttransferclass.UART_IsAlive_Thread())
                                         {
@@ -486,14 +486,14 @@ namespace ADUX1020_Tool
                                             this.WindowState = FormWindowState.Normal;
                                             this.Close();
                                         }
+                                        else
+                                        {
+                                            MessageBox.Show("Target is not connected with Wavetool\nPlease connect and proceed for firmware updation");
+                                        }
                                     }
                                     else if (!File.Exists(firmware))
                                     {
                                         MessageBox.Show("No firmware update in latest update package");
-                                    }
-                                    else if (!m2m_uarttransferclass.UART_IsAlive_Thread())
-                                    {
-                                        MessageBox.Show("Target is not connected with Wavetool\nPlease connect and proceed for firmware updation");
                                     }
                                 }
                                 else if (Platform == "M4")
