@@ -332,27 +332,22 @@ namespace ADUX1020_Tool
             UART_IsAlive_ThreadStart();
             ApplyToolConfig();
 
+            bool alive = true;
             if (cmb_bridgelist.Text.Equals("UART Bridge"))
             {
-                if (uarttransferclass.UART_IsAlive_Thread() == false)
-                {
-                    m_rc.DisconnectBridge();
-                    m_udp.is_connecting = false;
-                    UDP_Connect = false;
-                    Cursor.Current = Cursors.Default;
-                    return;
-                }
+                alive = uarttransferclass.UART_IsAlive_Thread();
             }
             else if (cmb_bridgelist.Text.Equals("USB-UART Bridge") || cmb_bridgelist.Text.Equals("BT SPP Bridge"))
             {
-                if (m2m_uarttransferclass.UART_IsAlive_Thread() == false)
-                {
-                    m_rc.DisconnectBridge();
-                    m_udp.is_connecting = false;
-                    UDP_Connect = false;
-                    Cursor.Current = Cursors.Default;
-                    return;
-                }
+                alive = m2m_uarttransferclass.UART_IsAlive_Thread();
+            }
+            if (alive == false)
+            {
+                m_rc.DisconnectBridge();
+                m_udp.is_connecting = false;
+                UDP_Connect = false;
+                Cursor.Current = Cursors.Default;
+                return;
             }
 
             if (!initXMLRegData())
